@@ -1,0 +1,72 @@
+using App.Connections;
+using App.Designer;
+using App.Designer.Objects;
+using App.Export;
+using FastReport;
+using FastReport.Utils;
+using Resources;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ColumnDesigner
+{
+    internal class PictureTool : DrawingToolBase
+    {
+        public PictureTool()
+        {
+            TaggedToolStripButton button = new TaggedToolStripButton();
+            button.DisplayStyle = ToolStripItemDisplayStyle.Image;
+            button.Image = (Image)Res.GetImage(UiStrings.adj());
+            button.ImageScaling = ToolStripItemImageScaling.None;
+            // The name is built from the help text and must stay unique across tools.
+            button.Name = UiStrings.BV() + this.GetHelpText();
+            button.Size = new Size(34, 36);
+            button.Text = this.GetHelpText();
+            button.Click += new System.EventHandler(this.OnToolClick);
+            // Toggles on click and starts unchecked; tagged with this tool.
+            button.CheckOnClick = true;
+            button.SetTagValue((object)this);
+            button.Checked = false;
+            SnapHelper.D().Items.Add((ToolStripItem)button);
+            ToolStripMenuItem menuItem = new ToolStripMenuItem();
+            menuItem.Name = UiStrings.wW() + this.GetHelpText();
+            menuItem.Image = (Image)Res.GetImage(UiStrings.adK());
+            menuItem.Text = this.GetHelpText();
+            menuItem.Click += new System.EventHandler(this.OnToolClick);
+            ((ToolStripDropDownItem)SnapHelper.d()).DropDownItems.Add((ToolStripItem)menuItem);
+        }
+
+        private void OnToolClick(object sender, System.EventArgs args)
+        {
+            // The toolbar button and the menu entry both make this the active handler.
+            SnapHelper.A((IInteractionHandler)this);
+        }
+
+        protected override bool TryCreate(float left, float top, float width, float height)
+        {
+            DesignSurface surface = SnapHelper.C();
+            if (surface == null)
+                return false;
+            BandNode band = surface.s();
+            PictureDesignItem item = new PictureDesignItem((IDesignObject)band);
+            PictureObject component = (PictureObject)item.GetComponent();
+            // Clamps width and height to the canvas minimums first; position is unchanged.
+            this.ApplyMinimumSize((IReportComponent)item, ref left, ref top, ref width, ref height);
+            component.Left = left;
+            component.Top = top;
+            component.Width = width;
+            component.Height = height;
+            // Rotates the picture against the surface orientation, as the text tool does.
+            component.Angle = DrawingToolBase.GetAngle();
+            // Adds the item to the band, then records the change through b().
+            band.AddObject((IReportComponent)item, false, true);
+            surface.b(UiStrings.adk());
+            return true;
+        }
+
+        public override string GetHelpText()
+        {
+            return UiStrings.yx();
+        }
+    }
+}
