@@ -72,8 +72,8 @@ namespace ColumnDesigner
                 this.dragStartX = args.X;
                 this.dragStartY = args.Y;
                 // Grid start point; Row() gives X and Column() gives Y, as in the base.
-                this.firstX = args.Row();
-                this.firstY = args.Column();
+                this.firstX = args.Row;
+                this.firstY = args.Column;
             }
         }
 
@@ -170,8 +170,8 @@ namespace ColumnDesigner
                     return;
                 this.dragEndX = args.X;
                 this.dragEndY = args.Y;
-                this.secondX = args.Row();
-                this.secondY = args.Column();
+                this.secondX = args.Row;
+                this.secondY = args.Column;
                 surface.cal();
             }
         }

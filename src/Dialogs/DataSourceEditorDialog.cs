@@ -8,7 +8,7 @@ namespace Dialogs;
 
 internal class DataSourceEditorDialog : PersistentForm
 {
-    private ProcedureDataSource procedure;
+    private TableDataSource procedure;
 
     private Button cancelButton;
 
@@ -23,7 +23,7 @@ internal class DataSourceEditorDialog : PersistentForm
         InitializeComponent();
     }
 
-    public DataSourceEditorDialog(ProcedureDataSource procedure)
+    public DataSourceEditorDialog(TableDataSource procedure)
     {
         InitializeComponent();
         this.procedure = procedure;

@@ -31,7 +31,7 @@ namespace Dialogs
             this.InitializeComponent();
             hyperlink = h;
             this.cbParams.A(SnapHelper.C().k());
-            this.cbPages.A(SnapHelper.C().j().Y());
+            this.cbPages.A(SnapHelper.C().j().Page());
             // Captures the designer position of tbValue as the top of the variable layout area;
             // cbKind_SelectedIndexChanged restacks rows from this value each time.
             valueTop = this.tbValue.Top;

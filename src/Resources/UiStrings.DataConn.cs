@@ -2,7 +2,7 @@
 
 namespace Resources
 {
-    public partial class UiStrings
+    internal partial class UiStrings
     {
         public partial class FrmData
         {

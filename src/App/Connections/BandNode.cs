@@ -38,6 +38,8 @@ namespace App.Connections
             return this.A(objects);
         }
 
+        private List<IReportComponent> A(List<IReportComponent> list) => new List<IReportComponent>(list);
+
         public List<BandNode> GetNodes()
         {
             return childBands;
@@ -175,7 +177,7 @@ namespace App.Connections
                         return found;
                 }
 
-                if (item.GetCanvas().c(e) == true)
+                if (item.GetCanvas().IsInSelection(e) == true)
                     return item;
             }
 
@@ -206,7 +208,7 @@ namespace App.Connections
                         return true;
                 }
 
-                if (item.GetCanvas().a(e) == true)
+                if (item.GetCanvas().AllowsResize(e) == true)
                 {
                     return true;
                 }
@@ -232,7 +234,7 @@ namespace App.Connections
                         return true;
                 }
 
-                if (item.GetCanvas().C(e) == true)
+                if (item.GetCanvas().AllowsCopy(e) == true)
                 {
                     return true;
                 }
@@ -258,7 +260,7 @@ namespace App.Connections
                         return true;
                 }
 
-                if (item.GetCanvas().B(e) == true)
+                if (item.GetCanvas().AllowsMove(e) == true)
                 {
                     return true;
                 }
@@ -319,7 +321,7 @@ namespace App.Connections
             bool handled = false;
 
             if (adjust)
-                item.GetCanvas().A(this, left, top, ref handled);
+                item.GetCanvas().TryAttach(this, left, top, ref handled);
 
             // Callers that add many items pass suppressRefresh and refresh the surface once
             // themselves.
@@ -439,7 +441,7 @@ namespace App.Connections
 
             foreach (IReportComponent item in container.GetSelection())
             {
-                if (item.GetCanvas().A(x1, y1, x2, y2, true) == true)
+                if (item.GetCanvas().IntersectsArea(x1, y1, x2, y2, true) == true)
                 {
                     result.Add(item);
 
@@ -809,7 +811,7 @@ namespace App.Connections
         /// Scales the objects first, then child bands, then the band's own size. The
         /// designer-layout flag is always cleared in the finally block, even when resizing throws.
         /// </summary>
-        public new void Height(float scale)
+        public void ScaleBy(float scale)
         {
             foreach (IReportComponent item in objects)
             {
@@ -818,7 +820,7 @@ namespace App.Connections
 
             foreach (BandNode child in childBands)
             {
-                child.Height(scale);
+                child.ScaleBy(scale);
             }
 
             try
@@ -879,7 +881,7 @@ namespace App.Connections
 
             var owner = node.GetBounds().R().FindForm();
 
-            App.Export.Y dialog = new App.Export.Y((ReportPage)node.GetPage().Page);
+            App.Export.Y dialog = new App.Export.Y((ReportPage)node.GetPage().Page());
 
             // The page is refreshed whatever the dialog result, since the dialog is not checked.
             dialog.ShowDialog(owner);

@@ -171,7 +171,7 @@ namespace App.Connections
                 // can be found in the list.
                 relationComboBox.LoadRelations(band.Report);
                 dataGroupBox.Visible = true;
-                dataSourceTree.LoadReport(bandNode.GetBounds());
+                dataSourceTree.BindDataOwner(bandNode.GetBounds());
                 dataSourceTree.ExpandAll();
                 // When the band has no data source, the first tree node is selected. This keeps
                 // IsModified and ApplyBand from meeting a null selection in the common case.

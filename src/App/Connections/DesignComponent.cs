@@ -5,6 +5,7 @@ using FastReport;
 using FastReport.Utils;
 using System.Drawing.Drawing2D;
 using FastReport.Code;
+using FastReport.Barcode;
 using App.Designer;
 using App.Export;
 using Dialogs;
@@ -283,6 +284,10 @@ namespace App.Connections
             // This requires an owner. A detached component throws here.
             return owner.GetBounds();
         }
+
+        public DesignSurface GetSurface() => GetBounds();
+
+        public DesignSurface GetDesigner() => GetBounds();
 
 
         /// <inheritdoc/>

@@ -149,8 +149,8 @@ namespace App.Connections
                 this.dragStartY = args.Y;
                 // Row() feeds X and Column() feeds Y; swapping them would flip the created element
                 // across the diagonal.
-                this.firstX = args.Row();
-                this.firstY = args.Column();
+                this.firstX = args.Row;
+                this.firstY = args.Column;
             }
         }
 
@@ -165,9 +165,9 @@ namespace App.Connections
                 return;
             if (width < canvas.GetScale())
                 width = canvas.GetScale();
-            if (height >= canvas.B())
+            if (height >= canvas.GetZoom())
                 return;
-            height = canvas.B();
+            height = canvas.GetZoom();
         }
 
         public virtual void UpdateInteraction(TaggedMouseEventArgs args)
@@ -193,8 +193,8 @@ namespace App.Connections
                     return;
                 this.dragEndX = args.X;
                 this.dragEndY = args.Y;
-                this.secondX = args.Row();
-                this.secondY = args.Column();
+                this.secondX = args.Row;
+                this.secondY = args.Column;
                 surface.cal();
             }
         }

@@ -55,7 +55,7 @@ namespace App.Connections
             jsonTextBox.ButtonText = UiStrings.EditButtonText;
             jsonTextBox.ButtonWidth = 0;
             jsonTextBox.ButtonFont = new Font(UiStrings.ButtonFontName, 12F);
-            jsonTextBox.ButtonGlyph = UiStrings.EmptyText;
+            jsonTextBox.ButtonGlyph = UiStrings.EmptyText();
             jsonTextBox.ToolTipText = UiStrings.EditButtonToolTip;
             jsonTextBox.ButtonForeColor = Color.White;
             jsonTextBox.ButtonHoverColor = Color.Violet;

@@ -31,7 +31,7 @@ namespace App.Connections
         {
             // The placeholder text set on load counts as no input, so an unedited panel returns
             // null.
-            if (jsonTextBox.Text == UiStrings.EmptyText)
+            if (jsonTextBox.Text == UiStrings.EmptyText())
                 return null;
 
             JsonConnectionStringBuilder builder = new JsonConnectionStringBuilder();
@@ -52,7 +52,7 @@ namespace App.Connections
             {
                 // A new panel starts with the placeholder text, which GetConnection treats as
                 // empty.
-                jsonTextBox.Text = UiStrings.EmptyText;
+                jsonTextBox.Text = UiStrings.EmptyText();
             }
         }
 

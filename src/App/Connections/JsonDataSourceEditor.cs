@@ -37,7 +37,7 @@ namespace App.Connections
         public override DataConnectionBase GetConnection()
         {
             // An untouched address box yields no connection, so callers must handle a null result.
-            if (urlTextBox.Text == UiStrings.EmptyText)
+            if (urlTextBox.Text == UiStrings.EmptyText())
                 return null;
 
             JsonDataSourceConnectionStringBuilder builder = new JsonDataSourceConnectionStringBuilder();
@@ -97,14 +97,14 @@ namespace App.Connections
             // Edits a copy of the text; the box changes only when the dialog returns OK.
             TextEditorForm form = new TextEditorForm(urlTextBox.Text, false);
             if (form.ShowDialog(this) == DialogResult.OK)
-                urlTextBox.Text = form.Value;
+                urlTextBox.Text = form.Value();
         }
 
         private void JsonSchemaTextBox_ButtonClick(object sender, StyledTextBox.ButtonClickEventArgs e)
         {
             TextEditorForm form = new TextEditorForm(jsonSchemaTextBox.Text, false);
             if (form.ShowDialog(this) == DialogResult.OK)
-                jsonSchemaTextBox.Text = form.Value;
+                jsonSchemaTextBox.Text = form.Value();
         }
     }
 }

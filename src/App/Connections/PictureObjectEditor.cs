@@ -9,6 +9,7 @@ using FastReport.Utils;
 using FastReport.Designer;
 using App.Designer;
 using App.Export;
+using ComponentEditor = App.Export.ComponentEditor;
 using Resources;
 
 namespace App.Connections
@@ -211,7 +212,7 @@ namespace App.Connections
                 numMaxHeight.Value = obj.MaxHeight;
                 // The element stores transparency as a fraction and the box shows a percentage.
                 // For example, 0.25 appears as 25.
-                numTransparency.Value = obj.Transparency * 100;
+                numTransparency.FloatValue = obj.Transparency * 100;
                 colrbtnTransparentColor.SelectedColor = obj.TransparentColor;
 
                 loading = false;
@@ -274,7 +275,7 @@ namespace App.Connections
             if (obj.MaxHeight != numMaxHeight.Value)
                 return true;
             // Same scaling as when loading. A stored 0.25 matches a box value of 25.
-            if (obj.Transparency * 100 != numTransparency.Value)
+            if (obj.Transparency * 100 != numTransparency.FloatValue)
                 return true;
             if (obj.TransparentColor != colrbtnTransparentColor.SelectedColor)
                 return true;
@@ -843,7 +844,7 @@ namespace App.Connections
             // 
             // numTransparency
             // 
-            this.numTransparency.Value = 0f;
+            this.numTransparency.FloatValue = 0f;
             this.numTransparency.Location = new Point(107, 305);
             this.numTransparency.Name = UiStrings.TransparencyBoxName();
             this.numTransparency.Size = new Size(117, 23);

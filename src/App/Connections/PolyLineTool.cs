@@ -101,10 +101,10 @@ internal class PolyLineTool : IInteractionHandler
 			// The anchor and pointer fields keep raw mouse coordinates for the dashed preview. The
 			// start and end fields keep the values of Row and Column, which become the object's
 			// points.
-			startX = e.Row();
-			startY = e.Column();
-			endX = e.Row();
-			endY = e.Column();
+			startX = e.Row;
+			startY = e.Column;
+			endX = e.Row;
+			endY = e.Column;
 		}
 	}
 
@@ -238,8 +238,8 @@ internal class PolyLineTool : IInteractionHandler
 		{
 			pointerX = e.X;
 			pointerY = e.Y;
-			endX = e.Row();
-			endY = e.Column();
+			endX = e.Row;
+			endY = e.Column;
 			surface.Redraw();
 		}
 	}

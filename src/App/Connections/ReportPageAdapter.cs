@@ -109,7 +109,7 @@ namespace App.Connections {
         /// <summary>
         /// Процедура, добавляющая указанную полоску.
         /// </summary>
-        public void AddItem(BandNode band) {
+        public void AddChildBand(BandNode band) {
             bandItems.Add(band);
         }
 
@@ -916,7 +916,7 @@ namespace App.Connections {
             foreach (BandNode band in BandItems()) {
                 // Each band receives the factor itself through Height(float), not a multiplied
                 // height.
-                band.Height(factor);
+                band.ScaleBy(factor);
             }
 
             reportPage.PaperWidth *= factor;

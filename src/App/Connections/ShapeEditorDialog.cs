@@ -9,6 +9,7 @@ using FastReport;
 using FastReport.Utils;
 using App.Designer;
 using App.Export;
+using ComponentEditor = App.Export.ComponentEditor;
 using Dialogs;
 using Resources;
 

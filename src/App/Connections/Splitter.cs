@@ -205,10 +205,10 @@ namespace App.Connections
 				BandTreeRenderer renderer = target as BandTreeRenderer;
 				float deltaX = points[1].X - points[0].X;
 				float newWidth = renderer.Width + deltaX;
-				// Tree width is kept between BandTreeRenderer.Top() as the lower bound and
-				// BandTreeRenderer.Left() as the upper bound.
-				newWidth = Math.Max(BandTreeRenderer.Top(), newWidth);
-				newWidth = Math.Min(BandTreeRenderer.Left(), newWidth);
+				// Tree width is kept between BandTreeRenderer.Top as the lower bound and
+				// BandTreeRenderer.Left as the upper bound.
+				newWidth = Math.Max(BandTreeRenderer.Top, newWidth);
+				newWidth = Math.Min(BandTreeRenderer.Left, newWidth);
 
 				renderer.Width = newWidth;
 

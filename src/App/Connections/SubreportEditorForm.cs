@@ -1,5 +1,6 @@
 using App.Designer;
 using App.Export;
+using ComponentEditor = App.Export.ComponentEditor;
 using FastReport;
 using Resources;
 using System;
@@ -99,12 +100,12 @@ namespace App.Connections
     /// </summary>
     private bool HasGeneralChanges()
     {
-      return this.subreport != null && (this.pageComboBox.SelectedReportPage() != this.subreport.ReportPage || this.printOnParentCheckBox.Checked != this.subreport.PrintOnParent);
+      return this.subreport != null && (this.pageComboBox.SelectedReportPage != this.subreport.ReportPage || this.printOnParentCheckBox.Checked != this.subreport.PrintOnParent);
     }
 
     private void ApplyGeneralChanges()
     {
-      this.subreport.ReportPage = this.pageComboBox.SelectedReportPage();
+      this.subreport.ReportPage = this.pageComboBox.SelectedReportPage;
       this.subreport.PrintOnParent = this.printOnParentCheckBox.Checked;
     }
 

@@ -266,6 +266,10 @@ namespace App.Connections
             }
             return false;
         }
+        public bool AllowsMove(TaggedMouseEventArgs e) => OnMouseUp(e);
+        public float GetZoom() => GetMinimumWidth();
+        public void MoveBy(float x, float y, bool raw) => BeginMove(x, y, raw);
+        public void HoverHandle(ResizeHandle handle, float x, float y, bool raw) => EndResize(handle, x, y, raw);
         public virtual bool OnMouseUp(TaggedMouseEventArgs e)
         {
             DesignSurface surface = DesignObject.GetBounds();
@@ -290,7 +294,7 @@ namespace App.Connections
                     if (e.Button == System.Windows.Forms.MouseButtons.Right)
                     {
                         ColumnMenu menu = DesignObject.GetStyle();
-                        menu.Show(surface.GetControl(), new System.Drawing.Point(e.PointX(), e.PointY()));
+                        menu.Show(surface.GetControl(), new System.Drawing.Point(e.PointX, e.PointY));
                     }
                 }
                 // The tool always goes back to idle after any mouse up on a selected object.
@@ -1120,7 +1124,7 @@ namespace App.Designer.Objects
         {
             TableDesigner table = GetTableDesigner();
             if (table == null) return false;
-            return table.GetCanvas().OnMouseUp(e);
+            return table.GetCanvas().AllowsMove(e);
         }
         public override bool HasSelection()
         {

@@ -14,12 +14,7 @@ namespace App.Designer {
         /// <summary>
         /// Функция, возвращающая отступ сверху.
         /// </summary>
-        public virtual float Top() { return top; }
-
-        /// <summary>
-        /// Процедура, устанавливающая отступ сверху.
-        /// </summary>
-        public virtual void Top(float value) { top = value; }
+        public virtual float Top { get => top; set => top = value; }
 
 
         /// <summary>
@@ -30,12 +25,7 @@ namespace App.Designer {
         /// <summary>
         /// Функция, возвращающая отступ слева.
         /// </summary>
-        public virtual float Left() { return left; }
-
-        /// <summary>
-        /// Процедура, устанавливающая отступ слева.
-        /// </summary>
-        public virtual void Left(float value) { left = value; }
+        public virtual float Left { get => left; set => left = value; }
 
         /// <summary>
         /// Высота объекта.
@@ -45,12 +35,7 @@ namespace App.Designer {
         /// <summary>
         /// Функция, возвращающая высоту.
         /// </summary>
-        public virtual float Height() { return height; }
-
-        /// <summary>
-        /// Процедура, устанавливающая высоту объекта.
-        /// </summary>
-        public virtual void Height(float value) { height = value; }
+        public virtual float Height { get => height; set => height = value; }
 
         /// <summary>
         /// Ширина объекта.
@@ -60,12 +45,7 @@ namespace App.Designer {
         /// <summary>
         /// Функция, возвращающая ширину.
         /// </summary>
-        public virtual float Width() { return width; }
-
-        /// <summary>
-        /// Процедура, устанавливающая ширину объекта.
-        /// </summary>
-        public virtual void Width(float value) { width = value; }
+        public virtual float Width { get => width; set => width = value; }
 
         /// <summary>
         /// Видимость объекта в дизайнере.
@@ -75,12 +55,7 @@ namespace App.Designer {
         /// <summary>
         /// Функция, возвращающая видимость.
         /// </summary>
-        public virtual bool Visible() { return visible; }
-
-        /// <summary>
-        /// Процедура, устанавливающая видимость.
-        /// </summary>
-        public virtual void Visible(bool value) { visible = value; }
+        public virtual bool Visible { get => visible; set => visible = value; }
 
         /// <summary>
         /// Функция, проверяющая, попадает ли указанная точка в границы объекта.
@@ -88,8 +63,8 @@ namespace App.Designer {
         public virtual bool ContainsPoint(int x, int y) {
             // Points are compared as ints against float bounds, and both edges are inclusive, so a
             // point at Left+Width is still inside.
-            if (x < Left()) return false; if (x > Left() + Width()) return false;
-            if (y < Top()) return false; if (y > Top() + Height()) return false;
+            if (x < Left) return false; if (x > Left + Width) return false;
+            if (y < Top) return false; if (y > Top + Height) return false;
             return true;
         }
 

@@ -38,6 +38,8 @@ namespace App.Designer {
             return CopyList(children);
         }
 
+        private static List<IReportComponent> CopyList(List<IReportComponent> list) => new List<IReportComponent>(list);
+
         /// <summary>
         /// Конструктор, конструирующий объект контейнера.
         /// </summary>
@@ -57,7 +59,7 @@ namespace App.Designer {
                 if (item is IDesignObject) {
                     if (((IDesignObject)item).CanSelect(args)) return true;
                 }
-                if (item.GetCanvas().CanStart(args)) {
+                if (item.GetCanvas().AllowsResize(args)) {
                     return true;
                 }
             }
@@ -76,7 +78,7 @@ namespace App.Designer {
                     IReportComponent found = ((IDesignObject)item).FindComponent(args);
                     if (found != null) return found;
                 }
-                if (item.GetCanvas().HitTest(args)) {
+                if (item.GetCanvas().IsInSelection(args)) {
                     return item;
                 }
             }
@@ -92,7 +94,7 @@ namespace App.Designer {
                 if (item is IDesignObject) {
                     if (((IDesignObject)item).CanMove(args)) return true;
                 }
-                if (item.GetCanvas().CanMoveAt(args)) {
+                if (item.GetCanvas().AllowsCopy(args)) {
                     return true;
                 }
             }
@@ -108,7 +110,7 @@ namespace App.Designer {
                 if (item is IDesignObject) {
                     if (((IDesignObject)item).CanResize(args)) return true;
                 }
-                if (item.GetCanvas().CanEdit(args)) {
+                if (item.GetCanvas().AllowsMove(args)) {
                     return true;
                 }
             }

@@ -585,7 +585,7 @@ namespace App.Designer
                 {
                     // The dialog works on a value passed in, and the result is written back only
                     // on OK, so Cancel leaves the parameter unchanged.
-                    parameterNode.Parameter.Value = paramDlg.Value();
+                    parameterNode.Parameter.Value = paramDlg.Value;
                     dataTree.BindDataOwner(surface);
                     surface.SetModified(UiStrings.CU());
                 }

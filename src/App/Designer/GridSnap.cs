@@ -106,6 +106,8 @@ namespace App.Designer
 			return SnapPoint(surface, false, ref x, ref y);
 		}
 
+		public bool Snap(DesignSurface surface, bool force, ref float x, ref float y) => SnapPoint(surface, force, ref x, ref y);
+
 		/// <summary>
 		/// With guides shown, force is inverted, so force = false always snaps and force = true
 		/// snaps only when enabled.

@@ -8,13 +8,13 @@ namespace App.Designer
         /// Walks up through nested items and their drop-down menus; returns null when the chain
         /// ends at anything other than a PopupToolStrip.
         /// </summary>
-        public PopupToolStrip FindOwnerHost()
+        public ColumnMenu FindOwnerHost()
         {
             object parent = Parent;
             while (parent != null)
             {
-                if (parent is PopupToolStrip)
-                    return parent as PopupToolStrip;
+                if (parent is ColumnMenu)
+                    return parent as ColumnMenu;
                 else
                     if (parent is NestedToolStripMenuItem)
                     parent = (parent as NestedToolStripMenuItem).Parent;

@@ -54,7 +54,7 @@ internal class ObjectInspectorPanel : DockContent
         // A() takes precedence over the selection list.
         if (window.K() != null && !(window.K() is IReportComponent))
         {
-            ComponentBase componentBase = window.K().A();
+            ComponentBase componentBase = window.K().GetComponent();
             // SelectedObjects is cleared before SelectedObject is set, so a previous
             // multi-selection does not linger.
             propertyGrid.SelectedObjects = null;

@@ -82,7 +82,7 @@ namespace App.Export
                 DataBand d = obj.GetBand() as DataBand;
                 if (d.Header != null)
                 {
-                    topBand = (BandNode)obj.GetPage().FindNode(d.Header.GetObjectGUID());
+                    topBand = (BandNode)obj.GetPage().FindByGuid(d.Header.GetObjectGUID());
                 }
             }
 

@@ -728,8 +728,8 @@ namespace App.Export
             this.txtExportable.B(null);
             this.txtExportable.a(0);
             this.txtExportable.A(new Font(UiStrings.ay(), 12F));
-            this.txtExportable.A((Color)UiStrings.d());
-            this.txtExportable.a((Color)UiStrings.d());
+            this.txtExportable.A(UiStrings.d());
+            this.txtExportable.a(UiStrings.d());
             this.txtExportable.a(System.Drawing.Color.White);
             this.txtExportable.A(System.Drawing.Color.Violet);
             this.txtExportable.Location = new System.Drawing.Point(126, 15);
@@ -777,8 +777,8 @@ namespace App.Export
             this.txtPrintable.B(null);
             this.txtPrintable.a(0);
             this.txtPrintable.A(new Font(UiStrings.ay(), 12F));
-            this.txtPrintable.A((Color)UiStrings.d());
-            this.txtPrintable.a((Color)UiStrings.d());
+            this.txtPrintable.A(UiStrings.d());
+            this.txtPrintable.a(UiStrings.d());
             this.txtPrintable.a(System.Drawing.Color.White);
             this.txtPrintable.A(System.Drawing.Color.Violet);
             this.txtPrintable.Location = new System.Drawing.Point(132, 14);
@@ -830,8 +830,8 @@ namespace App.Export
             this.txtVisible.B(null);
             this.txtVisible.a(0);
             this.txtVisible.A(new Font(UiStrings.ay(), 12F));
-            this.txtVisible.A((Color)UiStrings.d());
-            this.txtVisible.a((Color)UiStrings.d());
+            this.txtVisible.A(UiStrings.d());
+            this.txtVisible.a(UiStrings.d());
             this.txtVisible.a(System.Drawing.Color.White);
             this.txtVisible.A(System.Drawing.Color.Violet);
             this.txtVisible.Location = new System.Drawing.Point(129, 14);

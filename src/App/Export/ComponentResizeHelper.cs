@@ -36,6 +36,8 @@ namespace App.Export
    TopEdge,
    Bottom,
    BottomEdge,
-   Center
+   Center,
+   TopLeft,
+   None = Left
   }
 }

@@ -13,6 +13,8 @@ namespace App.Export
  internal interface IReportComponent
  {
   global::App.Designer.DesignSurface GetSurface();
+  global::App.Designer.DesignSurface GetBounds();
+  global::App.Designer.DesignSurface GetDesigner();
   ComponentBase GetComponent();
   void Render(Matrix matrix, Graphics graphics);
   IDesignCanvas GetCanvas();
@@ -50,7 +52,7 @@ namespace App.Export
   void SetHorzAlign(HorzAlign value);
   void SetVertAlign(VertAlign value);
   bool IsWordWrap();
-  bool MatchesComponent(IReportComponent component);
+  bool CanContain(IReportComponent component);
   bool HasConditions();
   ConditionCollection GetConditions();
   void SetConditions(ConditionCollection conditions);

@@ -27,6 +27,10 @@ namespace App.Export
       Changed?.Invoke(this, EventArgs.Empty);
     }
 
+    public void AddChanged(EventHandler handler) => Changed += handler;
+
+    public void RemoveChanged(EventHandler handler) => Changed -= handler;
+
     protected override void Dispose(bool disposing)
     {
       if (disposing && components != null)

@@ -23,6 +23,14 @@ namespace App.Export
         private static int emptyImageIndex;
         private static int pageImageIndex;
 
+        public void SetCurrentPage(PageBase value) => CurrentPage = value;
+
+        public void A(PageBase value) => CurrentPage = value;
+
+        public void SetSelectedReportPage(ReportPage value) => SelectedReportPage = value;
+
+        public void A(ReportPage value) => SelectedReportPage = value;
+
         public PageComboBox()
         {
             this.InitializeComponent();

@@ -197,6 +197,8 @@ namespace App.Export
 
             TextRenderer.DrawText(graphics, text, e.Font, textBounds, e.ForeColor, flags);
         }
+        public void A(Report value) => CurrentReport = value;
+
         public Report CurrentReport
         {
             get

@@ -202,9 +202,9 @@ namespace App.Designer.Objects
 
     public float GetHeight3() => this.children.Height();
 
-    public bool CanDrop(IReportComponent item) => this.CanDropAt(item, false);
+    public bool AddObject(IReportComponent item) => this.AddObject(item, false);
 
-    public bool CanDropAt(IReportComponent item, bool silent) => this.children.TryInsertSilently(item, silent);
+    public bool AddObject(IReportComponent item, bool silent) => this.children.TryInsertSilently(item, silent);
 
     public bool Intersects(IReportComponent item) => this.Intersects(item, false);
 
@@ -213,13 +213,13 @@ namespace App.Designer.Objects
     /// <summary>
     /// Both forward to the child container's offset helpers, which change x and y in place.
     /// </summary>
-    public void ClampPosition(ref float x, ref float y) => this.children.AccumulateOffset(ref x, ref y);
+    public void AdjustPosition(ref float x, ref float y) => this.children.AccumulateOffset(ref x, ref y);
 
     public void ScalePosition(ref float x, ref float y) => this.children.UnwindOffset(ref x, ref y);
 
-    public bool IsInside(float x, float y) => this.children.IsInside(x, y);
+    public bool ContainsPoint(float x, float y) => this.children.IsInside(x, y);
 
-    public bool IsWithin(float left, float top, float width, float height) => this.children.IsRectangleInside(left, top, width, height);
+    public bool ContainsRect(float left, float top, float width, float height) => this.children.IsRectangleInside(left, top, width, height);
 
     /// <summary>
     /// A container keeps no band nodes: the list is always new and empty, adding does nothing and
@@ -227,7 +227,7 @@ namespace App.Designer.Objects
     /// </summary>
     public List<BandNode> GetNodes() => new List<BandNode>();
 
-    public void AddItem(BandNode node)
+    public void AddChildBand(BandNode node)
     {
     }
 

@@ -490,7 +490,7 @@ namespace App.Designer.Objects {
           } else {
             if (args.Button == MouseButtons.Right) {
               ColumnMenu menu = ((IReportComponent) surface.GetPrimarySelection()).GetStyle();
-              menu.Show(surface.GetControl(), new Point(args.PointX(), args.PointY()));
+              menu.Show(surface.GetControl(), new Point(args.PointX, args.PointY));
             }
           }
         }

@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using App.Connections;
+using ColumnDesigner;
+using Dialogs;
+using FastReport;
+using FastReport.Utils;
+
+namespace App.Designer
+{
+    /// <summary>
+    /// The main window: menu, tool strip, the report documents as tabs, and the report tree, data
+    /// dictionary and property inspector beside them. The dock windows are shown as child windows of
+    /// this form's own split layout.
+    /// </summary>
+    internal class MainForm : Form
+    {
+        private readonly MenuStrip menu = new MenuStrip();
+        private readonly CustomToolStrip toolStrip = new CustomToolStrip();
+        private readonly ToolStripMenuItem toolsMenu = new ToolStripMenuItem(Res.Get("Designer,Menu,Tools"));
+        private readonly TabControl documentTabs = new TabControl();
+        private readonly DictionaryPanel dataPanel = new DictionaryPanel();
+        private readonly DictionaryPanel2 reportTree = new DictionaryPanel2();
+        private readonly ObjectInspectorPanel inspector = new ObjectInspectorPanel();
+        private readonly List<ToolStripItem> documentCommands = new List<ToolStripItem>();
+        private ToolStripMenuItem undoItem;
+        private ToolStripMenuItem redoItem;
+        private bool canvasActive;
+        private bool panelActive;
+        private int newReportCount;
+
+        public MainForm()
+        {
+            this.Text = Res.Get("Designer,Title");
+            this.Size = new Size(1200, 800);
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.AllowDrop = true;
+            SnapHelper.SetMainForm(this);
+            SnapHelper.SetToolStrip(this.toolStrip, this.toolsMenu);
+
+            ToolStripMenuItem file = this.AddMenu(Res.Get("Designer,Menu,File"));
+            this.AddCommand(file, Res.Get("Designer,Menu,File,New"), Keys.Control | Keys.N, (s, e) => this.NewReport(), false);
+            this.AddCommand(file, Res.Get("Designer,Menu,File,Open"), Keys.Control | Keys.O, (s, e) => this.OpenReport(), false);
+            this.AddCommand(file, Res.Get("Designer,Menu,File,Save"), Keys.Control | Keys.S, (s, e) => this.SaveReport(false), true);
+            this.AddCommand(file, Res.Get("Designer,Menu,File,SaveAs"), Keys.None, (s, e) => this.SaveReport(true), true);
+            this.AddCommand(file, Res.Get("Designer,Menu,File,Close"), Keys.None, (s, e) => this.ActiveDocument?.Close(), true);
+            file.DropDownItems.Add(new ToolStripSeparator());
+            this.AddCommand(file, Res.Get("Designer,Menu,File,Exit"), Keys.None, (s, e) => this.Close(), false);
+
+            ToolStripMenuItem edit = this.AddMenu(Res.Get("Designer,Menu,Edit"));
+            this.undoItem = this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Undo"), Keys.Control | Keys.Z, (s, e) => this.ActiveSurface?.Undo(), true);
+            this.redoItem = this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Redo"), Keys.Control | Keys.Y, (s, e) => this.ActiveSurface?.Redo(), true);
+            edit.DropDownItems.Add(new ToolStripSeparator());
+            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Cut"), Keys.Control | Keys.X, (s, e) => this.ActiveSurface?.Cut(), true);
+            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Copy"), Keys.Control | Keys.C, (s, e) => this.ActiveSurface?.Copy(), true);
+            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Paste"), Keys.Control | Keys.V, (s, e) => this.ActiveSurface?.Paste(), true);
+            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,SelectAll"), Keys.Control | Keys.A, (s, e) => this.ActiveSurface?.SelectAll(), true);
+            edit.DropDownItems.Add(new ToolStripSeparator());
+            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Find"), Keys.Control | Keys.F, (s, e) => this.Find(), true);
+
+            ToolStripMenuItem report = this.AddMenu(Res.Get("Designer,Menu,Report"));
+            this.AddCommand(report, Res.Get("Designer,Menu,Report,Scale"), Keys.None, (s, e) => this.ScaleReport(), true);
+
+            ToolStripMenuItem format = this.AddMenu(Res.Get("Designer,Menu,Format"));
+            this.AddCommand(format, Res.Get("Designer,Menu,Format,BringToFront"), Keys.None, (s, e) => this.ActiveSurface?.BringToFront(), true);
+            this.AddCommand(format, Res.Get("Designer,Menu,Format,SendToBack"), Keys.None, (s, e) => this.ActiveSurface?.SendToBack(), true);
+            this.AddCommand(format, Res.Get("Designer,Menu,Format,FillColor"), Keys.None, (s, e) => this.PickColor(c => this.ActiveSurface.SetFillColor(c)), true);
+            this.AddCommand(format, Res.Get("Designer,Menu,Format,TextColor"), Keys.None, (s, e) => this.PickColor(c => this.ActiveSurface.SetTextColor(c)), true);
+            this.AddCommand(format, Res.Get("Designer,Menu,Format,BorderColor"), Keys.None, (s, e) => this.PickColor(c => this.ActiveSurface.SetBorderColor(c)), true);
+
+            this.menu.Items.Add(this.toolsMenu);
+            ToolStripMenuItem help = this.AddMenu(Res.Get("Designer,Menu,Help"));
+            this.AddCommand(help, Res.Get("Designer,Menu,Help,About"), Keys.None, (s, e) => { using (AboutDialog dialog = new AboutDialog()) dialog.ShowDialog(this); }, false);
+
+            SplitContainer left = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            this.Embed(this.reportTree, left.Panel1);
+            this.Embed(this.dataPanel, left.Panel2);
+            SplitContainer right = new SplitContainer { Dock = DockStyle.Fill };
+            this.documentTabs.Dock = DockStyle.Fill;
+            this.documentTabs.SelectedIndexChanged += (s, e) => this.ActiveDocument?.RefreshAll();
+            right.Panel1.Controls.Add(this.documentTabs);
+            this.Embed(this.inspector, right.Panel2);
+            SplitContainer main = new SplitContainer { Dock = DockStyle.Fill };
+            main.Panel1.Controls.Add(left);
+            main.Panel2.Controls.Add(right);
+            this.Controls.Add(main);
+            this.Controls.Add(this.toolStrip);
+            this.Controls.Add(this.menu);
+            this.MainMenuStrip = this.menu;
+            main.SplitterDistance = 240;
+            right.SplitterDistance = 680;
+
+            // Each drawing tool adds its button to the tool strip and its item to the Tools menu.
+            new LineTool();
+            new PictureTool();
+            new CheckBoxTool();
+            new CellularTextTool();
+            new ContainerTool();
+            new ShapeTool();
+            new PolyLineTool();
+            this.RefreshCommands();
+        }
+
+        private DesignerDocument ActiveDocument => this.documentTabs.SelectedTab?.Tag as DesignerDocument;
+
+        private DesignSurface ActiveSurface => this.ActiveDocument?.GetDesignSurface();
+
+        private ToolStripMenuItem AddMenu(string text)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(text);
+            this.menu.Items.Add(item);
+            return item;
+        }
+
+        private ToolStripMenuItem AddCommand(ToolStripMenuItem parent, string text, Keys keys, EventHandler click, bool needsDocument)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(text, null, click) { ShortcutKeys = keys };
+            parent.DropDownItems.Add(item);
+            if (needsDocument) this.documentCommands.Add(item);
+            return item;
+        }
+
+        private void Embed(Form window, Control host)
+        {
+            window.TopLevel = false;
+            window.FormBorderStyle = FormBorderStyle.None;
+            window.Dock = DockStyle.Fill;
+            host.Controls.Add(window);
+            window.Show();
+        }
+
+        private void AddDocument(DesignerDocument document)
+        {
+            TabPage page = new TabPage(document.Text) { Tag = document };
+            this.Embed(document, page);
+            document.FormClosed += (s, e) => { this.documentTabs.TabPages.Remove(page); this.RefreshCommands(); };
+            this.documentTabs.TabPages.Add(page);
+            this.documentTabs.SelectedTab = page;
+            document.RefreshAll();
+        }
+
+        public void NewReport()
+        {
+            DesignerDocument document = new DesignerDocument(this);
+            document.TryOpenDocument(Resources.UiStrings.NewReportPrefix() + ++this.newReportCount);
+            this.AddDocument(document);
+        }
+
+        private void OpenReport()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK) this.OpenFile(dialog.FileName);
+            }
+        }
+
+        public void OpenFile(string path)
+        {
+            if (this.FindDocument(path) != null)
+            {
+                this.ActivateDocument(this.FindDocument(path));
+                return;
+            }
+            DesignerDocument document = new DesignerDocument(this);
+            if (document.TryOpenDocument(path)) this.AddDocument(document); else document.Dispose();
+        }
+
+        private void SaveReport(bool saveAs)
+        {
+            DesignSurface surface = this.ActiveSurface;
+            if (surface == null) return;
+            if (saveAs)
+            {
+                using (SaveFileDialog dialog = new SaveFileDialog())
+                {
+                    if (dialog.ShowDialog(this) != DialogResult.OK) return;
+                    surface.GetReport().FileName = dialog.FileName;
+                }
+            }
+            // A report without a file name asks for one.
+            surface.Save();
+            this.ActiveDocument.RefreshTitle();
+            this.RefreshDocuments();
+        }
+
+        private void Find()
+        {
+            if (!this.canvasActive)
+            {
+                this.ActiveSurface?.Find();
+                return;
+            }
+            using (SearchForm form = new SearchForm()) form.ShowDialog(this);
+        }
+
+        private void ScaleReport()
+        {
+            DesignSurface surface = this.ActiveSurface;
+            using (ZoomDialog dialog = new ZoomDialog())
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK) return;
+                float scale = dialog.RestoreFormLayout();
+                foreach (ReportPageAdapter page in surface.GetPages())
+                {
+                    page.ScalePage(scale);
+                    page.ScaleBarcodes(scale);
+                }
+                surface.MarkModified(Res.Get("Designer,Menu,Report,Scale"));
+            }
+        }
+
+        private void PickColor(Action<Color> apply)
+        {
+            using (ColorDialog dialog = new ColorDialog())
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK) apply(dialog.Color);
+            }
+        }
+
+        public DesignerDocument FindDocument(string path)
+        {
+            foreach (TabPage page in this.documentTabs.TabPages)
+            {
+                DesignerDocument document = (DesignerDocument)page.Tag;
+                if (string.Equals(document.FileName, path, StringComparison.OrdinalIgnoreCase)) return document;
+            }
+            return null;
+        }
+
+        public void ActivateDocument(DesignerDocument document)
+        {
+            foreach (TabPage page in this.documentTabs.TabPages)
+            {
+                if (page.Tag == document) this.documentTabs.SelectedTab = page;
+            }
+        }
+
+        public void RefreshDocuments()
+        {
+            foreach (TabPage page in this.documentTabs.TabPages) page.Text = ((Form)page.Tag).Text;
+        }
+
+        public void RefreshReportTree(DesignSurface surface)
+        {
+            this.reportTree.LoadDictionary(surface);
+            this.dataPanel.SetReport2(surface);
+        }
+
+        public void RefreshProperties(DesignSurface surface)
+        {
+            this.inspector.PopulateSelector(surface);
+            this.inspector.ShowSelection(surface);
+        }
+
+        public void RefreshSelection(DesignSurface surface)
+        {
+            this.reportTree.SelectCurrentNode(surface);
+            this.inspector.ShowSelection(surface);
+        }
+
+        public void RefreshUndoState(DesignSurface surface)
+        {
+            this.RefreshCommands();
+        }
+
+        public void RefreshCommands()
+        {
+            DesignSurface surface = this.ActiveSurface;
+            foreach (ToolStripItem item in this.documentCommands) item.Enabled = surface != null;
+            this.undoItem.Enabled = surface != null && surface.CanUndo();
+            this.redoItem.Enabled = surface != null && surface.CanRedo();
+        }
+
+        public void UpdateCommands() => this.RefreshCommands();
+
+        public void k() => this.RefreshCommands();
+
+        public void SetCanvasActive(bool active) => this.canvasActive = active;
+
+        public void A(bool active) => this.panelActive = active;
+
+        public void SelectObject(DesignSurface surface, object selected) => this.inspector.ShowObject(selected);
+
+        public void A(DesignSurface surface, Base selected) => this.SelectObject(surface, selected);
+
+        public void NewConnection(DesignSurface surface)
+        {
+            using (ConnectionWizardForm wizard = new ConnectionWizardForm(surface)) wizard.ShowDialog(this);
+            this.RefreshReportTree(surface);
+        }
+
+        public void EditConnection(DesignSurface surface, FastReport.Data.DataConnectionBase connection)
+        {
+            using (ConnectionWizardForm wizard = new ConnectionWizardForm(surface, connection)) wizard.ShowDialog(this);
+            this.RefreshReportTree(surface);
+        }
+
+        protected override void OnDragEnter(DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(DataFormats.FileDrop)) e.Effect = DragDropEffects.Copy;
+        }
+
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            foreach (string file in (string[])e.Data.GetData(DataFormats.FileDrop)) this.OpenFile(file);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            foreach (TabPage page in this.documentTabs.TabPages)
+            {
+                DesignerDocument document = (DesignerDocument)page.Tag;
+                document.Close();
+                if (!document.IsDisposed)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+            }
+            base.OnFormClosing(e);
+        }
+    }
+}

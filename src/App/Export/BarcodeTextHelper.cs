@@ -1,0 +1,12 @@
+using FastReport.Barcode;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Sample text for the thumbnails of the barcode kinds.
+    /// </summary>
+    static class BarcodeTextHelper
+    {
+        public static string A(BarcodeBase barcode) => "12345678";
+    }
+}
