@@ -22,6 +22,8 @@ namespace Resources
         public static string EmptyText() => "";
         public static string EmptyResourceName() => "";
         public static string ImageFileFilter() => nameof(ImageFileFilter) + "|*.*";
+        // Menu items are found by name without regard to case, so this name must differ from aDS() by more than case.
+        public static string aDs() => nameof(aDs) + "_";
 
         public static string aAF() => nameof(aAF);
         public static string abh() => nameof(abh);
@@ -89,7 +91,6 @@ namespace Resources
         public static string aDR() => nameof(aDR);
         public static string aDr() => nameof(aDr);
         public static string aDS() => nameof(aDS);
-        public static string aDs() => nameof(aDs);
         public static string aDT() => nameof(aDT);
         public static string aEa() => nameof(aEa);
         public static string aEB() => nameof(aEB);

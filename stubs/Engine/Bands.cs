@@ -2,6 +2,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using FastReport.Data;
 using FastReport.Utils;
 
@@ -402,6 +404,21 @@ namespace FastReport
         public BandColumns Columns
         {
             get { return columns; }
+        }
+
+        /// With more than one column, the edges between the columns are drawn across the band.
+        public override void Draw(FRPaintEventArgs e)
+        {
+            base.Draw(e);
+            float width = Columns.Width > 0 ? Columns.Width : Width / Columns.Count;
+            using (Pen pen = new Pen(Color.Gray) { DashStyle = DashStyle.Dash })
+            {
+                for (int i = 1; i < Columns.Count; i++)
+                {
+                    float x = (AbsLeft + width * i) * e.ScaleX;
+                    e.Graphics.DrawLine(pen, x, AbsTop * e.ScaleY, x, (AbsTop + Height) * e.ScaleY);
+                }
+            }
         }
 
         [Browsable(false)]

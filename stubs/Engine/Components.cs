@@ -146,6 +146,8 @@ namespace FastReport
         }
     }
 
+    /// Shown in property grids with its own properties, so a line's width, colour and style can be set there.
+    [TypeConverter(typeof(ExpandableObjectConverter))]
     public class Border
     {
         private readonly BorderLine leftLine = new BorderLine();
@@ -511,6 +513,37 @@ namespace FastReport
         public AnchorStyles Anchor { get; set; }
 
         public DockStyle Dock { get; set; }
+
+        /// A docked object takes the side of its parent it docks to (all of it for Fill); its own
+        /// position and size count only where the dock leaves them free.
+        public override float Left
+        {
+            get { return DockParent == null ? base.Left : Dock == DockStyle.Right ? DockParent.Width - Width : 0; }
+            set { base.Left = value; }
+        }
+
+        public override float Top
+        {
+            get { return DockParent == null ? base.Top : Dock == DockStyle.Bottom ? DockParent.Height - Height : 0; }
+            set { base.Top = value; }
+        }
+
+        public override float Width
+        {
+            get { return DockParent != null && Dock != DockStyle.Left && Dock != DockStyle.Right ? DockParent.Width : base.Width; }
+            set { base.Width = value; }
+        }
+
+        public override float Height
+        {
+            get { return DockParent != null && Dock != DockStyle.Top && Dock != DockStyle.Bottom ? DockParent.Height : base.Height; }
+            set { base.Height = value; }
+        }
+
+        private ComponentBase DockParent
+        {
+            get { return Dock == DockStyle.None ? null : Parent as ComponentBase; }
+        }
 
         public bool CanGrow { get; set; }
 

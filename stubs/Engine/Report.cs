@@ -81,12 +81,12 @@ namespace FastReport
         private readonly PageCollection pages;
         private Data.Dictionary dictionary;
         private CodeHelperBase codeProvider;
+        private Language scriptLanguage;
 
         public Report()
         {
             pages = new PageCollection(this);
-            ScriptText = "";
-            ScriptLanguage = Language.CSharp;
+            ScriptText = PlainScript(Language.CSharp);
             dictionary = new Data.Dictionary();
             dictionary.Parent = this;
         }
@@ -105,7 +105,27 @@ namespace FastReport
 
         public string ScriptText { get; set; }
 
-        public Language ScriptLanguage { get; set; }
+        /// A script still the plain one of the old language becomes the plain one of the new.
+        public Language ScriptLanguage
+        {
+            get { return scriptLanguage; }
+            set
+            {
+                if (ScriptText == PlainScript(scriptLanguage))
+                    ScriptText = PlainScript(value);
+                scriptLanguage = value;
+            }
+        }
+
+        /// The script of a new report: an empty script class.
+        private static string PlainScript(Language language)
+        {
+            if (language == Language.CSharp)
+                return "using System;\r\nusing System.Drawing;\r\nusing System.Data;\r\nusing FastReport;\r\nusing FastReport.Data;\r\n\r\n" +
+                    "namespace FastReport\r\n{\r\n  public class ReportScript\r\n  {\r\n  }\r\n}\r\n";
+            return "Imports System\r\nImports System.Drawing\r\nImports System.Data\r\nImports FastReport\r\nImports FastReport.Data\r\n\r\n" +
+                "Namespace FastReport\r\n  Public Class ReportScript\r\n\r\n  End Class\r\nEnd Namespace\r\n";
+        }
 
         [Browsable(false)]
         public string[] ReferencedAssemblies
@@ -163,8 +183,8 @@ namespace FastReport
                 page.Parent = null;
             Data.Dictionary d = new Data.Dictionary();
             d.Parent = this;
-            ScriptText = "";
-            ScriptLanguage = Language.CSharp;
+            scriptLanguage = Language.CSharp;
+            ScriptText = PlainScript(Language.CSharp);
         }
 
         public void Save(string fileName)

@@ -63,6 +63,34 @@ namespace App.Tests
             Mouse(surface, "OnMouseUp", x, y, button);
         }
 
+        /// <summary>A control or value that a window keeps in a private field.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null) return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        /// <summary>Clicks a main-menu command by its text.</summary>
+        public static void Menu(MainForm form, string text)
+        {
+            foreach (ToolStripMenuItem top in form.MainMenuStrip.Items)
+            {
+                foreach (ToolStripItem item in top.DropDownItems)
+                {
+                    if (item.Text == text)
+                    {
+                        item.PerformClick();
+                        return;
+                    }
+                }
+            }
+            throw new InvalidOperationException(text);
+        }
+
         /// <summary>Clicks the tool's button on the main tool strip.</summary>
         public static void SelectTool(string toolTypeName)
         {
@@ -104,7 +132,15 @@ namespace App.Tests
                     {
                         if (!form.Modal || this.Seen.Contains(form)) continue;
                         this.Seen.Add(form);
-                        answer(form);
+                        try
+                        {
+                            answer(form);
+                        }
+                        finally
+                        {
+                            // A window the answer left open is cancelled, so no test hangs on it.
+                            if (form.Visible && form.DialogResult == DialogResult.None) form.DialogResult = DialogResult.Cancel;
+                        }
                     }
                 };
                 this.timer.Start();

@@ -133,6 +133,7 @@ namespace App.Connections
             cbTypes.Items.Add(new TypeOption(typeof(ulong)));
             cbTypes.Items.Add(new TypeOption(typeof(decimal)));
             cbTypes.Items.Add(new TypeOption(typeof(double)));
+            cbTypes.Items.Add(new TypeOption(typeof(byte[])));
             // object must stay last, because it is the fallback chosen by index Count - 1 when no
             // other item matches.
             cbTypes.Items.Add(new TypeOption(typeof(object)));

@@ -166,12 +166,21 @@ namespace App.Designer
             Height = box.PreferredHeight;
         }
 
+        private float value;
+
         public bool UsePixels { get; set; }
 
+        /// <summary>
+        /// The value last set while the box still shows it, so an unedited box gives it back unrounded.
+        /// </summary>
         public float Value
         {
-            get => UsePixels ? (float)box.Value : DesignerSettings.UnitToPixels((float)box.Value);
-            set => box.Value = ToBox(value);
+            get => MatchesValue(value) ? value : UsePixels ? (float)box.Value : DesignerSettings.UnitToPixels((float)box.Value);
+            set
+            {
+                this.value = value;
+                box.Value = ToBox(value);
+            }
         }
 
         /// <summary>

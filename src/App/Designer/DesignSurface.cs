@@ -364,6 +364,7 @@ namespace App.Designer
         public void RemoveConnection(FastReport.Data.DataConnectionBase connection)
         {
             report.Dictionary.Connections.Remove(connection);
+            SetModified(Res.Get("Designer,Menu,Edit,Delete"));
         }
 
         #endregion
@@ -863,6 +864,18 @@ namespace App.Designer
         public void ShowProperties() => Raise(propertiesChanged);
 
         public void Find() => Raise(find);
+
+        /// <summary>
+        /// Tells the document that a designer setting (unit, rulers) changed.
+        /// </summary>
+        public void NotifySettingsChanged() => Raise(settingsChanged);
+
+        /// <summary>
+        /// Asks for a handler method of the given name in the script (the Events tab's request).
+        /// </summary>
+        public void RequestEventHandler(Type handlerType, string name) => eventHandlerRequest?.Invoke(this, new ElementEventArgs(handlerType, name));
+
+        public void NavigateTo(string name) => navigate?.Invoke(this, new ElementEventArgs(null, name));
 
         internal class ElementEventArgs : EventArgs
         {

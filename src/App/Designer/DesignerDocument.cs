@@ -314,6 +314,7 @@ internal class DesignerDocument : DockContent
   private void ShowScript()
   {
     this.LoadScript();
+    this.scriptPanel.Bounds = this.canvas.Bounds;
     this.scriptPanel.Visible = true;
     this.mainForm.SetCanvasActive(false);
     this.surface.SetScriptVisible(true);
@@ -494,7 +495,9 @@ internal class DesignerDocument : DockContent
   /// </summary>
   private void OnScriptSyncRequested(object sender, EventArgs e)
   {
-    if (this.scriptModified) this.surface.GetReport().ScriptText = this.scriptEditor.Text;
+    if (!this.scriptModified || this.surface.GetReport().ScriptText == this.scriptEditor.Text) return;
+    this.surface.GetReport().ScriptText = this.scriptEditor.Text;
+    this.surface.SetModified();
   }
 
   private void OnScriptReloadRequested(object sender, EventArgs e)

@@ -504,6 +504,7 @@ namespace App.Designer
                     // selects the last child of the connections group, on the assumption that the
                     // clone is listed last.
                     connectionNode.GetConnection().Clone();
+                    surface.SetModified(UiStrings.ca());
 
                     dataTree.BindDataOwner(surface);
 

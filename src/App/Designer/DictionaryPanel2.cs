@@ -145,6 +145,8 @@ namespace App.Designer {
                 // The scroll position is saved before the clear and restored afterwards, so a
                 // rebuild does not jump the view back to the top.
                 childrenTree.SaveScrollPosition();
+                // The rebuild may move the tree's selection; that is not a user's choice.
+                updatingSelection = true;
                 childrenTree.BeginUpdate();
                 childrenTree.Nodes.Clear();
 
@@ -159,6 +161,7 @@ namespace App.Designer {
 
                 childrenTree.RestoreScrollPosition();
                 childrenTree.EndUpdate();
+                updatingSelection = false;
             }
         }
 

@@ -79,7 +79,7 @@ namespace App.Designer
             this.Embed(this.dataPanel, left.Panel2);
             SplitContainer right = new SplitContainer { Dock = DockStyle.Fill };
             this.documentTabs.Dock = DockStyle.Fill;
-            this.documentTabs.SelectedIndexChanged += (s, e) => this.ActiveDocument?.RefreshAll();
+            this.documentTabs.Selected += (s, e) => this.ActiveDocument?.RefreshAll();
             right.Panel1.Controls.Add(this.documentTabs);
             this.Embed(this.inspector, right.Panel2);
             SplitContainer main = new SplitContainer { Dock = DockStyle.Fill };
@@ -202,11 +202,14 @@ namespace App.Designer
             {
                 if (dialog.ShowDialog(this) != DialogResult.OK) return;
                 float scale = dialog.RestoreFormLayout();
+                // The pages record no steps of their own: the whole scaling is one undo step.
+                surface.SetSuppressUndo(true);
                 foreach (ReportPageAdapter page in surface.GetPages())
                 {
                     page.ScalePage(scale);
                     page.ScaleBarcodes(scale);
                 }
+                surface.SetSuppressUndo(false);
                 surface.MarkModified(Res.Get("Designer,Menu,Report,Scale"));
             }
         }

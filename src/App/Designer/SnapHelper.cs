@@ -217,7 +217,7 @@ namespace App.Designer
                 items[n] = new ToolStripMenuItem(DesignerSettings.GetUnitName(unit), null, (s, e) =>
                 {
                     DesignerSettings.Units = unit;
-                    GetActiveSurface()?.Redraw();
+                    GetActiveSurface()?.NotifySettingsChanged();
                 }) { Tag = unit };
             }
             return items;
@@ -238,8 +238,8 @@ namespace App.Designer
         {
             return new ToolStripItem[]
             {
-                new ToolStripMenuItem(nameof(DesignerSettings.ShowGuides), null, (s, e) => DesignerSettings.ShowGuides = !DesignerSettings.ShowGuides) { Tag = nameof(DesignerSettings.ShowGuides) },
-                new ToolStripMenuItem(nameof(DesignerSettings.ShowGrid), null, (s, e) => DesignerSettings.ShowGrid = !DesignerSettings.ShowGrid) { Tag = nameof(DesignerSettings.ShowGrid) },
+                new ToolStripMenuItem(nameof(DesignerSettings.ShowGuides), null, (s, e) => { DesignerSettings.ShowGuides = !DesignerSettings.ShowGuides; GetActiveSurface()?.NotifySettingsChanged(); }) { Tag = nameof(DesignerSettings.ShowGuides) },
+                new ToolStripMenuItem(nameof(DesignerSettings.ShowGrid), null, (s, e) => { DesignerSettings.ShowGrid = !DesignerSettings.ShowGrid; GetActiveSurface()?.NotifySettingsChanged(); }) { Tag = nameof(DesignerSettings.ShowGrid) },
             };
         }
 

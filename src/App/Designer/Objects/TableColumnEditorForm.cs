@@ -39,7 +39,7 @@ namespace App.Designer
             this.component = component;
             column = (TableColumn)component.GetComponent();
             Text = Res.Get("Forms,TableColumnEditor") + " " + column.Name;
-            ClientSize = new Size(320, 250);
+            ClientSize = new Size(320, 290);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             panel.Dock = DockStyle.Fill;
             panel.Padding = new Padding(8);

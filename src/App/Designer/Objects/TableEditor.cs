@@ -493,6 +493,8 @@ namespace App.Designer.Objects {
               menu.Show(surface.GetControl(), new Point(args.PointX, args.PointY));
             }
           }
+        } else {
+          surface.CommitChange(resizedObject is TableRowObject ? UiStrings.RowResized() : UiStrings.ColumnResized());
         }
 
         Moving = false;
@@ -958,7 +960,7 @@ namespace App.Designer.Objects {
 		/// </summary>
 		private void DrawCellGrid(Graphics graphics, float scaleX, float scaleY, TableCellView cell, int rowIndex, int columnIndex) {
 			TableCell tableCell = cell.GetComponent() as TableCell;
-			TableObject tableObject = cell.GetContainerPage().GetComponent() as TableObject;
+			TableObject tableObject = this.DesignObject.GetComponent() as TableObject;
 			Pen pen = new Pen(Color.Gray, 1f);
 			pen.DashStyle = DashStyle.Dot;
 			float cellLeft = this.DesignObject.GetComponent().Left + tableCell.Left;

@@ -37,6 +37,7 @@ namespace App.Designer.Objects
             ObjectEditorDialog.AddOkCancel(this);
             ((Button)AcceptButton).Click += OnOkClick;
             fontSettings.LoadComponent(textObject);
+            fontSettings.Locked = false;
         }
 
         private void OnOkClick(object sender, EventArgs e)
