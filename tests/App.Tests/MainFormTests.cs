@@ -101,6 +101,7 @@ namespace App.Tests
                     if (!(f is SearchForm))
                     {
                         messages++;
+                        f.DialogResult = DialogResult.OK;
                         return;
                     }
                     Ui.Field<TextBox>(f, "searchTextBox").Text = "hello";

@@ -136,10 +136,11 @@ namespace App.Tests
                         {
                             answer(form);
                         }
-                        finally
+                        catch
                         {
-                            // A window the answer left open is cancelled, so no test hangs on it.
-                            if (form.Visible && form.DialogResult == DialogResult.None) form.DialogResult = DialogResult.Cancel;
+                            // A window whose answer failed is cancelled, so no test hangs on it.
+                            form.DialogResult = DialogResult.Cancel;
+                            throw;
                         }
                     }
                 };
