@@ -880,7 +880,8 @@ namespace Resources
         public static string UnitLabelName() => nameof(UnitLabelName);
         public static string UnitLabelText() => nameof(UnitLabelText);
         public static string UnitMenuName() => nameof(UnitMenuName);
-        public static string UnitValueFormat() => nameof(UnitValueFormat);
+        // A number format needs a digit pattern to show the number (rule d); the placeholder follows it.
+        public static string UnitValueFormat() => "0.##" + nameof(UnitValueFormat);
         public static string UnknownSelectionMessage() => nameof(UnknownSelectionMessage);
         public static string UShortTypeName() => nameof(UShortTypeName);
         public static string ValueLabelName() => nameof(ValueLabelName);

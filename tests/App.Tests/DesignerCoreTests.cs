@@ -379,7 +379,10 @@ namespace App.Tests
                     CheckBoxObject box = DrawCheckBox(surface, 40);
                     Point p = At(surface, typeof(DataBand), 38, 5);
                     Ui.Mouse(surface, "OnMouseMove", p.X, p.Y, MouseButtons.None);
-                    Assert.True(Ui.Field<Control>(document, "objectSizeLabel").Visible);
+                    Assert.StartsWith("10", Ui.Field<Control>(document, "positionLabel").Text);
+                    Control size = Ui.Field<Control>(document, "objectSizeLabel");
+                    Assert.True(size.Visible);
+                    Assert.StartsWith(Math.Round(box.Width / 3.7795f, 2).ToString(), size.Text);
 
                     float left = Ui.Band(surface, typeof(DataBand)).Left;
                     Ui.Raise(Ui.Field<Control>(document, "rulerButton"), "OnClick", EventArgs.Empty);
