@@ -1419,7 +1419,7 @@ internal class DesignerDocument : DockContent
     this.rulerMenu.SuspendLayout();
     base.SuspendLayout();
     this.canvasHost.AllowDrop = true;
-    this.canvasHost.AutoScroll = true;
+    this.canvasHost.AutoScroll = false;
     this.canvasHost.BackColor = Color.FromArgb(207, 214, 229);
     this.canvasHost.Controls.Add(this.pageStrip);
     this.canvasHost.Controls.Add(this.statusPanel);
