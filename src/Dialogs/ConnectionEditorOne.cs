@@ -48,7 +48,7 @@ namespace Dialogs
             // connectionStringLabel
             this.connectionStringLabel.AutoSize = true;
             this.connectionStringLabel.Location = new Point(18, 22);
-            this.connectionStringLabel.Text = Res.Get("Forms,ConnectionEditor,ConnectionString");
+            this.connectionStringLabel.Text = Res.Get("ConnectionEditorOne,ConnectionString");
             // connectionStringTextBox
             this.connectionStringTextBox.Location = new Point(18, 44);
             this.connectionStringTextBox.Multiline = true;

@@ -86,7 +86,7 @@ namespace Dialogs
             // nameLabel
             this.nameLabel.AutoSize = true;
             this.nameLabel.Location = new Point(12, 15);
-            this.nameLabel.Text = Res.Get("Forms,QueryWizard,Name");
+            this.nameLabel.Text = Res.Get("FrmSqlQueryDesigner,Name");
             // nameTextBox
             this.nameTextBox.Location = new Point(110, 12);
             this.nameTextBox.Size = new Size(442, 23);
@@ -94,7 +94,7 @@ namespace Dialogs
             // sqlLabel
             this.sqlLabel.AutoSize = true;
             this.sqlLabel.Location = new Point(12, 45);
-            this.sqlLabel.Text = Res.Get("Forms,QueryWizard,SQL");
+            this.sqlLabel.Text = Res.Get("FrmSqlQueryDesigner,SQL");
             // sqlTextBox
             this.sqlTextBox.AcceptsReturn = true;
             this.sqlTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
@@ -108,13 +108,13 @@ namespace Dialogs
             // parametersLabel
             this.parametersLabel.AutoSize = true;
             this.parametersLabel.Location = new Point(12, 275);
-            this.parametersLabel.Text = Res.Get("Forms,QueryWizard,Parameters");
+            this.parametersLabel.Text = Res.Get("FrmSqlQueryDesigner,Parameters");
             // parametersGrid
             this.parametersGrid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.parametersGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             this.parametersGrid.ColumnCount = 2;
-            this.parametersGrid.Columns[0].HeaderText = Res.Get("Forms,QueryWizard,Name");
-            this.parametersGrid.Columns[1].HeaderText = Res.Get("Forms,QueryWizard,Value");
+            this.parametersGrid.Columns[0].HeaderText = Res.Get("FrmSqlQueryDesigner,Name");
+            this.parametersGrid.Columns[1].HeaderText = Res.Get("FrmSqlQueryDesigner,Value");
             this.parametersGrid.Location = new Point(12, 295);
             this.parametersGrid.Size = new Size(540, 120);
             this.parametersGrid.TabIndex = 2;
@@ -151,7 +151,7 @@ namespace Dialogs
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = Res.Get("Forms,QueryWizard");
+            this.Text = Res.Get("FrmSqlQueryDesigner,QueryWizard");
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -117,14 +117,13 @@ namespace FastReport
             }
         }
 
-        /// The script of a new report: an empty script class.
+        /// The script of a new report: the empty script class that the script editor looks for
+        /// (its full name is ReportScript in the engine's root namespace).
         private static string PlainScript(Language language)
         {
             if (language == Language.CSharp)
-                return "using System;\r\nusing System.Drawing;\r\nusing System.Data;\r\nusing FastReport;\r\nusing FastReport.Data;\r\n\r\n" +
-                    "namespace FastReport\r\n{\r\n  public class ReportScript\r\n  {\r\n  }\r\n}\r\n";
-            return "Imports System\r\nImports System.Drawing\r\nImports System.Data\r\nImports FastReport\r\nImports FastReport.Data\r\n\r\n" +
-                "Namespace FastReport\r\n  Public Class ReportScript\r\n\r\n  End Class\r\nEnd Namespace\r\n";
+                return "using System;\r\n\r\nnamespace " + typeof(Report).Namespace + "\r\n{\r\n  public class ReportScript\r\n  {\r\n  }\r\n}\r\n";
+            return "Imports System\r\n\r\nNamespace " + typeof(Report).Namespace + "\r\n  Public Class ReportScript\r\n\r\n  End Class\r\nEnd Namespace\r\n";
         }
 
         [Browsable(false)]

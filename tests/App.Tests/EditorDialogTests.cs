@@ -291,7 +291,7 @@ namespace App.Tests
                     }
                     Later(f, () =>
                     {
-                        Ui.Field<FlowLayoutPanel>(f, "buttons").Controls.OfType<Button>().Single(b => b.Text == FastReport.Utils.Res.Get("Forms,BarcodeEditor,Type")).PerformClick();
+                        Ui.Field<FlowLayoutPanel>(f, "buttons").Controls.OfType<Button>().Single(b => b.Text == FastReport.Utils.Res.Get("ComponentEditorDialog,Type")).PerformClick();
                         f.AcceptButton.PerformClick();
                     });
                 }))

@@ -9,7 +9,7 @@ namespace App.Connections
     /// </summary>
     internal class BandColumnsEditorForm : ObjectEditorDialog
     {
-        public BandColumnsEditorForm(BandColumns columns) : base(columns, Res.Get("Forms,BandColumns"))
+        public BandColumnsEditorForm(BandColumns columns) : base(columns, Res.Get("BandColumnsEditorForm,BandColumns"))
         {
         }
     }

@@ -9,7 +9,7 @@ namespace App.Connections
     /// </summary>
     internal class FillEditorDialog : ObjectEditorDialog
     {
-        public FillEditorDialog(FillBase fill) : base(fill.Clone(), Res.Get("Forms,FillEditor"))
+        public FillEditorDialog(FillBase fill) : base(fill.Clone(), Res.Get("FillEditorDialog,FillEditor"))
         {
         }
 

@@ -64,7 +64,7 @@ namespace App.Connections
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = Res.Get("Forms,ConnectionEditor,Advanced");
+            this.Text = Res.Get("Tr_Ed_Cnn_Mn,Advanced");
             this.ResumeLayout(false);
         }
     }

@@ -89,7 +89,7 @@ namespace App.Designer
             // nameLabel
             this.nameLabel.AutoSize = true;
             this.nameLabel.Location = new Point(12, 15);
-            this.nameLabel.Text = Res.Get("Forms,TotalEditor,Name");
+            this.nameLabel.Text = Res.Get("ConnectionEditorSix,Name");
             // nameTextBox
             this.nameTextBox.Location = new Point(120, 12);
             this.nameTextBox.Size = new Size(292, 23);
@@ -97,7 +97,7 @@ namespace App.Designer
             // expressionLabel
             this.expressionLabel.AutoSize = true;
             this.expressionLabel.Location = new Point(12, 47);
-            this.expressionLabel.Text = Res.Get("Forms,TotalEditor,Expression");
+            this.expressionLabel.Text = Res.Get("ConnectionEditorSix,Expression");
             // expressionTextBox
             this.expressionTextBox.Location = new Point(120, 44);
             this.expressionTextBox.Size = new Size(292, 23);
@@ -105,7 +105,7 @@ namespace App.Designer
             // evaluatorLabel
             this.evaluatorLabel.AutoSize = true;
             this.evaluatorLabel.Location = new Point(12, 79);
-            this.evaluatorLabel.Text = Res.Get("Forms,TotalEditor,Evaluator");
+            this.evaluatorLabel.Text = Res.Get("ConnectionEditorSix,Evaluator");
             // evaluatorComboBox
             this.evaluatorComboBox.DisplayMember = "Name";
             this.evaluatorComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -116,7 +116,7 @@ namespace App.Designer
             this.resetCheckBox.AutoSize = true;
             this.resetCheckBox.Location = new Point(120, 110);
             this.resetCheckBox.TabIndex = 3;
-            this.resetCheckBox.Text = Res.Get("Forms,TotalEditor,ResetAfterPrint");
+            this.resetCheckBox.Text = Res.Get("ConnectionEditorSix,ResetAfterPrint");
             // okButton
             this.okButton.Location = new Point(221, 145);
             this.okButton.Size = new Size(92, 30);
@@ -151,7 +151,7 @@ namespace App.Designer
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = Res.Get("Forms,TotalEditor");
+            this.Text = Res.Get("ConnectionEditorSix,TotalEditor");
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -130,7 +130,7 @@ namespace App.Designer
 
         public void b(string caption) => SetModified(caption);
 
-        public void ApplyChanges() => SetModified(Res.Get("Designer,Undo,Change"));
+        public void ApplyChanges() => SetModified(Res.Get("DesignSurface,Change"));
 
         public void SetSuppressUndo(bool value) => suppressUndo = value;
 
@@ -426,7 +426,7 @@ namespace App.Designer
             activeObject = (IComponentHost)selection[0];
             UpdateLayout();
             NotifySelectionChanged();
-            SetModified(Res.Get("Designer,Menu,Edit,Paste"));
+            SetModified(Res.Get("DesignSurface,Paste"));
         }
 
         /// <summary>
@@ -443,7 +443,7 @@ namespace App.Designer
             activeObject = currentPage;
             UpdateLayout();
             NotifySelectionChanged();
-            SetModified(Res.Get("Designer,Menu,Edit,Delete"));
+            SetModified(Res.Get("DesignSurface,Delete"));
         }
 
         public void aM() => DeleteSelection();
@@ -457,37 +457,37 @@ namespace App.Designer
         public void SetVisible(bool value)
         {
             SelectionPage?.SetVisible(GetSelectedObjects(), value);
-            SetModified(Res.Get("Designer,Undo,Visible"));
+            SetModified(Res.Get("DesignSurface,Visible"));
         }
 
         public void SetCanGrow(bool value)
         {
             SelectionPage?.SetCanGrow(GetSelectedObjects(), value);
-            SetModified(Res.Get("Designer,Undo,CanGrow"));
+            SetModified(Res.Get("DesignSurface,CanGrow"));
         }
 
         public void SetCanShrink(bool value)
         {
             SelectionPage?.SetCanShrink(GetSelectedObjects(), value);
-            SetModified(Res.Get("Designer,Undo,CanShrink"));
+            SetModified(Res.Get("DesignSurface,CanShrink"));
         }
 
         public void SetCanBreak(bool value)
         {
             SelectionPage?.SetCanBreak(GetSelectedObjects(), value);
-            SetModified(Res.Get("Designer,Undo,CanBreak"));
+            SetModified(Res.Get("DesignSurface,CanBreak"));
         }
 
         public void SetGrowToBottom(bool value)
         {
             SelectionPage?.SetGrowToBottom(GetSelectedObjects(), value);
-            SetModified(Res.Get("Designer,Undo,GrowToBottom"));
+            SetModified(Res.Get("DesignSurface,GrowToBottom"));
         }
 
         public void SetAutoSize(bool value)
         {
             SelectionPage?.SetAutoSize(GetSelectedObjects(), value);
-            SetModified(Res.Get("Designer,Undo,AutoSize"));
+            SetModified(Res.Get("DesignSurface,AutoSize"));
         }
 
         public void f(bool value) => SetAutoSize(value);
@@ -495,31 +495,31 @@ namespace App.Designer
         public void BringToFront()
         {
             SelectionPage?.BringToFront(GetSelectedObjects());
-            SetModified(Res.Get("Designer,Menu,Format,BringToFront"));
+            SetModified(Res.Get("DesignSurface,BringToFront"));
         }
 
         public void SendToBack()
         {
             SelectionPage?.SendToBack(GetSelectedObjects());
-            SetModified(Res.Get("Designer,Menu,Format,SendToBack"));
+            SetModified(Res.Get("DesignSurface,SendToBack"));
         }
 
         public void SetFillColor(Color color)
         {
             SelectionPage?.SetFillColor(GetSelectedObjects(), color);
-            SetModified(Res.Get("Designer,Menu,Format,FillColor"));
+            SetModified(Res.Get("DesignSurface,FillColor"));
         }
 
         public void SetTextColor(Color color)
         {
             SelectionPage?.SetTextColor(GetSelectedObjects(), color);
-            SetModified(Res.Get("Designer,Menu,Format,TextColor"));
+            SetModified(Res.Get("DesignSurface,TextColor"));
         }
 
         public void SetBorderColor(Color color)
         {
             SelectionPage?.SetBorderColor(GetSelectedObjects(), color);
-            SetModified(Res.Get("Designer,Menu,Format,BorderColor"));
+            SetModified(Res.Get("DesignSurface,BorderColor"));
         }
 
         /// <summary>
@@ -540,7 +540,7 @@ namespace App.Designer
                         target.Fill = dialog.GetFill().Clone();
                 }
             }
-            SetModified(Res.Get("Designer,Undo,Fill"));
+            SetModified(Res.Get("DesignSurface,Fill"));
         }
 
         /// <summary>
@@ -552,7 +552,7 @@ namespace App.Designer
             if (primary == null || !primary.HasConditions())
                 return;
             SelectionPage?.ApplyConditions(GetSelectedObjects(), primary.GetConditions());
-            SetModified(Res.Get("Designer,Undo,Conditions"));
+            SetModified(Res.Get("DesignSurface,Conditions"));
         }
 
         /// <summary>
@@ -579,7 +579,7 @@ namespace App.Designer
                         textObject.Formats.Add(format.Clone());
                 }
             }
-            SetModified(Res.Get("Designer,Undo,Format"));
+            SetModified(Res.Get("DesignSurface,Format"));
         }
 
         public bool CanEditHyperlink()
@@ -606,7 +606,7 @@ namespace App.Designer
                         target.Hyperlink.Assign(dialog.GetHyperlink());
                 }
             }
-            SetModified(Res.Get("Designer,Undo,Hyperlink"));
+            SetModified(Res.Get("DesignSurface,Hyperlink"));
         }
 
         #endregion

@@ -249,7 +249,7 @@ namespace App.Designer
         {
             ReportPage page = CreatePage();
             RebuildPages(page);
-            SetModified(Res.Get("Designer,Menu,Edit,NewPage"));
+            SetModified(Res.Get("DesignSurface,NewPage"));
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace App.Designer
             foreach (Base obj in copy.AllObjects.ToList())
                 obj.CreateUniqueName();
             RebuildPages(copy);
-            SetModified(Res.Get("Designer,Menu,Edit,CopyPage"));
+            SetModified(Res.Get("DesignSurface,CopyPage"));
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace App.Designer
                 return;
             page.Page().Parent = null;
             RebuildPages();
-            SetModified(Res.Get("Designer,Menu,Edit,DeletePage"));
+            SetModified(Res.Get("DesignSurface,DeletePage"));
         }
 
         public void EditPage(ReportPageAdapter page)
@@ -289,7 +289,7 @@ namespace App.Designer
                     return;
             }
             UpdateLayout();
-            SetModified(Res.Get("Designer,Menu,Edit,PageSettings"));
+            SetModified(Res.Get("DesignSurface,PageSettings"));
         }
 
         /// <summary>
@@ -364,7 +364,7 @@ namespace App.Designer
         public void RemoveConnection(FastReport.Data.DataConnectionBase connection)
         {
             report.Dictionary.Connections.Remove(connection);
-            SetModified(Res.Get("Designer,Menu,Edit,Delete"));
+            SetModified(Res.Get("DesignSurface,Delete"));
         }
 
         #endregion
@@ -613,7 +613,7 @@ namespace App.Designer
         {
             updating = value;
             if (!value)
-                CommitIfChanged(Res.Get("Designer,Undo,Insert"));
+                CommitIfChanged(Res.Get("DesignSurface,Insert"));
         }
 
         public void SetBatchUpdate(bool value) => batchUpdate = value;

@@ -19,7 +19,7 @@ namespace App.Designer
     {
         private readonly MenuStrip menu = new MenuStrip();
         private readonly CustomToolStrip toolStrip = new CustomToolStrip();
-        private readonly ToolStripMenuItem toolsMenu = new ToolStripMenuItem(Res.Get("Designer,Menu,Tools"));
+        private readonly ToolStripMenuItem toolsMenu = new ToolStripMenuItem(Res.Get("MainForm,Tools"));
         private readonly TabControl documentTabs = new TabControl();
         private readonly DictionaryPanel dataPanel = new DictionaryPanel();
         private readonly DictionaryPanel2 reportTree = new DictionaryPanel2();
@@ -33,46 +33,46 @@ namespace App.Designer
 
         public MainForm()
         {
-            this.Text = Res.Get("Designer,Title");
+            this.Text = Res.Get("MainForm,Title");
             this.Size = new Size(1200, 800);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.AllowDrop = true;
             SnapHelper.SetMainForm(this);
             SnapHelper.SetToolStrip(this.toolStrip, this.toolsMenu);
 
-            ToolStripMenuItem file = this.AddMenu(Res.Get("Designer,Menu,File"));
-            this.AddCommand(file, Res.Get("Designer,Menu,File,New"), Keys.Control | Keys.N, (s, e) => this.NewReport(), false);
-            this.AddCommand(file, Res.Get("Designer,Menu,File,Open"), Keys.Control | Keys.O, (s, e) => this.OpenReport(), false);
-            this.AddCommand(file, Res.Get("Designer,Menu,File,Save"), Keys.Control | Keys.S, (s, e) => this.SaveReport(false), true);
-            this.AddCommand(file, Res.Get("Designer,Menu,File,SaveAs"), Keys.None, (s, e) => this.SaveReport(true), true);
-            this.AddCommand(file, Res.Get("Designer,Menu,File,Close"), Keys.None, (s, e) => this.ActiveDocument?.Close(), true);
+            ToolStripMenuItem file = this.AddMenu(Res.Get("MainForm,File"));
+            this.AddCommand(file, Res.Get("MainForm,New"), Keys.Control | Keys.N, (s, e) => this.NewReport(), false);
+            this.AddCommand(file, Res.Get("MainForm,Open"), Keys.Control | Keys.O, (s, e) => this.OpenReport(), false);
+            this.AddCommand(file, Res.Get("MainForm,Save"), Keys.Control | Keys.S, (s, e) => this.SaveReport(false), true);
+            this.AddCommand(file, Res.Get("MainForm,SaveAs"), Keys.None, (s, e) => this.SaveReport(true), true);
+            this.AddCommand(file, Res.Get("MainForm,Close"), Keys.None, (s, e) => this.ActiveDocument?.Close(), true);
             file.DropDownItems.Add(new ToolStripSeparator());
-            this.AddCommand(file, Res.Get("Designer,Menu,File,Exit"), Keys.None, (s, e) => this.Close(), false);
+            this.AddCommand(file, Res.Get("MainForm,Exit"), Keys.None, (s, e) => this.Close(), false);
 
-            ToolStripMenuItem edit = this.AddMenu(Res.Get("Designer,Menu,Edit"));
-            this.undoItem = this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Undo"), Keys.Control | Keys.Z, (s, e) => this.ActiveSurface?.Undo(), true);
-            this.redoItem = this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Redo"), Keys.Control | Keys.Y, (s, e) => this.ActiveSurface?.Redo(), true);
+            ToolStripMenuItem edit = this.AddMenu(Res.Get("MainForm,Edit"));
+            this.undoItem = this.AddCommand(edit, Res.Get("MainForm,Undo"), Keys.Control | Keys.Z, (s, e) => this.ActiveSurface?.Undo(), true);
+            this.redoItem = this.AddCommand(edit, Res.Get("MainForm,Redo"), Keys.Control | Keys.Y, (s, e) => this.ActiveSurface?.Redo(), true);
             edit.DropDownItems.Add(new ToolStripSeparator());
-            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Cut"), Keys.Control | Keys.X, (s, e) => this.ActiveSurface?.Cut(), true);
-            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Copy"), Keys.Control | Keys.C, (s, e) => this.ActiveSurface?.Copy(), true);
-            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Paste"), Keys.Control | Keys.V, (s, e) => this.ActiveSurface?.Paste(), true);
-            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,SelectAll"), Keys.Control | Keys.A, (s, e) => this.ActiveSurface?.SelectAll(), true);
+            this.AddCommand(edit, Res.Get("MainForm,Cut"), Keys.Control | Keys.X, (s, e) => this.ActiveSurface?.Cut(), true);
+            this.AddCommand(edit, Res.Get("MainForm,Copy"), Keys.Control | Keys.C, (s, e) => this.ActiveSurface?.Copy(), true);
+            this.AddCommand(edit, Res.Get("MainForm,Paste"), Keys.Control | Keys.V, (s, e) => this.ActiveSurface?.Paste(), true);
+            this.AddCommand(edit, Res.Get("MainForm,SelectAll"), Keys.Control | Keys.A, (s, e) => this.ActiveSurface?.SelectAll(), true);
             edit.DropDownItems.Add(new ToolStripSeparator());
-            this.AddCommand(edit, Res.Get("Designer,Menu,Edit,Find"), Keys.Control | Keys.F, (s, e) => this.Find(), true);
+            this.AddCommand(edit, Res.Get("MainForm,Find"), Keys.Control | Keys.F, (s, e) => this.Find(), true);
 
-            ToolStripMenuItem report = this.AddMenu(Res.Get("Designer,Menu,Report"));
-            this.AddCommand(report, Res.Get("Designer,Menu,Report,Scale"), Keys.None, (s, e) => this.ScaleReport(), true);
+            ToolStripMenuItem report = this.AddMenu(Res.Get("MainForm,Report"));
+            this.AddCommand(report, Res.Get("MainForm,Scale"), Keys.None, (s, e) => this.ScaleReport(), true);
 
-            ToolStripMenuItem format = this.AddMenu(Res.Get("Designer,Menu,Format"));
-            this.AddCommand(format, Res.Get("Designer,Menu,Format,BringToFront"), Keys.None, (s, e) => this.ActiveSurface?.BringToFront(), true);
-            this.AddCommand(format, Res.Get("Designer,Menu,Format,SendToBack"), Keys.None, (s, e) => this.ActiveSurface?.SendToBack(), true);
-            this.AddCommand(format, Res.Get("Designer,Menu,Format,FillColor"), Keys.None, (s, e) => this.PickColor(c => this.ActiveSurface.SetFillColor(c)), true);
-            this.AddCommand(format, Res.Get("Designer,Menu,Format,TextColor"), Keys.None, (s, e) => this.PickColor(c => this.ActiveSurface.SetTextColor(c)), true);
-            this.AddCommand(format, Res.Get("Designer,Menu,Format,BorderColor"), Keys.None, (s, e) => this.PickColor(c => this.ActiveSurface.SetBorderColor(c)), true);
+            ToolStripMenuItem format = this.AddMenu(Res.Get("MainForm,Format"));
+            this.AddCommand(format, Res.Get("MainForm,BringToFront"), Keys.None, (s, e) => this.ActiveSurface?.BringToFront(), true);
+            this.AddCommand(format, Res.Get("MainForm,SendToBack"), Keys.None, (s, e) => this.ActiveSurface?.SendToBack(), true);
+            this.AddCommand(format, Res.Get("MainForm,FillColor"), Keys.None, (s, e) => this.PickColor(c => this.ActiveSurface.SetFillColor(c)), true);
+            this.AddCommand(format, Res.Get("MainForm,TextColor"), Keys.None, (s, e) => this.PickColor(c => this.ActiveSurface.SetTextColor(c)), true);
+            this.AddCommand(format, Res.Get("MainForm,BorderColor"), Keys.None, (s, e) => this.PickColor(c => this.ActiveSurface.SetBorderColor(c)), true);
 
             this.menu.Items.Add(this.toolsMenu);
-            ToolStripMenuItem help = this.AddMenu(Res.Get("Designer,Menu,Help"));
-            this.AddCommand(help, Res.Get("Designer,Menu,Help,About"), Keys.None, (s, e) => { using (AboutDialog dialog = new AboutDialog()) dialog.ShowDialog(this); }, false);
+            ToolStripMenuItem help = this.AddMenu(Res.Get("MainForm,Help"));
+            this.AddCommand(help, Res.Get("MainForm,About"), Keys.None, (s, e) => { using (AboutDialog dialog = new AboutDialog()) dialog.ShowDialog(this); }, false);
 
             SplitContainer left = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
             this.Embed(this.reportTree, left.Panel1);
@@ -210,7 +210,7 @@ namespace App.Designer
                     page.ScaleBarcodes(scale);
                 }
                 surface.SetSuppressUndo(false);
-                surface.MarkModified(Res.Get("Designer,Menu,Report,Scale"));
+                surface.MarkModified(Res.Get("MainForm,Scale"));
             }
         }
 

@@ -14,7 +14,7 @@ namespace App.Designer
         public void LoadRelations(Report report)
         {
             Items.Clear();
-            Items.Add(Res.Get("Misc,None"));
+            Items.Add(Res.Get("RelationComboBox,None"));
             foreach (Relation relation in report.Dictionary.Relations)
                 Items.Add(relation);
         }

@@ -155,7 +155,7 @@ namespace App.Designer
             // nameLabel
             this.nameLabel.AutoSize = true;
             this.nameLabel.Location = new Point(12, 15);
-            this.nameLabel.Text = Res.Get("Forms,RelationEditor,Name");
+            this.nameLabel.Text = Res.Get("RelationEditorDialog,Name");
             // nameTextBox
             this.nameTextBox.Location = new Point(130, 12);
             this.nameTextBox.Size = new Size(335, 23);
@@ -163,7 +163,7 @@ namespace App.Designer
             // parentLabel
             this.parentLabel.AutoSize = true;
             this.parentLabel.Location = new Point(12, 47);
-            this.parentLabel.Text = Res.Get("Forms,RelationEditor,Parent");
+            this.parentLabel.Text = Res.Get("RelationEditorDialog,Parent");
             // parentComboBox
             this.parentComboBox.DisplayMember = "Alias";
             this.parentComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -174,7 +174,7 @@ namespace App.Designer
             // childLabel
             this.childLabel.AutoSize = true;
             this.childLabel.Location = new Point(12, 79);
-            this.childLabel.Text = Res.Get("Forms,RelationEditor,Child");
+            this.childLabel.Text = Res.Get("RelationEditorDialog,Child");
             // childComboBox
             this.childComboBox.DisplayMember = "Alias";
             this.childComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -185,7 +185,7 @@ namespace App.Designer
             // columnsLabel
             this.columnsLabel.AutoSize = true;
             this.columnsLabel.Location = new Point(12, 111);
-            this.columnsLabel.Text = Res.Get("Forms,RelationEditor,Columns");
+            this.columnsLabel.Text = Res.Get("RelationEditorDialog,Columns");
             // columnsPanel
             this.columnsPanel.AutoScroll = true;
             this.columnsPanel.BorderStyle = BorderStyle.FixedSingle;
@@ -230,7 +230,7 @@ namespace App.Designer
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = Res.Get("Forms,RelationEditor");
+            this.Text = Res.Get("RelationEditorDialog,RelationEditor");
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -10,7 +10,7 @@ namespace App.Export
     /// </summary>
     internal class Y : ObjectEditorDialog
     {
-        public Y(ReportPage page) : base(page, Res.Get("Forms,PageSettings"))
+        public Y(ReportPage page) : base(page, Res.Get("Y,PageSettings"))
         {
         }
 

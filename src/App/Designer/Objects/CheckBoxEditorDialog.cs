@@ -8,7 +8,7 @@ namespace App.Designer.Objects
     /// </summary>
     internal class CheckBoxEditorDialog : ObjectEditorDialog
     {
-        public CheckBoxEditorDialog(IReportComponent component) : base(component, Res.Get("Forms,CheckBoxEditor"))
+        public CheckBoxEditorDialog(IReportComponent component) : base(component, Res.Get("CheckBoxEditorDialog,CheckBoxEditor"))
         {
         }
     }

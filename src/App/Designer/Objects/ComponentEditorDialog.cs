@@ -14,10 +14,10 @@ namespace App.Designer.Objects
     {
         private readonly BarcodeObject barcode;
 
-        public ComponentEditorDialog(BarcodeObjectDesigner designer, bool unused) : base(designer.GetComponent(), Res.Get("Forms,BarcodeEditor"))
+        public ComponentEditorDialog(BarcodeObjectDesigner designer, bool unused) : base(designer.GetComponent(), Res.Get("ComponentEditorDialog,BarcodeEditor"))
         {
             barcode = (BarcodeObject)designer.GetComponent();
-            Button typeButton = new Button { Text = Res.Get("Forms,BarcodeEditor,Type"), AutoSize = true };
+            Button typeButton = new Button { Text = Res.Get("ComponentEditorDialog,Type"), AutoSize = true };
             typeButton.Click += OnTypeClick;
             buttons.Controls.Add(typeButton);
         }

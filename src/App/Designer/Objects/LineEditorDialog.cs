@@ -8,7 +8,7 @@ namespace App.Designer.Objects
     /// </summary>
     internal class LineEditorDialog : ObjectEditorDialog
     {
-        public LineEditorDialog(IReportComponent component) : base(component, Res.Get("Forms,LineEditor"))
+        public LineEditorDialog(IReportComponent component) : base(component, Res.Get("LineEditorDialog,LineEditor"))
         {
         }
     }

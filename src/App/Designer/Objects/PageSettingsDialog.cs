@@ -8,7 +8,7 @@ namespace App.Designer.Objects
     /// </summary>
     internal class PageSettingsDialog : ObjectEditorDialog
     {
-        public PageSettingsDialog(IReportComponent component) : base(component, Res.Get("Forms,PageSettings"))
+        public PageSettingsDialog(IReportComponent component) : base(component, Res.Get("PageSettingsDialog,PageSettings"))
         {
         }
     }

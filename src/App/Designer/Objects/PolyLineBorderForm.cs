@@ -11,7 +11,7 @@ namespace App.Designer.Objects
     {
         private readonly DesignComponent designer;
 
-        public PolyLineBorderForm(DesignComponent designer) : base(((ReportComponentBase)designer.GetComponent()).Border, Res.Get("Forms,PolyLineBorder"))
+        public PolyLineBorderForm(DesignComponent designer) : base(((ReportComponentBase)designer.GetComponent()).Border, Res.Get("PolyLineBorderForm,PolyLineBorder"))
         {
             this.designer = designer;
         }

@@ -18,7 +18,7 @@ namespace App.Designer
       this.childPainter = new ChildSelectionTool(this);
     }
 
-    public override string GetDisplayName() => FastReport.Utils.Res.Get("Objects,Table,Cell");
+    public override string GetDisplayName() => FastReport.Utils.Res.Get("TableCellView,Cell");
 
     public override void Render(Matrix matrix, Graphics graphics) => this.childPainter.Draw(matrix, graphics);
 

@@ -38,7 +38,7 @@ namespace App.Designer
         {
             this.component = component;
             column = (TableColumn)component.GetComponent();
-            Text = Res.Get("Forms,TableColumnEditor") + " " + column.Name;
+            Text = Res.Get("TableColumnEditorForm,TableColumnEditor") + " " + column.Name;
             ClientSize = new Size(320, 290);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             panel.Dock = DockStyle.Fill;
@@ -71,7 +71,7 @@ namespace App.Designer
         private void AddRow(string name, Control control)
         {
             control.Dock = DockStyle.Fill;
-            panel.Controls.Add(new Label { Text = Res.Get("Forms,TableColumnEditor," + name), AutoSize = true, Anchor = AnchorStyles.Left });
+            panel.Controls.Add(new Label { Text = Res.Get("TableColumnEditorForm," + name), AutoSize = true, Anchor = AnchorStyles.Left });
             panel.Controls.Add(control);
         }
 

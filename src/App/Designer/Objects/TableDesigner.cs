@@ -67,7 +67,7 @@ namespace App.Designer
 
     public DesignSurface b() => this.GetSurface();
 
-    public override string GetDisplayName() => FastReport.Utils.Res.Get("Objects,Table");
+    public override string GetDisplayName() => FastReport.Utils.Res.Get("TableDesigner,Table");
 
     public bool IsReadOnly() => this.IsLocked();
 

@@ -31,7 +31,7 @@ namespace App.Designer
         this.children.AddUnique(new TableCellView(this, row[i]));
     }
 
-    public override string GetDisplayName() => FastReport.Utils.Res.Get("Objects,Table,Row");
+    public override string GetDisplayName() => FastReport.Utils.Res.Get("TableRowObject,Row");
 
     /// <summary>
     /// The table draws its rows, so the row draws only its selection.

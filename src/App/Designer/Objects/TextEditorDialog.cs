@@ -24,7 +24,7 @@ namespace App.Designer.Objects
         {
             this.component = component;
             textObject = (TextObject)component.GetComponent();
-            Text = Res.Get("Forms,TextEditor");
+            Text = Res.Get("TextEditorDialog,TextEditor");
             ClientSize = new Size(676, 493);
             fontSettings.Dock = DockStyle.Fill;
             textBox.Dock = DockStyle.Top;

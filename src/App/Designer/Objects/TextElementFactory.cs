@@ -39,7 +39,7 @@ namespace App.Designer
       this.childPainter = new RectangleSelectionTool(this);
     }
 
-    public override string GetDisplayName() => FastReport.Utils.Res.Get("Objects,Text");
+    public override string GetDisplayName() => FastReport.Utils.Res.Get("TextElementFactory,Text");
 
     public override Font GetFont() => ((TextObject) this.component).Font;
 
