@@ -14,26 +14,27 @@ namespace FastReport.Table
         Wrapped
     }
 
-    public class TableColumnCollection : IEnumerable<TableColumn>
+    /// The columns or rows of a table, in order; the table keeps the list.
+    public class TableItemCollection<T> : IEnumerable<T>
     {
-        internal readonly List<TableColumn> List = new List<TableColumn>();
+        internal readonly List<T> List = new List<T>();
 
         public int Count
         {
             get { return List.Count; }
         }
 
-        public TableColumn this[int index]
+        public T this[int index]
         {
             get { return List[index]; }
         }
 
-        public int IndexOf(TableColumn column)
+        public int IndexOf(T item)
         {
-            return List.IndexOf(column);
+            return List.IndexOf(item);
         }
 
-        public IEnumerator<TableColumn> GetEnumerator()
+        public IEnumerator<T> GetEnumerator()
         {
             return List.GetEnumerator();
         }
@@ -44,34 +45,12 @@ namespace FastReport.Table
         }
     }
 
-    public class TableRowCollection : IEnumerable<TableRow>
+    public class TableColumnCollection : TableItemCollection<TableColumn>
     {
-        internal readonly List<TableRow> List = new List<TableRow>();
+    }
 
-        public int Count
-        {
-            get { return List.Count; }
-        }
-
-        public TableRow this[int index]
-        {
-            get { return List[index]; }
-        }
-
-        public int IndexOf(TableRow row)
-        {
-            return List.IndexOf(row);
-        }
-
-        public IEnumerator<TableRow> GetEnumerator()
-        {
-            return List.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return List.GetEnumerator();
-        }
+    public class TableRowCollection : TableItemCollection<TableRow>
+    {
     }
 
     public class TableColumn : ComponentBase
