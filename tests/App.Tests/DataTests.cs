@@ -100,9 +100,9 @@ namespace App.Tests
             {
                 if (f is ConnectionWizardForm wizard)
                 {
-                    Get<ToolStripMenuItem>(Get(wizard, "currentControl"), "newConnectionMenuItem").PerformClick();
+                    Ui.Field<ToolStripMenuItem>(Ui.Field<object>(wizard, "currentControl"), "newConnectionMenuItem").PerformClick();
                     Click(wizard, "buttonNext");
-                    DataSourceTreeView tables = Get<DataSourceTreeView>(Get(wizard, "currentControl"), "tView");
+                    DataSourceTreeView tables = Ui.Field<DataSourceTreeView>(Ui.Field<object>(wizard, "currentControl"), "tView");
                     tables.Nodes[0].Expand();
                     Wait(() => Nodes(tables.Nodes).OfType<DataSourceNode>().FirstOrDefault()).Checked = true;
                     TableNode(tables.Nodes, "orders").Checked = true;
@@ -118,7 +118,7 @@ namespace App.Tests
                 }
                 else if (f is Tr_Ed_Cnn_Mn advanced)
                 {
-                    object builder = Get<PropertyGrid>(advanced, "propertyGrid").SelectedObject;
+                    object builder = Ui.Field<PropertyGrid>(advanced, "propertyGrid").SelectedObject;
                     PropertyDescriptor timeout = TypeDescriptor.GetProperties(builder).Find("ConnectionTimeout", false);
                     timeout.SetValue(builder, timeout.Converter.ConvertFromInvariantString("7"));
                     advanced.AcceptButton.PerformClick();
@@ -183,7 +183,7 @@ namespace App.Tests
             using (MainForm form = Ui.NewMainForm())
             using (Script script = new Script(f =>
             {
-                DataGridView grid = Get<DataGridView>(f, "dataGridView");
+                DataGridView grid = Ui.Field<DataGridView>(f, "dataGridView");
                 gridIds.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["id"].Value)));
                 amountShown = grid.Columns["amount"].Visible;
                 f.DialogResult = DialogResult.Cancel;
@@ -209,26 +209,26 @@ namespace App.Tests
                 if (f is ConnectionWizardForm wizard)
                 {
                     Click(wizard, "buttonNext");
-                    DataSourceTreeForm page = Get<DataSourceTreeForm>(wizard, "currentControl");
+                    DataSourceTreeForm page = Ui.Field<DataSourceTreeForm>(wizard, "currentControl");
                     Click(page, "btnQuery");
-                    DataSourceTreeView tables = Get<DataSourceTreeView>(page, "tView");
+                    DataSourceTreeView tables = Ui.Field<DataSourceTreeView>(page, "tView");
                     tables.SelectedNode = Wait(() => Nodes(tables.Nodes).OfType<DataSourceNode>().SingleOrDefault(n => n.GetTable().Alias == "ByCity"));
                     Click(page, "btnQueryEdit");
                     Click(wizard, "buttonNext");
                 }
                 else if (f is FrmSqlQueryDesigner designer && designerOpened++ == 0)
                 {
-                    Get<TextBox>(designer, "nameTextBox").Text = "ByCity";
-                    Get<TextBox>(designer, "sqlTextBox").Text = "SELECT * FROM no_such_table WHERE city = @city";
-                    Get<DataGridView>(designer, "parametersGrid").Rows.Add("city", "Rome");
+                    Ui.Field<TextBox>(designer, "nameTextBox").Text = "ByCity";
+                    Ui.Field<TextBox>(designer, "sqlTextBox").Text = "SELECT * FROM no_such_table WHERE city = @city";
+                    Ui.Field<DataGridView>(designer, "parametersGrid").Rows.Add("city", "Rome");
                     Click(designer, "okButton");
                     Assert.Equal(DialogResult.None, designer.DialogResult);
-                    Get<TextBox>(designer, "sqlTextBox").Text = "SELECT * FROM customers WHERE city = @city";
+                    Ui.Field<TextBox>(designer, "sqlTextBox").Text = "SELECT * FROM customers WHERE city = @city";
                     Click(designer, "okButton");
                 }
                 else if (f is FrmSqlQueryDesigner editor)
                 {
-                    Get<DataGridView>(editor, "parametersGrid").Rows[0].Cells[1].Value = "Oslo";
+                    Ui.Field<DataGridView>(editor, "parametersGrid").Rows[0].Cells[1].Value = "Oslo";
                     Click(editor, "okButton");
                 }
             }))
@@ -329,20 +329,20 @@ namespace App.Tests
             {
                 if (f is ConnectionWizardForm wizard)
                 {
-                    Get<ToolStripMenuItem>(Get(wizard, "currentControl"), "newConnectionMenuItem").PerformClick();
+                    Ui.Field<ToolStripMenuItem>(Ui.Field<object>(wizard, "currentControl"), "newConnectionMenuItem").PerformClick();
                     Click(wizard, "buttonNext");
-                    Nodes(Get<DataSourceTreeView>(Get(wizard, "currentControl"), "tView").Nodes).OfType<DataSourceNode>().First().Checked = true;
+                    Nodes(Ui.Field<DataSourceTreeView>(Ui.Field<object>(wizard, "currentControl"), "tView").Nodes).OfType<DataSourceNode>().First().Checked = true;
                     Click(wizard, "buttonNext");
                 }
                 else if (f is ConnectionChooserForm chooser)
                 {
                     DesignerUserControl editor = Choose(chooser, type);
-                    Get<Control>(editor, type == nameof(JsonDataConnection) ? "jsonTextBox" : "urlTextBox").Text = type == nameof(JsonDataConnection) ? text : file;
+                    Ui.Field<Control>(editor, type == nameof(JsonDataConnection) ? "jsonTextBox" : "urlTextBox").Text = type == nameof(JsonDataConnection) ? text : file;
                     Click(chooser, "buttonOk");
                 }
                 else if (f is TextEditorForm viewer)
                 {
-                    shown = Get<TextBox>(viewer, "textBox").Text;
+                    shown = Ui.Field<TextBox>(viewer, "textBox").Text;
                     viewer.DialogResult = DialogResult.Cancel;
                 }
             }))
@@ -370,8 +370,8 @@ namespace App.Tests
             {
                 ConnectionChooserForm chooser = (ConnectionChooserForm)f;
                 DesignerUserControl editor = Choose(chooser, nameof(OracleDataConnection));
-                Get<ComboBox>(editor, "dataSourceComboBox").Text = "orahost/XE";
-                Get<TextBox>(editor, "userIdTextBox").Text = "scott";
+                Ui.Field<ComboBox>(editor, "dataSourceComboBox").Text = "orahost/XE";
+                Ui.Field<TextBox>(editor, "userIdTextBox").Text = "scott";
                 Click(chooser, "buttonTest");
                 Click(chooser, "buttonOk");
             }))
@@ -405,15 +405,15 @@ namespace App.Tests
                     {
                         if (f is ParameterEditorForm editor)
                         {
-                            ComboBox list = Get<ComboBox>(editor, "cbTypes");
+                            ComboBox list = Ui.Field<ComboBox>(editor, "cbTypes");
                             // The last type (object) keeps the value it is given.
                             if (index < list.Items.Count - 1)
                             {
                                 list.SelectedIndex = index;
-                                chosen = Get<Type>(list.SelectedItem, "DataType");
-                                Get<NumericUpDown>(editor, "nudNumbers").Value = 7;
-                                Get<Control>(editor, "tbString").Text = "x";
-                                Get<CheckBox>(editor, "chkBool").Checked = true;
+                                chosen = Ui.Field<Type>(list.SelectedItem, "DataType");
+                                Ui.Field<NumericUpDown>(editor, "nudNumbers").Value = 7;
+                                Ui.Field<Control>(editor, "tbString").Text = "x";
+                                Ui.Field<CheckBox>(editor, "chkBool").Checked = true;
                                 if (chosen == typeof(byte[]))
                                     Click(editor, "bOpen");
                                 Click(editor, "buttonOK");
@@ -425,7 +425,7 @@ namespace App.Tests
                         {
                             // The file dialog: the file's name typed in and Open pressed.
                             FileDialog files = (FileDialog)Fields(f).First(o => o is FileDialog);
-                            Get<ComboBox>(files, "fileNameComboBox").Text = image;
+                            Ui.Field<ComboBox>(files, "fileNameComboBox").Text = image;
                             Click(files, "openSaveButton");
                         }
                     }))
@@ -453,16 +453,16 @@ namespace App.Tests
             using (Script script = new Script(f =>
             {
                 ParameterEditorForm editor = (ParameterEditorForm)f;
-                ComboBox list = Get<ComboBox>(editor, "cbTypes");
-                list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(o => Get<Type>(o, "DataType") == typeof(byte));
-                Get<NumericUpDown>(editor, "nudNumbers").Value = byte.MaxValue + 1;
+                ComboBox list = Ui.Field<ComboBox>(editor, "cbTypes");
+                list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(o => Ui.Field<Type>(o, "DataType") == typeof(byte));
+                Ui.Field<NumericUpDown>(editor, "nudNumbers").Value = byte.MaxValue + 1;
                 Click(editor, "buttonOK");
                 Assert.Equal(DialogResult.None, editor.DialogResult);
-                list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(o => Get<Type>(o, "DataType") == typeof(char));
-                Get<Control>(editor, "tbString").Text = "ab";
+                list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(o => Ui.Field<Type>(o, "DataType") == typeof(char));
+                Ui.Field<Control>(editor, "tbString").Text = "ab";
                 Click(editor, "buttonOK");
                 Assert.Equal(DialogResult.None, editor.DialogResult);
-                Get<Control>(editor, "tbString").Text = "a";
+                Ui.Field<Control>(editor, "tbString").Text = "a";
                 Click(editor, "buttonOK");
             }))
             {
@@ -482,23 +482,23 @@ namespace App.Tests
             {
                 if (f is ConnectionEditorSix total)
                 {
-                    bool isNew = Get<Control>(total, "expressionTextBox").Text == "";
-                    Get<Control>(total, "expressionTextBox").Text = isNew ? "[customers.id]" : "[orders.amount]";
-                    Get<CheckBox>(total, "resetCheckBox").Checked = isNew;
+                    bool isNew = Ui.Field<Control>(total, "expressionTextBox").Text == "";
+                    Ui.Field<Control>(total, "expressionTextBox").Text = isNew ? "[customers.id]" : "[orders.amount]";
+                    Ui.Field<CheckBox>(total, "resetCheckBox").Checked = isNew;
                     total.AcceptButton.PerformClick();
                 }
                 else if (f is RelationEditorDialog relation)
                 {
-                    ComboBox child = Get<ComboBox>(relation, "childComboBox");
+                    ComboBox child = Ui.Field<ComboBox>(relation, "childComboBox");
                     if (child.SelectedItem == null)
                     {
                         child.SelectedItem = child.Items.Cast<DataSourceBase>().Single(s => s.Name == "orders");
-                        object row = ((IList)Get(Get(relation, "mappingPanel"), "connections"))[0];
+                        object row = ((IList)Ui.Field<object>(Ui.Field<object>(relation, "mappingPanel"), "connections"))[0];
                         row.GetType().GetProperty("FirstText").SetValue(row, "id");
                         row.GetType().GetProperty("SecondText").SetValue(row, "customer_id");
                     }
                     else
-                        Get<Control>(relation, "nameTextBox").Text = "CustomerOrders";
+                        Ui.Field<Control>(relation, "nameTextBox").Text = "CustomerOrders";
                     Click(relation, "okButton");
                 }
             }))
@@ -563,13 +563,13 @@ namespace App.Tests
             {
                 if (f is ConnectionWizardForm wizard)
                 {
-                    Get<ToolStripMenuItem>(Get(wizard, "currentControl"), "newConnectionMenuItem").PerformClick();
-                    Assert.Single(Get<FastReport.Report>(wizard, "report").Dictionary.Connections);
+                    Ui.Field<ToolStripMenuItem>(Ui.Field<object>(wizard, "currentControl"), "newConnectionMenuItem").PerformClick();
+                    Assert.Single(Ui.Field<FastReport.Report>(wizard, "report").Dictionary.Connections);
                     Click(wizard, "buttonCancel");
                 }
                 else if (f is ConnectionChooserForm chooser)
                 {
-                    Get<Control>(Choose(chooser, nameof(JsonDataConnection)), "jsonTextBox").Text = "{\"a\":[1]}";
+                    Ui.Field<Control>(Choose(chooser, nameof(JsonDataConnection)), "jsonTextBox").Text = "{\"a\":[1]}";
                     Click(chooser, "buttonOk");
                 }
             }))
@@ -592,7 +592,7 @@ namespace App.Tests
                 DesignerUserControl editor = Choose(chooser, nameof(JsonDataConnection));
                 Click(chooser, "buttonOk");
                 Assert.Equal(DialogResult.None, chooser.DialogResult);
-                Get<Control>(editor, "jsonTextBox").Text = "[1]";
+                Ui.Field<Control>(editor, "jsonTextBox").Text = "[1]";
                 Click(chooser, "buttonOk");
             }))
             using (ConnectionChooserForm chooser = new ConnectionChooserForm())
@@ -614,11 +614,11 @@ namespace App.Tests
             using (Script script = new Script(f =>
             {
                 ConnectionChooserForm chooser = (ConnectionChooserForm)f;
-                ComboBox types = Get<ComboBox>(chooser, "comboConnectionType");
+                ComboBox types = Ui.Field<ComboBox>(chooser, "comboConnectionType");
                 foreach (string name in types.Items.Cast<object>().Select(o => o.ToString()).ToList())
                 {
                     types.SelectedItem = name;
-                    DesignerUserControl editor = Get<DesignerUserControl>(chooser, "editor");
+                    DesignerUserControl editor = Ui.Field<DesignerUserControl>(chooser, "editor");
                     foreach (TextBox box in All(editor).OfType<TextBox>())
                         box.Text = "x";
                     built.Add(new[] { name, editor?.GetConnection()?.GetType().Name });
@@ -690,23 +690,6 @@ namespace App.Tests
             }
         }
 
-        private static object Get(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-                FieldInfo field = type.GetField(name, flags);
-                if (field != null)
-                    return field.GetValue(owner);
-                PropertyInfo property = type.GetProperty(name, flags);
-                if (property != null)
-                    return property.GetValue(owner);
-            }
-            throw new MissingMemberException(owner.GetType().Name, name);
-        }
-
-        private static T Get<T>(object owner, string name) => (T)Get(owner, name);
-
         /// <summary>The values of an object's own fields (those its type declares).</summary>
         private static IEnumerable<object> Fields(object owner)
         {
@@ -718,7 +701,7 @@ namespace App.Tests
             }
         }
 
-        private static void Click(object owner, string button) => Get<Button>(owner, button).PerformClick();
+        private static void Click(object owner, string button) => Ui.Field<Button>(owner, button).PerformClick();
 
         private static IEnumerable<Control> All(Control control)
         {
@@ -753,7 +736,7 @@ namespace App.Tests
             }
         }
 
-        private static DataSourceTreeView Tree(MainForm form) => Get<DataSourceTreeView>(Get(form, "dataPanel"), "dataTree");
+        private static DataSourceTreeView Tree(MainForm form) => Ui.Field<DataSourceTreeView>(Ui.Field<object>(form, "dataPanel"), "dataTree");
 
         private static TreeNode Root(MainForm form, string name) => Tree(form).Nodes.Cast<TreeNode>().Single(n => n.Name == name);
 
@@ -772,28 +755,28 @@ namespace App.Tests
         /// </summary>
         private static void Command(MainForm form, TreeNode node, string item)
         {
-            object panel = Get(form, "dataPanel");
+            object panel = Ui.Field<object>(form, "dataPanel");
             Tree(form).SelectedNode = node;
             MethodInfo prepare = panel.GetType().GetMethod("PrepareContextMenu", BindingFlags.Instance | BindingFlags.NonPublic);
             Assert.True((bool)prepare.Invoke(panel, new object[] { node }));
-            ToolStripMenuItem menuItem = Get<ToolStripMenuItem>(panel, item);
+            ToolStripMenuItem menuItem = Ui.Field<ToolStripMenuItem>(panel, item);
             Assert.True(menuItem.Available);
             menuItem.PerformClick();
         }
 
         private static DesignerUserControl Choose(ConnectionChooserForm chooser, string typeName)
         {
-            Get<ComboBox>(chooser, "comboConnectionType").SelectedItem = typeName;
-            return Get<DesignerUserControl>(chooser, "editor");
+            Ui.Field<ComboBox>(chooser, "comboConnectionType").SelectedItem = typeName;
+            return Ui.Field<DesignerUserControl>(chooser, "editor");
         }
 
         private void FillMySql(DesignerUserControl editor, string password)
         {
             MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder(db.ConnectionString(password));
-            Get<TextBox>(editor, "serverTextBox").Text = builder.Server;
-            Get<TextBox>(editor, "userIdTextBox").Text = builder.UserID;
-            Get<TextBox>(editor, "passwordTextBox").Text = builder.Password;
-            Get<TextBox>(editor, "databaseTextBox").Text = builder.Database;
+            Ui.Field<TextBox>(editor, "serverTextBox").Text = builder.Server;
+            Ui.Field<TextBox>(editor, "userIdTextBox").Text = builder.UserID;
+            Ui.Field<TextBox>(editor, "passwordTextBox").Text = builder.Password;
+            Ui.Field<TextBox>(editor, "databaseTextBox").Text = builder.Database;
         }
 
         /// <summary>
@@ -819,11 +802,11 @@ namespace App.Tests
         /// <summary>Sets the alias and disables the city column in the table editor, then closes it by the button.</summary>
         private static void EditTable(Form f, string alias, string button)
         {
-            Get<TextBox>(f, "aliasTextBox").Text = alias;
-            DataSourceTree columns = Get<DataSourceTree>(f, "dataSourceTree");
-            TreeView tree = Get<TreeView>(columns, "tree");
+            Ui.Field<TextBox>(f, "aliasTextBox").Text = alias;
+            DataSourceTree columns = Ui.Field<DataSourceTree>(f, "dataSourceTree");
+            TreeView tree = Ui.Field<TreeView>(columns, "tree");
             tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Text == "city");
-            object column = Get<PropertyGrid>(columns, "propertyGrid").SelectedObject;
+            object column = Ui.Field<PropertyGrid>(columns, "propertyGrid").SelectedObject;
             TypeDescriptor.GetProperties(column)["Enabled"].SetValue(column, false);
             Click(f, button);
         }

@@ -103,15 +103,7 @@ namespace App.Tests
             return path;
         }
 
-        private static DesignSurface Open(MainForm form)
-        {
-            string path = WriteReport();
-            form.OpenFile(path);
-            File.Delete(path);
-            DesignSurface surface = form.FindDocument(path).GetDesignSurface();
-            surface.SetCurrentPage(surface.GetPages().First());
-            return surface;
-        }
+        private static DesignSurface Open(MainForm form) => Ui.Open(form, WriteReport());
 
         [Fact]
         public void PagesAreAddedSwitchedDuplicatedAndDeletedFromThePageTabs()

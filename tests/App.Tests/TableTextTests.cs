@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -40,13 +39,6 @@ namespace App.Tests
             string path = Ui.TempFile();
             report.Save(path);
             return path;
-        }
-
-        private static DesignSurface Open(MainForm form, string path)
-        {
-            form.OpenFile(path);
-            File.Delete(path);
-            return form.FindDocument(path).GetDesignSurface();
         }
 
         private static TableObject Table(DesignSurface surface) => surface.GetReport().AllObjects.OfType<TableObject>().Single();
@@ -93,7 +85,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 BandNode band = Ui.Band(surface, typeof(DataBand));
                 Assert.Equal("Hello", ((TextObject)band.GetSelection().OfType<TextElementFactory>().Single().GetComponent()).Text);
                 TableDesigner table = band.GetSelection().OfType<TableDesigner>().Single();
@@ -117,7 +109,7 @@ namespace App.Tests
             report.Save(path);
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, path);
+                DesignSurface surface = Ui.Open(form, path);
                 DataSourceTreeView tree = Ui.Field<DataSourceTreeView>(Ui.Field<DictionaryPanel>(form, "dataPanel"), "dataTree");
                 tree.ExpandAll();
                 TreeNode node = All(tree.Nodes).OfType<DataSourceTreeView.ColumnNode>().Single(n => n.GetColumn().Name == "price");
@@ -154,7 +146,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 TableObject table = Table(surface);
                 SelectOnRuler(surface, 100, -6);
                 Assert.Same(table.Columns[1], ((IReportComponent)surface.GetPrimarySelection()).GetComponent());
@@ -170,7 +162,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 TableObject table = Table(surface);
                 Click(surface, 100, 30);
                 Drag(surface, 64, 10, 94, 10);
@@ -188,7 +180,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport(t => t[0, 0].Text = "A much longer text than fits"));
+                DesignSurface surface = Ui.Open(form, WriteReport(t => t[0, 0].Text = "A much longer text than fits"));
                 TableObject table = Table(surface);
                 Click(surface, 100, 30);
                 Click(surface, 64, -6);
@@ -205,7 +197,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 Click(surface, 100, 30);
                 Drag(surface, 18, -2, 58, 48);
                 Assert.True(Table(surface).Left > 220 && Table(surface).Top > 70);
@@ -220,7 +212,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 Click(surface, 100, 30);
                 Drag(surface, 192, 60, 288, 90);
                 TableObject table = Table(surface);
@@ -236,7 +228,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 TableObject table = Table(surface);
                 TableColumn middle = table.Columns[1];
                 SelectOnRuler(surface, 100, -6);
@@ -256,7 +248,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport(t => t[1, 0].Text = "gone"));
+                DesignSurface surface = Ui.Open(form, WriteReport(t => t[1, 0].Text = "gone"));
                 TableObject table = Table(surface);
                 SelectOnRuler(surface, 100, -6);
                 MenuItem(surface, 100, -6, UiStrings.d() + UiStrings.aDR());
@@ -272,7 +264,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 SelectOnRuler(surface, 100, -6);
                 using (Ui.DialogWatcher dialogs = Ui.AnswerDialogs(f =>
                 {
@@ -297,7 +289,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 SelectOnRuler(surface, 100, -6);
                 using (Ui.DialogWatcher dialogs = Ui.AnswerDialogs())
                 {
@@ -315,7 +307,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 using (Ui.AnswerDialogs(f =>
                 {
                     Ui.Field<BorderWidthBox>(f, "columnCountBox").Value = 4;
@@ -340,7 +332,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 SelectOnRuler(surface, -6, 30);
                 using (Ui.AnswerDialogs(f =>
                 {
@@ -364,7 +356,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 TableObject table = Table(surface);
                 Click(surface, 100, 30);
                 Drag(surface, 150, 20, 150, 400);
@@ -382,7 +374,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport(t => t.Restrictions = Restrictions.DontMove | Restrictions.DontResize | Restrictions.DontModify | Restrictions.DontDelete));
+                DesignSurface surface = Ui.Open(form, WriteReport(t => t.Restrictions = Restrictions.DontMove | Restrictions.DontResize | Restrictions.DontModify | Restrictions.DontDelete));
                 TableObject table = Table(surface);
                 Click(surface, 100, 30);
                 Drag(surface, 18, -2, 58, 48);
@@ -405,7 +397,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport());
+                DesignSurface surface = Ui.Open(form, WriteReport());
                 SelectOnRuler(surface, 100, -6);
                 using (Ui.AnswerDialogs(f => f.AcceptButton.PerformClick()))
                 {
@@ -426,7 +418,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport(t =>
+                DesignSurface surface = Ui.Open(form, WriteReport(t =>
                 {
                     foreach (TableRow row in t.Rows)
                         for (int i = 0; i < t.ColumnCount; i++)
@@ -449,7 +441,7 @@ namespace App.Tests
         {
             using (MainForm form = Ui.NewMainForm())
             {
-                DesignSurface surface = Open(form, WriteReport(t =>
+                DesignSurface surface = Ui.Open(form, WriteReport(t =>
                 {
                     t[0, 0].Text = "A much longer text than any column";
                     t[0, 0].ColSpan = 3;

@@ -31,6 +31,16 @@ namespace App.Tests
             return SnapHelper.GetActiveSurface();
         }
 
+        /// <summary>Opens a report file written for a test, deletes the file and shows the first page.</summary>
+        public static DesignSurface Open(MainForm form, string path)
+        {
+            form.OpenFile(path);
+            File.Delete(path);
+            DesignSurface surface = form.FindDocument(path).GetDesignSurface();
+            surface.SetCurrentPage(surface.GetPages().First());
+            return surface;
+        }
+
         public static string TempFile(string extension = ".frx")
         {
             return Path.Combine(Path.GetTempPath(), "app-tests-" + Guid.NewGuid().ToString("N") + extension);
@@ -63,15 +73,20 @@ namespace App.Tests
             Mouse(surface, "OnMouseUp", x, y, button);
         }
 
-        /// <summary>A control or value that a window keeps in a private field.</summary>
+        /// <summary>A control or value that a window keeps in a private field or property.</summary>
         public static T Field<T>(object owner, string name)
         {
             for (Type type = owner.GetType(); type != null; type = type.BaseType)
             {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null) return (T)field.GetValue(owner);
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                FieldInfo field = type.GetField(name, flags);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+                PropertyInfo property = type.GetProperty(name, flags);
+                if (property != null)
+                    return (T)property.GetValue(owner);
             }
-            throw new MissingFieldException(owner.GetType().Name, name);
+            throw new MissingMemberException(owner.GetType().Name, name);
         }
 
         /// <summary>Clicks a main-menu command by its text.</summary>
