@@ -597,16 +597,14 @@ namespace App.Tests
                 DesignSurface surface = Ui.NewReport(form);
                 surface.GetReport().FileName = path;
                 surface.Save();
-                bool changed = false;
-                Assert.False(surface.CheckFileChanged(ref changed));
-
                 Report other = new Report();
                 other.Load(path);
                 other.Pages.OfType<ReportPage>().First().LeftMargin = 25;
                 other.Save(path);
                 File.SetLastWriteTime(path, DateTime.Now.AddMinutes(1));
-                Assert.True(surface.CheckFileChanged(ref changed));
-                surface.ReloadReport();
+                // Coming back to the main window asks, and Yes reloads.
+                using (Ui.AnswerDialogs(f => f.DialogResult = DialogResult.Yes))
+                    Ui.Raise(form, "OnActivated", EventArgs.Empty);
                 Assert.Equal(25, surface.GetReport().Pages.OfType<ReportPage>().First().LeftMargin);
                 Assert.False(surface.IsModified());
             }

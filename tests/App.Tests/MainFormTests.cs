@@ -1,6 +1,8 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using App.Connections;
 using App.Designer;
@@ -81,11 +83,13 @@ namespace App.Tests
             string path = Ui.TempFile();
             Report report = new Report();
             ReportPage page = new ReportPage { Parent = report };
-            DataBand band = new DataBand { Parent = page, Height = 40 };
             page.CreateUniqueName();
-            band.CreateUniqueName();
             foreach (string text in new[] { "helloworld", "say hello" })
             {
+                // The second text stands on a second page.
+                DataBand band = new DataBand { Parent = report.Pages.Count == 1 && text == "helloworld" ? page : new ReportPage { Parent = report }, Height = 40 };
+                band.Page.CreateUniqueName();
+                band.CreateUniqueName();
                 TextObject textObject = new TextObject { Parent = band, Text = text, Width = 100, Height = 20 };
                 textObject.CreateUniqueName();
             }
@@ -120,8 +124,114 @@ namespace App.Tests
                 }
                 Assert.Equal("say hello", found);
                 Assert.Equal(1, messages);
+                // The canvas and the page tabs show the found text's page.
+                ToolStrip tabs = Ui.Field<ToolStrip>(form.FindDocument(path), "pageStrip");
+                ToolStripItem tab = tabs.Items.Cast<ToolStripItem>().Single(t => t.BackColor == SystemColors.ActiveCaption);
+                Assert.Same(surface.GetPages().Last(), tab.Tag);
+                Assert.Same(tab.Tag, surface.GetCurrentPage());
             }
             File.Delete(path);
+        }
+
+        private static int ReportCount(MainForm form) => Ui.Field<TabControl>(form, "documentTabs").TabCount;
+
+        [Fact]
+        public void CloseShowsTheNextReportInThePanelsAndNothingAfterTheLast()
+        {
+            using (MainForm form = Ui.NewMainForm())
+            using (Ui.AnswerDialogs(f => f.DialogResult = DialogResult.No))
+            {
+                DesignSurface first = Ui.NewReport(form);
+                Ui.NewReport(form);
+                DesignSurface third = Ui.NewReport(form);
+                Ui.Field<TabControl>(form, "documentTabs").SelectedIndex = 1;
+                foreach (DesignSurface shown in new[] { third, first, null })
+                {
+                    SnapHelper.GetActiveSurface().GetControl().Focus();
+                    Ui.Menu(form, "Close");
+                    Assert.Same(shown, Ui.Field<DesignSurface>(Ui.Field<DictionaryPanel2>(form, "reportTree"), "data"));
+                    Assert.Same(shown, Ui.Field<DesignSurface>(Ui.Field<DictionaryPanel>(form, "dataPanel"), "surface"));
+                    Assert.Same(shown?.GetReport().Pages.OfType<ReportPage>().First(), Ui.Field<PropertyGrid>(Ui.Field<ObjectInspectorPanel>(form, "inspector"), "propertyGrid").SelectedObject);
+                }
+            }
+        }
+
+        [Fact]
+        public void ExitAsksAboutEveryModifiedReportAndCancelKeepsTheProgramOpen()
+        {
+            using (MainForm form = Ui.NewMainForm())
+            {
+                Ui.NewReport(form);
+                Ui.NewReport(form);
+                int asked = 0;
+                using (Ui.AnswerDialogs(f => f.DialogResult = ++asked == 1 ? DialogResult.No : DialogResult.Cancel))
+                {
+                    Ui.Menu(form, "Exit");
+                }
+                Assert.Equal(2, asked);
+                Assert.Equal(1, ReportCount(form));
+                Assert.False(form.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void ATemplateOpensAsANewReportThatAsksForItsOwnName()
+        {
+            string path = Ui.TempFile(), copy = Ui.TempFile();
+            Report template = new Report();
+            ReportPage page = new ReportPage { Parent = template };
+            DataBand band = new DataBand { Parent = page };
+            TextObject text = new TextObject { Parent = band, Text = "from template" };
+            foreach (Base item in new Base[] { page, band, text })
+                item.CreateUniqueName();
+            template.Save(path);
+            string saved = File.ReadAllText(path);
+            string[] answers = { path, copy };
+            int asked = 0;
+            using (MainForm form = Ui.NewMainForm())
+            {
+                using (Ui.AnswerDialogs(f =>
+                {
+                    FileDialog files = Ui.Field<FileDialog>(f, "owner");
+                    Ui.Field<ComboBox>(files, "fileNameComboBox").Text = answers[asked++];
+                    Ui.Field<Button>(files, "openSaveButton").PerformClick();
+                }))
+                {
+                    Ui.Menu(form, "NewFromTemplate");
+                    Assert.Equal("from template", SnapHelper.GetActiveSurface().GetReport().AllObjects.OfType<TextObject>().Single().Text);
+                    Ui.Menu(form, "Save");
+                }
+                Assert.Equal(2, asked);
+                Assert.NotNull(form.FindDocument(copy));
+            }
+            Assert.Equal(saved, File.ReadAllText(path));
+            Assert.Contains("from template", File.ReadAllText(copy));
+            File.Delete(path);
+            File.Delete(copy);
+        }
+
+        private static bool Key(Control control, Keys keys)
+        {
+            object[] args = { Message.Create(control.Handle, 0x100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero), keys };
+            return (bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, args);
+        }
+
+        [Fact]
+        public void EditKeysGoToTheReportOnlyWhileTheCanvasHasTheFocus()
+        {
+            using (MainForm form = Ui.NewMainForm())
+            {
+                DesignSurface surface = Ui.NewReport(form);
+                DrawCheckBox(surface, 0);
+                DrawCheckBox(surface, 80);
+                PropertyGrid grid = Ui.Field<PropertyGrid>(Ui.Field<ObjectInspectorPanel>(form, "inspector"), "propertyGrid");
+                grid.Focus();
+                Assert.False(Key(grid, Keys.Control | Keys.A));
+                Assert.Single(surface.GetSelection());
+                surface.GetControl().Focus();
+                Assert.True(Key(surface.GetControl(), Keys.Control | Keys.A));
+                Assert.Equal(2, surface.GetSelection().Count);
+            }
         }
     }
 }

@@ -331,13 +331,7 @@ namespace App.Designer
                 if (textObject == null || !Matches(textObject.Text, text, matchCase, wholeWord))
                     continue;
                 position = n + 1;
-                ReportPageAdapter page = items[n].GetNodeList();
-                if (page != null && page != currentPage)
-                {
-                    updating = true;
-                    SetCurrentPage(page);
-                    updating = false;
-                }
+                // The document switches to the page of the selected object and its tab.
                 Select((IComponentHost)items[n]);
                 return true;
             }

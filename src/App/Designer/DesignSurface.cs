@@ -228,11 +228,12 @@ namespace App.Designer
         {
             if (page == null || !pages.Contains(page))
                 return;
+            // Selecting the page first lets the document switch to it together with its page tab.
+            if (!updating)
+                Select(page);
             currentPage = page;
             currentBand = null;
             Layout();
-            if (!updating)
-                Select(page);
             Redraw();
         }
 

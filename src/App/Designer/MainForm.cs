@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using App.Connections;
 using ColumnDesigner;
@@ -17,6 +18,7 @@ namespace App.Designer
     /// </summary>
     internal class MainForm : Form
     {
+        private static readonly Keys[] EditKeys = { Keys.Control | Keys.Z, Keys.Control | Keys.Y, Keys.Control | Keys.X, Keys.Control | Keys.C, Keys.Control | Keys.V, Keys.Control | Keys.A };
         private readonly MenuStrip menu = new MenuStrip();
         private readonly CustomToolStrip toolStrip = new CustomToolStrip();
         private readonly ToolStripMenuItem toolsMenu = new ToolStripMenuItem(Res.Get("MainForm,Tools"));
@@ -43,6 +45,7 @@ namespace App.Designer
             ToolStripMenuItem file = this.AddMenu(Res.Get("MainForm,File"));
             this.AddCommand(file, Res.Get("MainForm,New"), Keys.Control | Keys.N, (s, e) => this.NewReport(), false);
             this.AddCommand(file, Res.Get("MainForm,Open"), Keys.Control | Keys.O, (s, e) => this.OpenReport(), false);
+            this.AddCommand(file, Res.Get("MainForm,NewFromTemplate"), Keys.None, (s, e) => this.NewFromTemplate(), false);
             this.AddCommand(file, Res.Get("MainForm,Save"), Keys.Control | Keys.S, (s, e) => this.SaveReport(false), true);
             this.AddCommand(file, Res.Get("MainForm,SaveAs"), Keys.None, (s, e) => this.SaveReport(true), true);
             this.AddCommand(file, Res.Get("MainForm,Close"), Keys.None, (s, e) => this.ActiveDocument?.Close(), true);
@@ -79,7 +82,11 @@ namespace App.Designer
             this.Embed(this.dataPanel, left.Panel2);
             SplitContainer right = new SplitContainer { Dock = DockStyle.Fill };
             this.documentTabs.Dock = DockStyle.Fill;
-            this.documentTabs.Selected += (s, e) => this.ActiveDocument?.RefreshAll();
+            this.documentTabs.Selected += (s, e) =>
+            {
+                this.ActiveDocument?.RefreshAll();
+                this.ActiveDocument?.PromptSaveChanges();
+            };
             right.Panel1.Controls.Add(this.documentTabs);
             this.Embed(this.inspector, right.Panel2);
             SplitContainer main = new SplitContainer { Dock = DockStyle.Fill };
@@ -103,7 +110,8 @@ namespace App.Designer
             this.RefreshCommands();
         }
 
-        private DesignerDocument ActiveDocument => this.documentTabs.SelectedTab?.Tag as DesignerDocument;
+        // While a tab is removed, Mono's selected index may point past the last tab.
+        private DesignerDocument ActiveDocument => this.documentTabs.SelectedIndex < this.documentTabs.TabCount ? this.documentTabs.SelectedTab?.Tag as DesignerDocument : null;
 
         private DesignSurface ActiveSurface => this.ActiveDocument?.GetDesignSurface();
 
@@ -116,7 +124,8 @@ namespace App.Designer
 
         private ToolStripMenuItem AddCommand(ToolStripMenuItem parent, string text, Keys keys, EventHandler click, bool needsDocument)
         {
-            ToolStripMenuItem item = new ToolStripMenuItem(text, null, click) { ShortcutKeys = keys };
+            ToolStripMenuItem item = Array.IndexOf(EditKeys, keys) >= 0 ? new EditCommandItem(this, text, click) : new ToolStripMenuItem(text, null, click);
+            item.ShortcutKeys = keys;
             parent.DropDownItems.Add(item);
             if (needsDocument) this.documentCommands.Add(item);
             return item;
@@ -135,10 +144,28 @@ namespace App.Designer
         {
             TabPage page = new TabPage(document.Text) { Tag = document };
             this.Embed(document, page);
-            document.FormClosed += (s, e) => { this.documentTabs.TabPages.Remove(page); this.RefreshCommands(); };
+            document.FormClosed += (s, e) => this.RemoveDocument(page);
             this.documentTabs.TabPages.Add(page);
             this.documentTabs.SelectedTab = page;
             document.RefreshAll();
+        }
+
+        /// <summary>
+        /// The tab beside a closed report's tab is selected before the tab goes, so the panels show
+        /// its report; with no tab left they show nothing.
+        /// </summary>
+        private void RemoveDocument(TabPage page)
+        {
+            int index = this.documentTabs.TabPages.IndexOf(page);
+            if (page == this.documentTabs.SelectedTab && this.documentTabs.TabCount > 1)
+                this.documentTabs.SelectedIndex = index == this.documentTabs.TabCount - 1 ? index - 1 : index + 1;
+            this.documentTabs.TabPages.Remove(page);
+            if (this.documentTabs.TabCount == 0)
+            {
+                this.RefreshReportTree(null);
+                this.inspector.PopulateSelector(null);
+            }
+            this.RefreshCommands();
         }
 
         public void NewReport()
@@ -146,6 +173,21 @@ namespace App.Designer
             DesignerDocument document = new DesignerDocument(this);
             document.TryOpenDocument(Resources.UiStrings.NewReportPrefix() + ++this.newReportCount);
             this.AddDocument(document);
+        }
+
+        /// <summary>
+        /// Opens a report file as the template of a new report, which has no file name.
+        /// </summary>
+        private void NewFromTemplate()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK) return;
+                DesignerDocument document = new DesignerDocument(this);
+                document.TryOpenDocument(Resources.UiStrings.NewReportPrefix() + ++this.newReportCount);
+                document.DocumentName = dialog.FileName;
+                if (document.DocumentName == dialog.FileName) this.AddDocument(document); else document.Dispose();
+            }
         }
 
         private void OpenReport()
@@ -300,6 +342,25 @@ namespace App.Designer
             this.RefreshReportTree(surface);
         }
 
+        /// <summary>
+        /// An Edit command: its key acts on the report while the canvas, the script or the report tree
+        /// has the focus; anywhere else the key goes on to the focused field.
+        /// </summary>
+        private sealed class EditCommandItem : ToolStripMenuItem
+        {
+            private readonly MainForm owner;
+
+            public EditCommandItem(MainForm owner, string text, EventHandler click) : base(text, null, click) => this.owner = owner;
+
+            protected override bool ProcessCmdKey(ref Message m, Keys keyData)
+            {
+                // Under Mono the report tree's Leave (A(false)) does not come when the focus moves to
+                // another panel, so the focus itself is asked.
+                bool onReport = this.owner.reportTree.ContainsFocus || this.owner.ActiveDocument?.ContainsFocus == true;
+                return onReport && base.ProcessCmdKey(ref m, keyData);
+            }
+        }
+
         protected override void OnDragEnter(DragEventArgs e)
         {
             if (e.Data.GetDataPresent(DataFormats.FileDrop)) e.Effect = DragDropEffects.Copy;
@@ -310,9 +371,18 @@ namespace App.Designer
             foreach (string file in (string[])e.Data.GetData(DataFormats.FileDrop)) this.OpenFile(file);
         }
 
+        /// <summary>
+        /// A report changed on disk by another program is offered for reload when the window comes back.
+        /// </summary>
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            this.ActiveDocument?.PromptSaveChanges();
+        }
+
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            foreach (TabPage page in this.documentTabs.TabPages)
+            foreach (TabPage page in this.documentTabs.TabPages.Cast<TabPage>().ToList())
             {
                 DesignerDocument document = (DesignerDocument)page.Tag;
                 document.Close();
