@@ -184,7 +184,6 @@ namespace App.Designer
             {
                 if (dialog.ShowDialog(this) != DialogResult.OK) return;
                 DesignerDocument document = new DesignerDocument(this);
-                document.TryOpenDocument(Resources.UiStrings.NewReportPrefix() + ++this.newReportCount);
                 document.DocumentName = dialog.FileName;
                 if (document.DocumentName == dialog.FileName) this.AddDocument(document); else document.Dispose();
             }
