@@ -8,6 +8,7 @@ using System.Linq;
 namespace FastReport.Data
 {
     /// A report parameter (or a command parameter of a query); it may hold nested parameters.
+    [TypeDescriptionProvider(typeof(ParameterValueProvider))]
     public class Parameter : DataComponentBase
     {
         private readonly ParameterCollection parameters;
@@ -134,6 +135,67 @@ namespace FastReport.Data
             {
             }
             return text;
+        }
+    }
+
+    /// Shows a parameter's Value to property grids in its DataType, so a value typed there is
+    /// converted to that type.
+    internal class ParameterValueProvider : TypeDescriptionProvider
+    {
+        public ParameterValueProvider() : base(TypeDescriptor.GetProvider(typeof(object)))
+        {
+        }
+
+        public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
+        {
+            return new Descriptor(base.GetTypeDescriptor(objectType, instance), instance as Parameter);
+        }
+
+        private class Descriptor : CustomTypeDescriptor
+        {
+            private readonly Parameter parameter;
+
+            public Descriptor(ICustomTypeDescriptor parent, Parameter parameter) : base(parent)
+            {
+                this.parameter = parameter;
+            }
+
+            public override PropertyDescriptorCollection GetProperties()
+            {
+                return GetProperties(null);
+            }
+
+            public override PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+            {
+                PropertyDescriptorCollection properties = base.GetProperties(attributes);
+                PropertyDescriptor value = properties.Find("Value", false);
+                if (parameter == null || parameter.DataType == null || value == null)
+                    return properties;
+                List<PropertyDescriptor> list = properties.Cast<PropertyDescriptor>().ToList();
+                list[list.IndexOf(value)] = new TypedValue(value, parameter.DataType);
+                return new PropertyDescriptorCollection(list.ToArray());
+            }
+        }
+
+        private class TypedValue : PropertyDescriptor
+        {
+            private readonly PropertyDescriptor value;
+            private readonly Type type;
+
+            public TypedValue(PropertyDescriptor value, Type type) : base(value)
+            {
+                this.value = value;
+                this.type = type;
+            }
+
+            public override Type ComponentType { get { return value.ComponentType; } }
+            public override bool IsReadOnly { get { return value.IsReadOnly; } }
+            public override Type PropertyType { get { return type; } }
+            public override bool CanResetValue(object component) { return false; }
+            public override object GetValue(object component) { return value.GetValue(component); }
+            public override void ResetValue(object component) { }
+            public override void SetValue(object component, object newValue) { value.SetValue(component, newValue); }
+            public override bool ShouldSerializeValue(object component) { return false; }
         }
     }
 
