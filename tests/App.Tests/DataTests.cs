@@ -41,7 +41,8 @@ namespace App.Tests
                 "CREATE TABLE customers (id INT PRIMARY KEY, name VARCHAR(40), city VARCHAR(40));" +
                 "CREATE TABLE orders (id INT PRIMARY KEY, customer_id INT, amount DECIMAL(10,2), FOREIGN KEY (customer_id) REFERENCES customers(id));" +
                 "INSERT INTO customers VALUES (1, 'Ann', 'Oslo'), (2, 'Bob', 'Rome'), (3, 'Eve', 'Oslo');" +
-                "INSERT INTO orders VALUES (1, 1, 10.5), (2, 2, 20), (3, 1, 7);");
+                "INSERT INTO orders VALUES (1, 1, 10.5), (2, 2, 20), (3, 1, 7);" +
+                "CREATE PROCEDURE orders_over(minamt DECIMAL(10,2)) SELECT id FROM orders WHERE amount > minamt;");
         }
 
         public string ConnectionString(string password = Password)
@@ -247,6 +248,55 @@ namespace App.Tests
                 surface.Undo();
                 Assert.DoesNotContain(surface.GetReport().Dictionary.Connections[0].Tables.Cast<TableDataSource>(), t => t.Alias == "ByCity");
             }
+        }
+
+        [Fact]
+        public void AProceduresParameterValueIsTypedWhenItIsTickedInTheWizardAndItsRowsFollowIt()
+        {
+            List<string> ids = new List<string>();
+            using (MainForm form = Ui.NewMainForm())
+            using (Script script = new Script(f =>
+            {
+                if (f is ConnectionWizardForm wizard)
+                {
+                    Ui.Field<ToolStripMenuItem>(Ui.Field<object>(wizard, "currentControl"), "newConnectionMenuItem").PerformClick();
+                    Click(wizard, "buttonNext");
+                    DataSourceTreeView tables = Ui.Field<DataSourceTreeView>(Ui.Field<object>(wizard, "currentControl"), "tView");
+                    foreach (TreeNode group in tables.Nodes)
+                        group.Expand();
+                    Wait(() => Nodes(tables.Nodes).OfType<DataSourceNode>().FirstOrDefault(n => n.GetTable() is ProcedureDataSource)).Checked = true;
+                    Click(wizard, "buttonNext");
+                }
+                else if (f is ConnectionChooserForm chooser)
+                {
+                    FillMySql(Choose(chooser, nameof(MySqlDataConnection)), MariaDb.Password);
+                    Click(chooser, "buttonOk");
+                }
+                else if (f is DataSourceEditorDialog dialog)
+                {
+                    DataSourceTree editor = Ui.Field<DataSourceTree>(dialog, "dataSourceEditor");
+                    TreeView tree = Ui.Field<TreeView>(editor, "tree");
+                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Tag is Parameter);
+                    object parameter = Ui.Field<PropertyGrid>(editor, "propertyGrid").SelectedObject;
+                    PropertyDescriptor value = TypeDescriptor.GetProperties(parameter)["Value"];
+                    value.SetValue(parameter, value.Converter.ConvertFromString("10"));
+                    Click(dialog, "okButton");
+                }
+                else
+                {
+                    ids.AddRange(Ui.Field<DataGridView>(f, "dataGridView").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["id"].Value)));
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            }))
+            {
+                DesignSurface surface = Ui.NewReport(form);
+                Command(form, Root(form, UiStrings.Ck()), "newConnectionMenuItem");
+                Command(form, TableNode(Tree(form).Nodes, "orders_over"), "viewDataMenuItem");
+                string file = Ui.TempFile();
+                surface.GetReport().Save(file);
+                Assert.Equal(10m, Ui.Open(form, file).GetReport().Dictionary.Connections[0].Tables.OfType<ProcedureDataSource>().Single().Parameters[0].Value);
+            }
+            Assert.Equal(db.Read("SELECT id FROM orders WHERE amount > 10 ORDER BY id"), ids);
         }
 
         [Fact]
