@@ -38,10 +38,24 @@ namespace FastReport
         private Guid guid;
         private Restrictions restrictions;
 
+        /// An object of a report (its data dictionary aside) takes no name that another object of
+        /// the report holds; the report's own name is "", so no such object takes "".
         public string Name
         {
             get { return name; }
-            set { name = value ?? ""; }
+            set
+            {
+                value = value ?? "";
+                Report report = Report;
+                if (report != null && value != name)
+                {
+                    Base[] all = report.AllObjects.Concat(new Base[] { report }).ToArray();
+                    Base other = all.FirstOrDefault(b => b != this && b.Name == value);
+                    if (other != null && all.Contains(this))
+                        throw new ArgumentException("The name '" + value + "' is already used by " + (other == report ? "the report itself" : "a " + other.GetType().Name + " of this report") + ".");
+                }
+                name = value;
+            }
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -602,5 +602,41 @@ namespace App.Tests
                 Assert.Equal("", Find<TextObject>(surface).Hyperlink.Value);
             }
         }
+
+        /// <summary>Types a name into the inspector's Name row and presses Enter.</summary>
+        private static void TypeName(MainForm form, string name)
+        {
+            PropertyGrid grid = Ui.Field<PropertyGrid>(Ui.Field<ObjectInspectorPanel>(form, "inspector"), "propertyGrid");
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            grid.SelectedGridItem = Rows(root).First(i => i.PropertyDescriptor?.Name == nameof(Base.Name));
+            Control view = Ui.Field<Control>(grid, "property_grid_view");
+            Ui.Field<TextBox>(Ui.Field<Control>(view, "grid_textbox"), "textbox").Text = name;
+            view.GetType().GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(view, new object[] { Keys.Enter });
+        }
+
+        [Fact]
+        public void InspectorRefusesATakenOrEmptyNameWithAMessageAndSavesAFreshOne()
+        {
+            string path = Ui.TempFile();
+            using (MainForm form = Ui.NewMainForm())
+            {
+                DesignSurface surface = Open(form);
+                Click(surface, 50, 20);
+                using (Ui.DialogWatcher dialogs = Ui.AnswerDialogs())
+                {
+                    TypeName(form, Find<BarcodeObject>(surface).Name);
+                    TypeName(form, "");
+                    Assert.Equal(2, dialogs.Seen.Count);
+                }
+                Assert.Equal("TextObject1", Find<TextObject>(surface).Name);
+                TypeName(form, "Amount");
+                surface.GetReport().FileName = path;
+                surface.Save();
+            }
+            using (MainForm form = Ui.NewMainForm())
+                Assert.Equal("Amount", Find<TextObject>(Ui.Open(form, path)).Name);
+        }
     }
 }

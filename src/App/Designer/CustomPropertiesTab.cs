@@ -86,7 +86,17 @@ namespace App.Designer
 
         public override void SetValue(object component, object value)
         {
-            fromProperty.SetValue(component, value);
+            try
+            {
+                fromProperty.SetValue(component, value);
+            }
+            catch (Exception ex)
+            {
+                // Mono's property grid drops a setter's exception silently and keeps the old value,
+                // so the message is shown here.
+                SnapHelper.ShowError((ex.InnerException ?? ex).Message);
+                throw;
+            }
         }
 
         public override bool ShouldSerializeValue(object component)
