@@ -31,7 +31,9 @@ namespace App.Tests
             page.CreateUniqueName();
             DataBand band = new DataBand { Parent = page, Height = 200 };
             band.CreateUniqueName();
-            new TextObject { Parent = band, Left = 10, Top = 10, Width = 150, Height = 30, Text = "Total [Sum]" }.CreateUniqueName();
+            TextObject text = new TextObject { Parent = band, Left = 10, Top = 10, Width = 150, Height = 30, Text = "Total [Sum]" };
+            text.CreateUniqueName();
+            text.Highlight.Add(new HighlightCondition { Expression = "[Sum] == 0" });
             new BarcodeObject { Parent = band, Left = 200, Top = 10, Width = 80, Height = 80, Text = "12345" }.CreateUniqueName();
             new SubreportObject { Parent = band, Left = 320, Top = 10, Width = 100, Height = 40 }.CreateUniqueName();
             PolygonObject polygon = new PolygonObject { Parent = band, Left = 450, Top = 10, Width = 80, Height = 80 };
@@ -637,6 +639,39 @@ namespace App.Tests
             }
             using (MainForm form = Ui.NewMainForm())
                 Assert.Equal("Amount", Find<TextObject>(Ui.Open(form, path)).Name);
+        }
+
+        [Fact]
+        public void ConditionsItemEditsACopyOfTheConditionsWithUndo()
+        {
+            using (MainForm form = Ui.NewMainForm())
+            {
+                DesignSurface surface = Open(form);
+                Action<Form> add = f => Ui.Field<FlowLayoutPanel>(f, "buttons").Controls.OfType<Button>().Single(b => b.Text == "Add").PerformClick();
+                using (Ui.AnswerDialogs(f => f.AcceptButton.PerformClick()))
+                    MenuItem(surface, 50, 20, UiStrings.ConditionsItemName());
+                using (Ui.AnswerDialogs(f => { add(f); f.CancelButton.PerformClick(); }))
+                    MenuItem(surface, 50, 20, UiStrings.ConditionsItemName());
+                Assert.Single(Find<TextObject>(surface).Highlight);
+                using (Ui.DialogWatcher dialogs = Ui.AnswerDialogs(f =>
+                {
+                    add(f);
+                    SetInGrid(f, nameof(HighlightCondition.Expression), "[Sum] == 1");
+                    f.AcceptButton.PerformClick();
+                }))
+                {
+                    MenuItem(surface, 50, 20, UiStrings.ConditionsItemName());
+                    Assert.IsType<ConditionsEditorDialog>(dialogs.Seen.Single());
+                }
+                surface.GetReport().FileName = Ui.TempFile();
+                surface.Save();
+                string saved = File.ReadAllText(surface.GetReport().FileName);
+                File.Delete(surface.GetReport().FileName);
+                Assert.Contains("\"[Sum] == 0\"", saved);
+                Assert.Contains("\"[Sum] == 1\"", saved);
+                surface.Undo();
+                Assert.Single(Find<TextObject>(surface).Highlight);
+            }
         }
     }
 }

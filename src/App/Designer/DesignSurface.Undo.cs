@@ -544,14 +544,20 @@ namespace App.Designer
         }
 
         /// <summary>
-        /// Gives every selected object the highlight conditions of the primary selected one.
+        /// Edits a copy of the highlight conditions of the primary selected object; OK gives them
+        /// to every selected object.
         /// </summary>
         public void EditConditions()
         {
             IReportComponent primary = Primary;
             if (primary == null || !primary.HasConditions())
                 return;
-            SelectionPage?.ApplyConditions(GetSelectedObjects(), primary.GetConditions());
+            using (ConditionsEditorDialog dialog = new ConditionsEditorDialog(primary.GetConditions()))
+            {
+                if (dialog.ShowDialog(canvas.FindForm()) != DialogResult.OK)
+                    return;
+                SelectionPage?.ApplyConditions(GetSelectedObjects(), dialog.GetConditions());
+            }
             SetModified(Res.Get("DesignSurface,Conditions"));
         }
 
