@@ -31,7 +31,9 @@ namespace App.Tests
             page.CreateUniqueName();
             DataBand band = new DataBand { Parent = page, Height = 200 };
             band.CreateUniqueName();
-            new TextObject { Parent = band, Left = 10, Top = 10, Width = 150, Height = 30, Text = "Total [Sum]" }.CreateUniqueName();
+            TextObject text = new TextObject { Parent = band, Left = 10, Top = 10, Width = 150, Height = 30, Text = "Total [Sum]" };
+            text.CreateUniqueName();
+            text.Highlight.Add(new HighlightCondition { Expression = "[Sum] == 0" });
             new BarcodeObject { Parent = band, Left = 200, Top = 10, Width = 80, Height = 80, Text = "12345" }.CreateUniqueName();
             new SubreportObject { Parent = band, Left = 320, Top = 10, Width = 100, Height = 40 }.CreateUniqueName();
             PolygonObject polygon = new PolygonObject { Parent = band, Left = 450, Top = 10, Width = 80, Height = 80 };
@@ -600,6 +602,75 @@ namespace App.Tests
                 Assert.Equal("http://localhost/orders", Find<TextObject>(surface).Hyperlink.Value);
                 surface.Undo();
                 Assert.Equal("", Find<TextObject>(surface).Hyperlink.Value);
+            }
+        }
+
+        /// <summary>Types a name into the inspector's Name row and presses Enter.</summary>
+        private static void TypeName(MainForm form, string name)
+        {
+            PropertyGrid grid = Ui.Field<PropertyGrid>(Ui.Field<ObjectInspectorPanel>(form, "inspector"), "propertyGrid");
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            grid.SelectedGridItem = Rows(root).First(i => i.PropertyDescriptor?.Name == nameof(Base.Name));
+            Control view = Ui.Field<Control>(grid, "property_grid_view");
+            Ui.Field<TextBox>(Ui.Field<Control>(view, "grid_textbox"), "textbox").Text = name;
+            view.GetType().GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(view, new object[] { Keys.Enter });
+        }
+
+        [Fact]
+        public void InspectorRefusesATakenOrEmptyNameWithAMessageAndSavesAFreshOne()
+        {
+            string path = Ui.TempFile();
+            using (MainForm form = Ui.NewMainForm())
+            {
+                DesignSurface surface = Open(form);
+                Click(surface, 50, 20);
+                using (Ui.DialogWatcher dialogs = Ui.AnswerDialogs())
+                {
+                    TypeName(form, Find<BarcodeObject>(surface).Name);
+                    TypeName(form, "");
+                    Assert.Equal(2, dialogs.Seen.Count);
+                }
+                Assert.Equal("TextObject1", Find<TextObject>(surface).Name);
+                TypeName(form, "Amount");
+                surface.GetReport().FileName = path;
+                surface.Save();
+            }
+            using (MainForm form = Ui.NewMainForm())
+                Assert.Equal("Amount", Find<TextObject>(Ui.Open(form, path)).Name);
+        }
+
+        [Fact]
+        public void ConditionsItemEditsACopyOfTheConditionsWithUndo()
+        {
+            using (MainForm form = Ui.NewMainForm())
+            {
+                DesignSurface surface = Open(form);
+                Action<Form> add = f => Ui.Field<FlowLayoutPanel>(f, "buttons").Controls.OfType<Button>().Single(b => b.Text == "Add").PerformClick();
+                using (Ui.AnswerDialogs(f => f.AcceptButton.PerformClick()))
+                    MenuItem(surface, 50, 20, UiStrings.ConditionsItemName());
+                using (Ui.AnswerDialogs(f => { add(f); f.CancelButton.PerformClick(); }))
+                    MenuItem(surface, 50, 20, UiStrings.ConditionsItemName());
+                Assert.Single(Find<TextObject>(surface).Highlight);
+                using (Ui.DialogWatcher dialogs = Ui.AnswerDialogs(f =>
+                {
+                    add(f);
+                    SetInGrid(f, nameof(HighlightCondition.Expression), "[Sum] == 1");
+                    f.AcceptButton.PerformClick();
+                }))
+                {
+                    MenuItem(surface, 50, 20, UiStrings.ConditionsItemName());
+                    Assert.IsType<ConditionsEditorDialog>(dialogs.Seen.Single());
+                }
+                surface.GetReport().FileName = Ui.TempFile();
+                surface.Save();
+                string saved = File.ReadAllText(surface.GetReport().FileName);
+                File.Delete(surface.GetReport().FileName);
+                Assert.Contains("\"[Sum] == 0\"", saved);
+                Assert.Contains("\"[Sum] == 1\"", saved);
+                surface.Undo();
+                Assert.Single(Find<TextObject>(surface).Highlight);
             }
         }
     }
