@@ -474,9 +474,7 @@ namespace App.Tests
                         else
                         {
                             // The file dialog: the file's name typed in and Open pressed.
-                            FileDialog files = (FileDialog)Fields(f).First(o => o is FileDialog);
-                            Ui.Field<ComboBox>(files, "fileNameComboBox").Text = image;
-                            Click(files, "openSaveButton");
+                            Ui.ChooseFile(f, image);
                         }
                     }))
                     {

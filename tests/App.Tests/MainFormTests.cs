@@ -190,12 +190,7 @@ namespace App.Tests
             int asked = 0;
             using (MainForm form = Ui.NewMainForm())
             {
-                using (Ui.AnswerDialogs(f =>
-                {
-                    FileDialog files = Ui.Field<FileDialog>(f, "owner");
-                    Ui.Field<ComboBox>(files, "fileNameComboBox").Text = answers[asked++];
-                    Ui.Field<Button>(files, "openSaveButton").PerformClick();
-                }))
+                using (Ui.AnswerDialogs(f => Ui.ChooseFile(f, answers[asked++])))
                 {
                     Ui.Menu(form, "NewFromTemplate");
                     Assert.Equal("from template", SnapHelper.GetActiveSurface().GetReport().AllObjects.OfType<TextObject>().Single().Text);

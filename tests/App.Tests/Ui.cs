@@ -106,6 +106,14 @@ namespace App.Tests
             throw new InvalidOperationException(text);
         }
 
+        /// <summary>Types a file's name into a file dialog's window and presses its Open or Save button.</summary>
+        public static void ChooseFile(Form dialog, string path)
+        {
+            FileDialog files = Field<FileDialog>(dialog, "owner");
+            Field<ComboBox>(files, "fileNameComboBox").Text = path;
+            Field<Button>(files, "openSaveButton").PerformClick();
+        }
+
         /// <summary>Clicks the tool's button on the main tool strip.</summary>
         public static void SelectTool(string toolTypeName)
         {
