@@ -205,6 +205,134 @@ namespace App.Tests
             File.Delete(copy);
         }
 
+        /// <summary>A report file with one page and a data band, written as another program would.</summary>
+        private static string SavedReport(float leftMargin = 10)
+        {
+            string path = Ui.TempFile();
+            Report report = new Report();
+            ReportPage page = new ReportPage { Parent = report, LeftMargin = leftMargin };
+            DataBand band = new DataBand { Parent = page, Height = 40 };
+            page.CreateUniqueName();
+            band.CreateUniqueName();
+            report.Save(path);
+            return path;
+        }
+
+        [Fact]
+        public void AfterAFailedOpenTheToolsDrawOnTheReportShown()
+        {
+            string path = Ui.TempFile();
+            File.WriteAllText(path, "no report");
+            using (MainForm form = Ui.NewMainForm())
+            {
+                DesignSurface surface = Ui.NewReport(form);
+                int asked = 0;
+                using (Ui.AnswerDialogs(f =>
+                {
+                    if (asked++ == 0) Ui.ChooseFile(f, path); else f.DialogResult = DialogResult.OK;
+                }))
+                {
+                    Ui.Menu(form, "Open");
+                }
+                Assert.Equal(2, asked);
+                Assert.Equal(1, ReportCount(form));
+                Assert.NotNull(DrawCheckBox(surface, 0));
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void ExitCancelledLeavesNoTabOfAReportItClosedBeforeItWasShown()
+        {
+            string first = SavedReport(), last = SavedReport();
+            using (MainForm form = new MainForm())
+            {
+                // As from the command line: only the last report's tab has been shown.
+                form.OpenFile(first);
+                form.OpenFile(last);
+                form.Show();
+                DrawCheckBox(SnapHelper.GetActiveSurface(), 0);
+                using (Ui.AnswerDialogs())
+                {
+                    Ui.Menu(form, "Exit");
+                }
+                Assert.Equal(1, ReportCount(form));
+                Assert.NotNull(form.FindDocument(last));
+            }
+            File.Delete(first);
+            File.Delete(last);
+        }
+
+        [Fact]
+        public void CloseWithYesKeepsANewReportOpenWhenItsSaveDialogIsCancelled()
+        {
+            using (MainForm form = Ui.NewMainForm())
+            {
+                Ui.NewReport(form);
+                int asked = 0;
+                using (Ui.AnswerDialogs(f => f.DialogResult = asked++ == 0 ? DialogResult.Yes : DialogResult.Cancel))
+                {
+                    Ui.Menu(form, "Close");
+                }
+                Assert.Equal(2, asked);
+                Assert.Equal(1, ReportCount(form));
+            }
+        }
+
+        [Fact]
+        public void AReportChangedOnDiskIsReloadedAfterItsTabIsSelectedAndItsPageTabStaysHighlighted()
+        {
+            string first = SavedReport(), last = SavedReport();
+            using (MainForm form = new MainForm())
+            {
+                form.OpenFile(first);
+                form.OpenFile(last);
+                form.Show();
+                string changed = SavedReport(25);
+                File.Copy(changed, first, true);
+                File.Delete(changed);
+                File.SetLastWriteTime(first, DateTime.Now.AddMinutes(1));
+                DesignSurface surface = form.FindDocument(first).GetDesignSurface();
+                int asked = 0;
+                using (Ui.AnswerDialogs(f =>
+                {
+                    asked++;
+                    f.DialogResult = DialogResult.Yes;
+                }))
+                {
+                    Ui.Field<TabControl>(form, "documentTabs").SelectedIndex = 0;
+                    // The question comes once the switch is over.
+                    Assert.Equal(0, asked);
+                    for (DateTime end = DateTime.Now.AddSeconds(10); asked == 0 && DateTime.Now < end;)
+                        Application.DoEvents();
+                }
+                Assert.Equal(1, asked);
+                Assert.Equal(25, surface.GetReport().Pages.OfType<ReportPage>().First().LeftMargin);
+                ToolStrip tabs = Ui.Field<ToolStrip>(form.FindDocument(first), "pageStrip");
+                Assert.Same(surface.GetCurrentPage(), tabs.Items.Cast<ToolStripItem>().Single(t => t.BackColor == SystemColors.ActiveCaption).Tag);
+            }
+            File.Delete(first);
+            File.Delete(last);
+        }
+
+        [Fact]
+        public void FindRightAfterOpeningAReportOpensTheReportSearch()
+        {
+            string path = SavedReport();
+            using (MainForm form = new MainForm())
+            {
+                // As from the command line: the window shows after the report is open.
+                form.OpenFile(path);
+                form.Show();
+                using (Ui.DialogWatcher watcher = Ui.AnswerDialogs())
+                {
+                    Ui.Menu(form, "Find");
+                    Assert.IsType<SearchForm>(watcher.Seen.Single());
+                }
+            }
+            File.Delete(path);
+        }
+
         private static bool Key(Control control, Keys keys)
         {
             object[] args = { Message.Create(control.Handle, 0x100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero), keys };

@@ -602,6 +602,8 @@ namespace App.Designer
 
         public void SetScriptVisible(bool value) => scriptVisible = value;
 
+        public bool IsScriptVisible() => scriptVisible;
+
         public void SetEventsSuspended(bool value) => eventsSuspended = value;
 
         public void SetRedrawSuspended(bool value) => redrawSuspended = value;

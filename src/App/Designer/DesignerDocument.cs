@@ -1275,6 +1275,8 @@ internal class DesignerDocument : DockContent
         if (result == DialogResult.Yes)
         {
           this.surface.Save();
+          // A save whose file dialog was cancelled did not happen, and the report stays open.
+          e.Cancel = this.surface.IsModified();
         }
         else if (result == DialogResult.Cancel)
         {

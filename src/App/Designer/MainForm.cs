@@ -35,7 +35,7 @@ namespace App.Designer
 
         public MainForm()
         {
-            this.Text = Res.Get("MainForm,Title");
+            this.Text = Resources.UiStrings.ApplicationTitle();
             this.Size = new Size(1200, 800);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.AllowDrop = true;
@@ -85,7 +85,8 @@ namespace App.Designer
             this.documentTabs.Selected += (s, e) =>
             {
                 this.ActiveDocument?.RefreshAll();
-                this.ActiveDocument?.PromptSaveChanges();
+                // Asked once the switch is over: a question from inside it leaves Mono's new tab blank.
+                this.BeginInvoke((MethodInvoker)(() => this.ActiveDocument?.PromptSaveChanges()));
             };
             right.Panel1.Controls.Add(this.documentTabs);
             this.Embed(this.inspector, right.Panel2);
@@ -144,7 +145,8 @@ namespace App.Designer
         {
             TabPage page = new TabPage(document.Text) { Tag = document };
             this.Embed(document, page);
-            document.FormClosed += (s, e) => this.RemoveDocument(page);
+            // A document never shown is disposed by Close without FormClosed; its tab goes all the same.
+            document.Disposed += (s, e) => this.RemoveDocument(page);
             this.documentTabs.TabPages.Add(page);
             this.documentTabs.SelectedTab = page;
             document.RefreshAll();
@@ -164,6 +166,7 @@ namespace App.Designer
             {
                 this.RefreshReportTree(null);
                 this.inspector.PopulateSelector(null);
+                this.Text = Resources.UiStrings.ApplicationTitle();
             }
             this.RefreshCommands();
         }
@@ -185,7 +188,7 @@ namespace App.Designer
                 if (dialog.ShowDialog(this) != DialogResult.OK) return;
                 DesignerDocument document = new DesignerDocument(this);
                 document.DocumentName = dialog.FileName;
-                if (document.DocumentName == dialog.FileName) this.AddDocument(document); else document.Dispose();
+                if (document.DocumentName == dialog.FileName) this.AddDocument(document); else this.Discard(document);
             }
         }
 
@@ -205,7 +208,17 @@ namespace App.Designer
                 return;
             }
             DesignerDocument document = new DesignerDocument(this);
-            if (document.TryOpenDocument(path)) this.AddDocument(document); else document.Dispose();
+            if (document.TryOpenDocument(path)) this.AddDocument(document); else this.Discard(document);
+        }
+
+        /// <summary>
+        /// A document whose report did not load goes, and the tools, which its constructor pointed at
+        /// its surface, go back to the report shown.
+        /// </summary>
+        private void Discard(DesignerDocument document)
+        {
+            document.Dispose();
+            SnapHelper.SetActiveSurface(this.ActiveSurface);
         }
 
         private void SaveReport(bool saveAs)
@@ -222,13 +235,13 @@ namespace App.Designer
             }
             // A report without a file name asks for one.
             surface.Save();
-            this.ActiveDocument.RefreshTitle();
-            this.RefreshDocuments();
+            this.ActiveDocument.RefreshAll();
         }
 
         private void Find()
         {
-            if (!this.canvasActive)
+            // The script's search while the Script tab is shown, the report's while a page is.
+            if (this.ActiveSurface?.IsScriptVisible() == true)
             {
                 this.ActiveSurface?.Find();
                 return;
