@@ -218,6 +218,15 @@ namespace App.Tests
             return path;
         }
 
+        /// <summary>The main window as Program.Main opens it: only the last report's tab has been shown.</summary>
+        private static MainForm FromTheCommandLine(params string[] paths)
+        {
+            MainForm form = new MainForm();
+            foreach (string path in paths) form.OpenFile(path);
+            form.Show();
+            return form;
+        }
+
         [Fact]
         public void AfterAFailedOpenTheToolsDrawOnTheReportShown()
         {
@@ -245,12 +254,8 @@ namespace App.Tests
         public void ExitCancelledLeavesNoTabOfAReportItClosedBeforeItWasShown()
         {
             string first = SavedReport(), last = SavedReport();
-            using (MainForm form = new MainForm())
+            using (MainForm form = FromTheCommandLine(first, last))
             {
-                // As from the command line: only the last report's tab has been shown.
-                form.OpenFile(first);
-                form.OpenFile(last);
-                form.Show();
                 DrawCheckBox(SnapHelper.GetActiveSurface(), 0);
                 using (Ui.AnswerDialogs())
                 {
@@ -283,11 +288,8 @@ namespace App.Tests
         public void AReportChangedOnDiskIsReloadedAfterItsTabIsSelectedAndItsPageTabStaysHighlighted()
         {
             string first = SavedReport(), last = SavedReport();
-            using (MainForm form = new MainForm())
+            using (MainForm form = FromTheCommandLine(first, last))
             {
-                form.OpenFile(first);
-                form.OpenFile(last);
-                form.Show();
                 string changed = SavedReport(25);
                 File.Copy(changed, first, true);
                 File.Delete(changed);
@@ -319,11 +321,8 @@ namespace App.Tests
         public void FindRightAfterOpeningAReportOpensTheReportSearch()
         {
             string path = SavedReport();
-            using (MainForm form = new MainForm())
+            using (MainForm form = FromTheCommandLine(path))
             {
-                // As from the command line: the window shows after the report is open.
-                form.OpenFile(path);
-                form.Show();
                 using (Ui.DialogWatcher watcher = Ui.AnswerDialogs())
                 {
                     Ui.Menu(form, "Find");
