@@ -316,8 +316,8 @@ namespace App.Connections
             {
                 // The selected tree node maps to the data source as follows: a placeholder means
                 // no data source, and a table node or a column node that holds a DataSourceBase
-                // means that source. Any other selection counts as modified, which makes ApplyBand
-                // run and throw for the same node.
+                // means that source. No selection keeps the current source. Any other selection
+                // counts as modified, which makes ApplyBand run and throw for the same node.
                 TreeNode treeNode = dataSourceTree.SelectedNode;
                 if (treeNode is DataSourceTreeView.PlaceholderNode)
                 {
@@ -334,6 +334,10 @@ namespace App.Connections
                 {
                     if (dataBand.DataSource != (DataSourceBase)((DataSourceTreeView.ColumnNode)treeNode).GetColumn())
                         return true;
+                }
+                else if (treeNode == null)
+                {
+                    // No selection keeps the current data source.
                 }
                 else
                 {
@@ -474,6 +478,10 @@ namespace App.Connections
                 else if (treeNode is DataSourceTreeView.ColumnNode && ((DataSourceTreeView.ColumnNode)treeNode).GetColumn() is DataSourceBase)
                 {
                     dataBand.DataSource = ((DataSourceTreeView.ColumnNode)treeNode).GetColumn() as DataSourceBase;
+                }
+                else if (treeNode == null)
+                {
+                    // No selection keeps the current data source.
                 }
                 else
                 {
