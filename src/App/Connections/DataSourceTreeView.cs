@@ -461,7 +461,7 @@ namespace App.Connections
                 // The sort key is the kind digit followed by the name. This groups plain tables
                 // (0) first, then procedures (1), then queries (2), each sorted by name. For
                 // example, "0Customers" sorts before "1GetOrders", which sorts before "2Report".
-                // SortedList.Add throws if two tables produce the same key.
+                // When two tables produce the same key, the table name is appended to keep it unique.
                 SortedList<string, TableDataSource> sortTables = new SortedList<string, TableDataSource>();
                 foreach (TableDataSource o in dataConnection.Tables)
                 {
@@ -474,7 +474,11 @@ namespace App.Connections
                     if (sortIndex == 0)
                         aliasName = o.TableName.Replace("..", "");
 
-                    sortTables.Add(sortIndex.ToString() + aliasName, o);
+                    string sortKey = sortIndex.ToString() + aliasName;
+                    while (sortTables.ContainsKey(sortKey))
+                        sortKey += "." + o.Name;
+
+                    sortTables.Add(sortKey, o);
                 }
 
                 foreach (KeyValuePair<string, TableDataSource> pair in sortTables)
