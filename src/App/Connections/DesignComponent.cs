@@ -669,6 +669,7 @@ namespace App.Connections
             {
                 if (item.Name == UiStrings.HyperlinkItemName() ||
                     item.Name == UiStrings.FillItemName() ||
+                    item.Name == UiStrings.HyperlinkDialogItemName() ||
                     item.Name == UiStrings.FillDialogItemName() ||
                     item.Name == UiStrings.ConditionsItemName() ||
                     item.Name == UiStrings.FormatItemName() ||
