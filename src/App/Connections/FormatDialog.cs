@@ -84,7 +84,7 @@ namespace App.Connections
 				// by 28 scaled pixels.
 				int heightReduction = expressions.Length > 1 ? 0 : SnapHelper.Scale(28);
 				int editorLeft = SnapHelper.Scale(8);
-				int editorTop = SnapHelper.Scale(40 - heightReduction);
+				int editorTop = SnapHelper.Scale(40) - heightReduction;
 
 				for (int i = 0; i < expressions.Length; i++)
 				{
@@ -114,7 +114,7 @@ namespace App.Connections
 				// expression selector is hidden.
 				int heightReduction = SnapHelper.Scale(28);
 				int editorLeft = SnapHelper.Scale(8);
-				int editorTop = SnapHelper.Scale(40 - heightReduction);
+				int editorTop = SnapHelper.Scale(40) - heightReduction;
 
 				expressionLabel.Visible = false;
 				expressionComboBox.Visible = false;
