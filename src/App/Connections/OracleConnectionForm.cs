@@ -94,7 +94,8 @@ namespace App.Connections
         {
 
             // The dialog shares _builder; after OK the boxes are refreshed from it, and after
-            // Cancel its edits are not undone.
+            // Cancel its edits are undone.
+            string savedConnectionString = _builder.ConnectionString;
             using (Tr_Ed_Cnn_Mn dlg=new Tr_Ed_Cnn_Mn(_builder))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
@@ -104,6 +105,7 @@ namespace App.Connections
                     passwordTextBox.Text = _builder.Password;
 
                 }
+                else _builder.ConnectionString = savedConnectionString;
 
              }
         }
