@@ -423,6 +423,11 @@ namespace App.Connections
             if (pictObj == null)
                 pictObj = new PictureObject();
 
+            // The previous image is replaced below in every branch, so one loaded from a file is
+            // released here to free its memory and the file itself.
+            if (pictObj.Image != null && pictObj.Image != initialImage && pictObj.Image != imageLoaded)
+                pictObj.Image.Dispose();
+
             if (rbImageFromDB.Checked)
             {
                 if (imageLoaded == null) 
