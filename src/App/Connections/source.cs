@@ -24,8 +24,8 @@ namespace App.Connections
             copy.Assign(source);
             // The size is truncated to whole pixels for the bitmap, so a width of 12.7 gives a
             // 12-pixel-wide mask.
-            int width = (int)copy.Width;
-            int height = (int)copy.Height;
+            int width = System.Math.Max(1, (int)copy.Width);
+            int height = System.Math.Max(1, (int)copy.Height);
             if (copy is FastReport.ReportComponentBase)
             {
                 // The border is widened to at least 10 units on the copy only, so thin lines leave
@@ -1112,7 +1112,9 @@ namespace App.Designer.Objects
         }
         public override bool AllowsResize(TaggedMouseEventArgs e)
         {
-            return GetTableDesigner().GetCanvas().AllowsResize(e);
+            TableDesigner table = GetTableDesigner();
+            if (table == null) return false;
+            return table.GetCanvas().AllowsResize(e);
         }
         public override bool AllowsCopy(TaggedMouseEventArgs e)
         {
