@@ -253,7 +253,8 @@ namespace App.Designer
         public void SetWatchSuspended(bool value) => watchSuspended = value;
 
         /// <summary>
-        /// True when the report's file was written by someone else since it was loaded or saved.
+        /// True when the report's file was written by someone else since it was loaded, saved or
+        /// last checked, so each change is offered once.
         /// </summary>
         public bool CheckFileChanged(ref bool changed)
         {
@@ -261,6 +262,7 @@ namespace App.Designer
             if (watchSuspended || string.IsNullOrEmpty(report.FileName) || !File.Exists(report.FileName))
                 return false;
             changed = File.GetLastWriteTime(report.FileName) != fileTime;
+            fileTime = File.GetLastWriteTime(report.FileName);
             return changed;
         }
 

@@ -267,6 +267,7 @@ internal class DesignerDocument : DockContent
       this.surface.SetWatchSuspended(true);
       if (!changed)
       {
+        this.surface.SetWatchSuspended(false);
         return;
       }
       if (MessageBox.Show(this, UiStrings.ReloadQuestionStart() + this.surface.GetReport().FileName + UiStrings.ReloadQuestionEnd(), UiStrings.ApplicationTitle(), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
@@ -278,8 +279,8 @@ internal class DesignerDocument : DockContent
         {
           this.LoadScript();
         }
-        this.surface.SetWatchSuspended(false);
       }
+      this.surface.SetWatchSuspended(false);
     }
   }
 
