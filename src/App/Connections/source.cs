@@ -489,7 +489,7 @@ namespace App.Connections
             moveInProgress = false;
             // moveInProgress is cleared before this check. A move that never passed the threshold
             // still ends, but nothing is committed.
-            if (!DragStarted) return;
+            if (!DragStarted) { SnapHelper.GetCurrent().Reset(); return; }
             System.Drawing.Drawing2D.Matrix matrix = surface.GetTransform(DesignObject.GetNode(), DesignObject.GetParent(), false);
             // The object's top-left corner is converted to surface coordinates. The band under
             // that point decides where the object ends up.

@@ -149,6 +149,8 @@ namespace App.Designer
 					{
 						float cellX = (float)Math.Round(x / step, MidpointRounding.ToEven);
 						x = cellX * step;
+						if (active)
+							guideX = x;
 						snapped = true;
 					}
 				}
@@ -161,6 +163,8 @@ namespace App.Designer
 					{
 						float cellY = (float)Math.Round(y / step, MidpointRounding.ToEven);
 						y = cellY * step;
+						if (active)
+							guideY = y;
 						snapped = true;
 					}
 				}
