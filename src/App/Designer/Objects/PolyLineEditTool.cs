@@ -780,6 +780,7 @@ namespace App.Designer.Objects
             }
             // Removal is by index; with an unknown point the index is -1.
             polyLine.Points.Remove(index);
+            if (point == selectedPoint) selectedPoint = null;
         }
 
         /// <summary>
