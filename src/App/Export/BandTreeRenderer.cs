@@ -68,7 +68,7 @@ namespace App.Export
         {
             // Recursion stops when the indent pushes a box past the strip width or leaves under 4
             // pixels for it.
-            if (base.Left + extraOffset > Width ) { return; }
+            if (extraOffset > Width ) { return; }
             if (this.Width - extraOffset < 4) { return; }
 
             RectangleF rectangle = new RectangleF(base.Left + extraOffset, obj.Top, Width - extraOffset,
