@@ -144,10 +144,10 @@ namespace App.Export
             // height:
             this.numHeight.Value = this.reportComponent.Height;
             // allows:
-            this.allowLeft = this.numLeft.Enabled;
-            this.allowTop = this.numTop.Enabled;
-            this.allowWidth = this.numWidth.Enabled;
-            this.allowHeight = this.numHeight.Enabled;
+            this.allowLeft = this.GetRestrictions().HasFlag(Restrictions.DontMove) ? this.allowLeft : this.numLeft.Enabled;
+            this.allowTop = this.GetRestrictions().HasFlag(Restrictions.DontMove) ? this.allowTop : this.numTop.Enabled;
+            this.allowWidth = this.GetRestrictions().HasFlag(Restrictions.DontResize) ? this.allowWidth : this.numWidth.Enabled;
+            this.allowHeight = this.GetRestrictions().HasFlag(Restrictions.DontResize) ? this.allowHeight : this.numHeight.Enabled;
             // visible:
             this.chkVisible.Checked = this.reportComponent.Visible;
             this.txtVisible.Text = this.reportComponent.VisibleExpression;
