@@ -105,8 +105,9 @@ namespace App.Export
                 // shown as 10000.
                 nudHeight.@Value = Math.Min(Math.Max(nudHeight.@Minimum, (decimal)t.Font.Size), nudHeight.@Maximum);
                 // The spinner has no Minimum or Maximum set in the designer, so it keeps the
-                // NumericUpDown range of 0 to 100. A stored ratio of 1.2 (120 %) is therefore
-                // shown as 100.
+                // NumericUpDown range of 0 to 100. The Maximum is raised to fit a larger stored
+                // ratio, so 1.2 (120 %) is shown as 120.
+                nudStretchRatio.@Maximum = Math.Max(nudStretchRatio.@Maximum, (decimal)t.FontWidthRatio * 100);
                 nudStretchRatio.@Value = Math.Min(Math.Max(nudStretchRatio.@Minimum, (decimal)t.FontWidthRatio * 100), nudStretchRatio.@Maximum);
                 chkUnderlineSpaces.@Checked = t.Underlines;
                 chkRightToLeft.@Checked = t.RightToLeft;
@@ -205,7 +206,7 @@ namespace App.Export
                 {
                     string v = "Tahoma";
                     v = (string)lbFonts.@SelectedItem;
-                    float w = (float)nudHeight.@Value;
+                    float w = nudHeight.@Value > 0 ? (float)nudHeight.@Value : s.Font.Size;
                     FontStyle aa = FontStyle.@Regular;
                     if (chkBold.@Checked)
                     {
