@@ -280,7 +280,7 @@ namespace App.Export
 										found = true;
 										reader.GoToPreviousToken();
 										tok = reader.Token;
-										return tok.TextRange.StartOffset;
+										return tok.TextRange.EndOffset;
 									}
 									else
 										return retval;
