@@ -124,9 +124,9 @@ namespace Dialogs
 
                         txtObj.Cursor = Cursors.Hand;
                         txtObj.TextFill = new SolidFill(System.Drawing.Color.Blue);
-                        // Builds the new font from the current one with only Underline set, so
-                        // existing bold or italic is dropped.
-                        txtObj.Font = new Font(txtObj.Font, FontStyle.Underline);
+                        // Builds the new font from the current one with Underline added, so
+                        // existing bold or italic is kept.
+                        txtObj.Font = new Font(txtObj.Font, txtObj.Font.Style | FontStyle.Underline);
                     }
                 }
             }
