@@ -83,7 +83,8 @@ namespace App.Connections
         private void test_Click(object sender, EventArgs e)
         {
             // The dialog edits this same builder, so after OK the boxes are reloaded from it.
-            // After Cancel, any changes it made still stay in the builder.
+            // After Cancel, its changes are undone.
+            string savedConnectionString = _builder.ConnectionString;
             using (Tr_Ed_Cnn_Mn dlg=new Tr_Ed_Cnn_Mn(_builder))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
@@ -94,6 +95,7 @@ namespace App.Connections
                     passwordTextBox.Text = _builder.Password;
                     databaseTextBox.Text = _builder.Database;
                 }
+                else _builder.ConnectionString = savedConnectionString;
 
              }
         }

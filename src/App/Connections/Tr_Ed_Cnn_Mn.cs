@@ -9,7 +9,7 @@ namespace App.Connections
 {
     /// <summary>
     /// The "advanced" connection dialog: every key of the connection-string builder in a property
-    /// grid. The grid edits the builder passed in directly, so its changes stay even after Cancel.
+    /// grid. The grid edits the builder passed in directly, so after Cancel the callers undo them.
     /// </summary>
     internal class Tr_Ed_Cnn_Mn : PersistentForm
     {
