@@ -584,7 +584,10 @@ namespace App.Tests
             using (MainForm form = Ui.NewMainForm())
             {
                 DesignSurface surface = Ui.NewReport(form);
-                connectionString = AddMySql(form, surface).ConnectionString;
+                MySqlDataConnection connection = AddMySql(form, surface);
+                connectionString = connection.ConnectionString;
+                // A second table over the same database table, under another alias.
+                connection.Tables.Add(new TableDataSource { Name = "Orders2", Alias = "Orders2", TableName = "orders" });
                 Command(form, Root(form, UiStrings.Cl()), "newParameterMenuItem");
                 Ui.Raise(Tree(form), "OnAfterLabelEdit", new NodeLabelEditEventArgs(Nodes(Tree(form).Nodes).OfType<ParameterNode>().Single(), "Year"));
                 surface.GetReport().FileName = path;
@@ -592,12 +595,13 @@ namespace App.Tests
                 Assert.False(surface.IsModified());
             }
             using (MainForm form = Ui.NewMainForm())
+            using (Ui.AnswerDialogs())
             {
                 form.OpenFile(path);
                 Dictionary dictionary = form.FindDocument(path).GetDesignSurface().GetReport().Dictionary;
                 Assert.Equal(connectionString, dictionary.Connections.OfType<MySqlDataConnection>().Single().ConnectionString);
                 Assert.Equal("Year", dictionary.Parameters[0].Name);
-                Assert.Contains(Nodes(Tree(form).Nodes).OfType<DataSourceNode>(), n => n.GetTable().TableName == "orders");
+                Assert.Equal(2, Nodes(Tree(form).Nodes).OfType<DataSourceNode>().Count(n => n.GetTable().TableName == "orders"));
                 Assert.Contains(Nodes(Tree(form).Nodes).OfType<ParameterNode>(), n => n.Parameter.Name == "Year");
             }
             File.Delete(path);

@@ -235,6 +235,23 @@ namespace App.Tests
                 surface.Undo();
                 polyline = Only<PolyLineObject>(surface);
                 Assert.Equal(right, polyline.Left + polyline.Width, 1);
+
+                // Delete takes out the picked point; with no point picked any more, the next Delete
+                // takes the polyline.
+                end = At(surface, typeof(DataBand), polyline.Left + polyline.Width, polyline.Top + polyline.Height);
+                Ui.Mouse(surface, "OnMouseDoubleClick", end.X, end.Y, MouseButtons.Left, 2);
+                int points = polyline.Points.Count;
+                Key(surface, Keys.Delete);
+                Assert.Equal(points - 1, polyline.Points.Count);
+                Key(surface, Keys.Delete);
+                Assert.Empty(surface.GetReport().AllObjects.OfType<PolyLineObject>());
+
+                // An upright polyline has no width; pointing at it still works.
+                Draw(surface, "PolyLineTool", 20, 30, 20, 60);
+                Key(surface, Keys.Escape);
+                Point middle = At(surface, typeof(DataBand), 20, 45);
+                Ui.Mouse(surface, "OnMouseMove", middle.X, middle.Y, MouseButtons.None);
+                Ui.Click(surface, middle.X, middle.Y);
             }
         }
 
@@ -607,6 +624,23 @@ namespace App.Tests
                     Ui.Raise(form, "OnActivated", EventArgs.Empty);
                 Assert.Equal(25, surface.GetReport().Pages.OfType<ReportPage>().First().LeftMargin);
                 Assert.False(surface.IsModified());
+                // No keeps the report; that change is not asked about again, and a later one is.
+                other.Pages.OfType<ReportPage>().First().LeftMargin = 30;
+                other.Save(path);
+                File.SetLastWriteTime(path, DateTime.Now.AddMinutes(2));
+                using (Ui.AnswerDialogs(f => f.DialogResult = DialogResult.No))
+                    Ui.Raise(form, "OnActivated", EventArgs.Empty);
+                using (Ui.DialogWatcher watcher = Ui.AnswerDialogs())
+                {
+                    Ui.Raise(form, "OnActivated", EventArgs.Empty);
+                    Assert.Empty(watcher.Seen);
+                }
+                other.Pages.OfType<ReportPage>().First().LeftMargin = 35;
+                other.Save(path);
+                File.SetLastWriteTime(path, DateTime.Now.AddMinutes(3));
+                using (Ui.AnswerDialogs(f => f.DialogResult = DialogResult.Yes))
+                    Ui.Raise(form, "OnActivated", EventArgs.Empty);
+                Assert.Equal(35, surface.GetReport().Pages.OfType<ReportPage>().First().LeftMargin);
             }
             File.Delete(path);
         }

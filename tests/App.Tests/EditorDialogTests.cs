@@ -175,6 +175,7 @@ namespace App.Tests
             using (MainForm form = Ui.NewMainForm())
             {
                 DesignSurface surface = Open(form);
+                Find<TextObject>(surface).FontWidthRatio = 1.2f;
                 using (Ui.DialogWatcher dialogs = Ui.AnswerDialogs(f =>
                 {
                     Ui.Field<TextBox>(f, "textBox").Text = "Grand total";
@@ -191,6 +192,7 @@ namespace App.Tests
                 Assert.Equal("Grand total", text.Text);
                 Assert.True(text.Font.Bold);
                 Assert.Equal(14, text.Font.Size);
+                Assert.Equal(1.2f, text.FontWidthRatio, 3);
                 surface.Undo();
                 text = Find<TextObject>(surface);
                 Assert.Equal("Total [Sum]", text.Text);
@@ -502,6 +504,22 @@ namespace App.Tests
                 Assert.True(band.StartNewPage);
                 surface.Undo();
                 Assert.Equal(1, Find<DataBand>(surface).Columns.Count);
+
+                // A band bound to a table that the tree does not list keeps it after an unchanged OK.
+                FastReport.Data.TableDataSource table = new FastReport.Data.TableDataSource { Name = "Orders" };
+                Find<DataBand>(surface).DataSource = table;
+                Exception error = null;
+                using (Ui.DialogWatcher dialogs = Ui.AnswerDialogs(f => Later(f, () =>
+                {
+                    try { Ui.Field<Button>(f, "okButton").PerformClick(); }
+                    catch (Exception e) { error = e; throw; }
+                })))
+                {
+                    BandMenuItem(surface, UiStrings.WU());
+                    Assert.IsType<BandPropertiesForm>(dialogs.Seen.Single());
+                }
+                Assert.Null(error);
+                Assert.Same(table, Find<DataBand>(surface).DataSource);
             }
         }
 
@@ -590,9 +608,11 @@ namespace App.Tests
             using (MainForm form = Ui.NewMainForm())
             {
                 DesignSurface surface = Open(form);
+                Find<TextObject>(surface).Font = new Font("Arial", 10, FontStyle.Bold);
                 using (Ui.DialogWatcher dialogs = Ui.AnswerDialogs(f =>
                 {
                     Ui.Field<TextBox>(f, "tbValue").Text = "http://localhost/orders";
+                    Ui.Field<CheckBox>(f, "cbUnderline").Checked = true;
                     Ui.Field<Button>(f, "buttonOk").PerformClick();
                 }))
                 {
@@ -600,6 +620,7 @@ namespace App.Tests
                     Assert.IsType<HyperlinkEditor>(dialogs.Seen.Single());
                 }
                 Assert.Equal("http://localhost/orders", Find<TextObject>(surface).Hyperlink.Value);
+                Assert.Equal(FontStyle.Bold | FontStyle.Underline, Find<TextObject>(surface).Font.Style);
                 surface.Undo();
                 Assert.Equal("", Find<TextObject>(surface).Hyperlink.Value);
             }
