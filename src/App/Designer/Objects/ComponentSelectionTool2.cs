@@ -182,8 +182,8 @@ internal class ComponentSelectionTool2 : SelectionTool {
         top = DesignObject.GetComponent().Top;
         width = DesignObject.GetComponent().Width;
         height = DesignObject.GetComponent().Height;
-        // Transforming a one-unit step gives the per-axis scale; at 150% zoom, left 20 becomes
-        // 21.5 versus 20.5... wait, the difference is 1.5, so coordinates are multiplied by 1.5.
+        // Transforming a one-unit step gives the per-axis scale; at 150% zoom, points one unit
+        // apart land 1.5 apart, so coordinates are multiplied by 1.5.
         PointF[] points = new PointF[] { new PointF(left, top), new PointF(left + 1, top + 1) };
         matrix.TransformPoints(points);
         float scaleX = points[1].X - points[0].X;
