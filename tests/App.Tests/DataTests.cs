@@ -117,7 +117,7 @@ namespace App.Tests
                     Click(editor, "connectionPropertiesButton");
                     Click(chooser, "buttonOk");
                 }
-                else if (f is Tr_Ed_Cnn_Mn advanced)
+                else if (f is AdvancedConnectionForm advanced)
                 {
                     object builder = Ui.Field<PropertyGrid>(advanced, "propertyGrid").SelectedObject;
                     PropertyDescriptor timeout = TypeDescriptor.GetProperties(builder).Find("ConnectionTimeout", false);

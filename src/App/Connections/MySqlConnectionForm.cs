@@ -85,7 +85,7 @@ namespace App.Connections
             // The dialog edits this same builder, so after OK the boxes are reloaded from it.
             // After Cancel, its changes are undone.
             string savedConnectionString = _builder.ConnectionString;
-            using (Tr_Ed_Cnn_Mn dlg=new Tr_Ed_Cnn_Mn(_builder))
+            using (AdvancedConnectionForm dlg=new AdvancedConnectionForm(_builder))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {

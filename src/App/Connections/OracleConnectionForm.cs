@@ -96,7 +96,7 @@ namespace App.Connections
             // The dialog shares _builder; after OK the boxes are refreshed from it, and after
             // Cancel its edits are undone.
             string savedConnectionString = _builder.ConnectionString;
-            using (Tr_Ed_Cnn_Mn dlg=new Tr_Ed_Cnn_Mn(_builder))
+            using (AdvancedConnectionForm dlg=new AdvancedConnectionForm(_builder))
             {
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {

@@ -27,7 +27,7 @@ namespace App.Designer.Objects
 
         public void GetContainerPage()
         {
-            ((ComponentSelectionTool2)childPainter).ResetHitMask();
+            ((ShapeSelectionTool)childPainter).ResetHitMask();
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace App.Designer.Objects
             base(newDesignerPlugin)
         {
             component = new ShapeObject();
-            childPainter = new ComponentSelectionTool2(this);
+            childPainter = new ShapeSelectionTool(this);
             // Without a host there is no parent to attach to, so no unique name is generated.
             if (newDesignerPlugin != null)
             {
@@ -123,7 +123,7 @@ namespace App.Designer.Objects
             : base(newDesignerPlugin)
         {
             component = newShape;
-            childPainter = new ComponentSelectionTool2(this);
+            childPainter = new ShapeSelectionTool(this);
             // A wrapped existing shape resets the hit mask at once so hit testing matches its
             // current geometry.
             GetContainerPage();

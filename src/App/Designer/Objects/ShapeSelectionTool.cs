@@ -8,10 +8,10 @@ using App.Export;
 
 namespace App.Designer.Objects;
 
-internal class ComponentSelectionTool2 : SelectionTool {
+internal class ShapeSelectionTool : SelectionTool {
     private SelectionTool.AlphaMask hitMask = null;
 
-    public ComponentSelectionTool2(IReportComponent designObject) {
+    public ShapeSelectionTool(IReportComponent designObject) {
         this.DesignObject = designObject;
         hitMask = new SelectionTool.AlphaMask();
     }

@@ -11,13 +11,13 @@ namespace App.Connections
     /// The "advanced" connection dialog: every key of the connection-string builder in a property
     /// grid. The grid edits the builder passed in directly, so after Cancel the callers undo them.
     /// </summary>
-    internal class Tr_Ed_Cnn_Mn : PersistentForm
+    internal class AdvancedConnectionForm : PersistentForm
     {
         private PropertyGrid propertyGrid;
         private Button okButton;
         private Button cancelButton;
 
-        public Tr_Ed_Cnn_Mn(DbConnectionStringBuilder builder)
+        public AdvancedConnectionForm(DbConnectionStringBuilder builder)
         {
             InitializeComponent();
             propertyGrid.SelectedObject = builder;
@@ -51,7 +51,7 @@ namespace App.Connections
             this.cancelButton.TabIndex = 2;
             this.cancelButton.Text = UiStrings.mG();
             this.cancelButton.UseVisualStyleBackColor = true;
-            // Tr_Ed_Cnn_Mn
+            // AdvancedConnectionForm
             this.AcceptButton = this.okButton;
             this.CancelButton = this.cancelButton;
             this.AutoScaleDimensions = new SizeF(7f, 15f);
@@ -64,7 +64,7 @@ namespace App.Connections
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = Res.Get("Tr_Ed_Cnn_Mn,Advanced");
+            this.Text = Res.Get("AdvancedConnectionForm,Advanced");
             this.ResumeLayout(false);
         }
     }
