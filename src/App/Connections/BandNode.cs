@@ -152,7 +152,7 @@ namespace App.Connections
                     matrix.TransformPoints(points);
                     float scaleX = (points[1].X - points[0].X);
                     float scaleY = (points[1].Y - points[0].Y);
-                    g.TranslateTransform(child.GetWidth2() * scaleX, child.GetHeight2() * scaleY);
+                    g.TranslateTransform(child.GetOffsetLeft() * scaleX, child.GetOffsetTop() * scaleY);
                     PaintChildren(child, matrix, g);
                     g.Restore(state);
                 }
@@ -634,12 +634,12 @@ namespace App.Connections
             return depth;
         }
 
-        public float GetLeft2()
+        public float GetAbsoluteLeft()
         {
             return band.AbsLeft;
         }
 
-        public float GetTop2()
+        public float GetAbsoluteTop()
         {
             return band.AbsTop;
         }
@@ -648,12 +648,12 @@ namespace App.Connections
         /// Returns the band's relative Left and Top, used by PaintChildren as the offset of the
         /// nested container.
         /// </summary>
-        public float GetWidth2()
+        public float GetOffsetLeft()
         {
             return band.Left;
         }
 
-        public float GetHeight2()
+        public float GetOffsetTop()
         {
             return band.Top;
         }

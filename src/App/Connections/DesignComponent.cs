@@ -64,8 +64,8 @@ namespace App.Connections
         {
             // The transform of a one-unit step yields the per-axis zoom. For example, if (10,20)
             // maps to (30,60) and (11,21) maps to (33,63), then zoomX is 3 and zoomY is 3.
-            float left = owner.GetLeft2();
-            float top = owner.GetTop2();
+            float left = owner.GetAbsoluteLeft();
+            float top = owner.GetAbsoluteTop();
             PointF[] pp = new PointF[] { new PointF(left, top), new PointF(left + 1, top + 1) };
             m.TransformPoints(pp);
             float zoomX = pp[1].X - pp[0].X;
@@ -223,7 +223,7 @@ namespace App.Connections
 
 
         /// <inheritdoc/>
-        public float GetWidth()
+        public float GetBandLeft()
         {
             // Offsets of intermediate containers are added up until a band is reached. For
             // example, a Left of 5 inside a container at 10 on a band gives 15. If no band is
@@ -232,48 +232,48 @@ namespace App.Connections
             for (IDesignObject i = owner; i != null; i = i.GetParent())
             {
                 if (i is BandNode) return Left;
-                Left += i.GetWidth2();
+                Left += i.GetOffsetLeft();
             }
             return Left;
         }
 
         /// <inheritdoc/>
-        public float GetHeight()
+        public float GetBandTop()
         {
             float Top = component.Top;
             for (IDesignObject i = owner; i != null; i = i.GetParent())
             {
                 if (i is BandNode) return Top;
-                Top += i.GetHeight2();
+                Top += i.GetOffsetTop();
             }
             return Top;
         }
 
         /// <inheritdoc/>
-        public void SetWidth(float value)
+        public void SetBandLeft(float value)
         {
-            // This is the inverse of GetWidth. It subtracts each container's offset up to the band
-            // and stores the result as the local Left. For example, a value of 15 with a container
-            // at 10 stores 5.
+            // This is the inverse of GetBandLeft. It subtracts each container's offset up to the
+            // band and stores the result as the local Left. For example, a value of 15 with a
+            // container at 10 stores 5.
             float left = value;
             for (IDesignObject i = owner; i != null; i = i.GetParent())
             {
                 if (i is BandNode) break;
-                left -= i.GetWidth2();
+                left -= i.GetOffsetLeft();
             }
             component.Left = left;
         }
 
         /// <inheritdoc/>
-        public void SetHeight(float value)
+        public void SetBandTop(float value)
         {
-            // This is the inverse of GetHeight. It subtracts each container's offset up to the
+            // This is the inverse of GetBandTop. It subtracts each container's offset up to the
             // band and stores the result as the local Top.
             float top = value;
             for (IDesignObject i = owner; i != null; i = i.GetParent())
             {
                 if (i is BandNode) break;
-                top -= i.GetHeight2();
+                top -= i.GetOffsetTop();
             }
             component.Top = top;
         }

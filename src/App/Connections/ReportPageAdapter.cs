@@ -792,13 +792,13 @@ namespace App.Connections {
         #region Независимые свойства и методы
 
         /// <inheritdoc/>
-        public float GetWidth2() {
+        public float GetOffsetLeft() {
             // The page is the origin of the coordinate chain, so its own offsets are zero.
             return 0;
         }
 
         /// <inheritdoc/>
-        public float GetHeight2() {
+        public float GetOffsetTop() {
             return 0;
         }
 
@@ -823,12 +823,12 @@ namespace App.Connections {
         }
 
         /// <inheritdoc/>
-        public float GetLeft2() {
+        public float GetAbsoluteLeft() {
             return 0;
         }
 
         /// <inheritdoc/>
-        public float GetTop2() {
+        public float GetAbsoluteTop() {
             return 0;
         }
 

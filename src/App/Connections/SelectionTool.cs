@@ -476,12 +476,12 @@ namespace App.Connections
                 BeginMove(x, y, raw);
             }
         }
-        public virtual void ResizeItem(BandNode band, float width, float height)
+        public virtual void ResizeItem(BandNode band, float x, float y)
         {
             DesignObject.GetParent().Intersects(DesignObject, true);
             band.AddObject(DesignObject, true);
-            DesignObject.SetWidth(width);
-            DesignObject.SetHeight(height);
+            DesignObject.SetBandLeft(x);
+            DesignObject.SetBandTop(y);
         }
         public virtual void ZoomBy(float x, float y, bool raw)
         {
@@ -547,8 +547,8 @@ namespace App.Connections
         public virtual void DragHandle(ResizeHandle handle, float x, float y, bool raw)
         {
             DesignSurface surface = DesignObject.GetBounds();
-            StartLeft = DesignObject.GetWidth();
-            StartTop = DesignObject.GetHeight();
+            StartLeft = DesignObject.GetBandLeft();
+            StartTop = DesignObject.GetBandTop();
             StartWidth = DesignObject.GetComponent().Width;
             StartHeight = DesignObject.GetComponent().Height;
             DragStartX = x;
@@ -661,8 +661,8 @@ namespace App.Connections
             float width = -1;
             float height = -1;
             DesignSurface surface = DesignObject.GetBounds();
-            left = DesignObject.GetWidth();
-            top = DesignObject.GetHeight();
+            left = DesignObject.GetBandLeft();
+            top = DesignObject.GetBandTop();
             width = DesignObject.GetComponent().Width;
             height = DesignObject.GetComponent().Height;
             System.Drawing.PointF[] points = new System.Drawing.PointF[2] { new System.Drawing.PointF(left, top), new System.Drawing.PointF(left + width, top + height) };
@@ -1072,8 +1072,8 @@ namespace App.Designer.Objects
             height = DesignObject.GetComponent().Height;
             if (DesignObject is IDesignObject)
             {
-                left = ((IDesignObject)DesignObject).GetWidth2();
-                top = ((IDesignObject)DesignObject).GetHeight2();
+                left = ((IDesignObject)DesignObject).GetOffsetLeft();
+                top = ((IDesignObject)DesignObject).GetOffsetTop();
             }
             System.Drawing.PointF[] points = new System.Drawing.PointF[2] { new System.Drawing.PointF(left, top), new System.Drawing.PointF(left + width, top + height) };
             if (!raw)
@@ -1159,8 +1159,8 @@ namespace App.Designer.Objects
             float height = DesignObject.GetComponent().Height;
             if (DesignObject is IDesignObject)
             {
-                left = ((IDesignObject)DesignObject).GetWidth2();
-                top = ((IDesignObject)DesignObject).GetHeight2();
+                left = ((IDesignObject)DesignObject).GetOffsetLeft();
+                top = ((IDesignObject)DesignObject).GetOffsetTop();
             }
             // The difference between a transformed unit step and its origin gives the current
             // per-unit scale on each axis.

@@ -304,8 +304,8 @@ namespace App.Designer {
             // A do-while always applies the owner's own offset, even when the owner sits directly
             // in a band.
             do {
-                x += current.GetWidth2();
-                y += current.GetHeight2();
+                x += current.GetOffsetLeft();
+                y += current.GetOffsetTop();
                 current = current.GetParent();
             } while (current != null && !(current is BandNode));
         }
@@ -320,8 +320,8 @@ namespace App.Designer {
             IDesignObject current = owner;
 
             do {
-                x -= current.GetWidth2();
-                y -= current.GetHeight2();
+                x -= current.GetOffsetLeft();
+                y -= current.GetOffsetTop();
                 current = current.GetParent();
             } while (current != null && !(current is BandNode));
         }

@@ -646,8 +646,8 @@ namespace App.Designer
             float y = 0;
             for (IDesignObject p = parent; p != null && !(p is BandNode) && !(p is ReportPageAdapter); p = p.GetParent())
             {
-                x += p.GetWidth2();
-                y += p.GetHeight2();
+                x += p.GetOffsetLeft();
+                y += p.GetOffsetTop();
             }
             matrix.Translate(x, y);
             return matrix;

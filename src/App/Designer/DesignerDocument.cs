@@ -1009,7 +1009,7 @@ internal class DesignerDocument : DockContent
     }
     TextElementFactory headerItem = new TextElementFactory((IDesignObject)header);
     TextObject headerText = (TextObject)headerItem.GetComponent();
-    headerText.Left = component.GetWidth();
+    headerText.Left = component.GetBandLeft();
     headerText.Top = 0f;
     headerText.Width = component.GetComponent().Width;
     // Header captions are always 20 units high and sit at the top of the header band.

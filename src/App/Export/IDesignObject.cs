@@ -13,13 +13,13 @@ namespace App.Export
  {
   global::FastReport.ComponentBase GetComponent();
   global::App.Designer.DesignSurface GetBounds();
-  float GetWidth2();
-  float GetHeight2();
+  float GetOffsetLeft();
+  float GetOffsetTop();
   List<IReportComponent> GetSelection();
   List<IReportComponent> GetChildren();
   List<BandNode> GetNodes();
-  float GetLeft2();
-  float GetTop2();
+  float GetAbsoluteLeft();
+  float GetAbsoluteTop();
   bool AddObject(IReportComponent component);
   bool AddObject(IReportComponent component, bool flag);
   bool Intersects(IReportComponent component);

@@ -27,10 +27,10 @@ namespace App.Export
   /// link in step.
   /// </summary>
   void SetParent(IDesignObject parent);
-  float GetWidth();
-  float GetHeight();
-  void SetWidth(float value);
-  void SetHeight(float value);
+  float GetBandLeft();
+  float GetBandTop();
+  void SetBandLeft(float value);
+  void SetBandTop(float value);
   bool IsVisible();
   bool IsLocked();
   bool IsPrintable();

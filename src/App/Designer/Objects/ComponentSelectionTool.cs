@@ -294,8 +294,8 @@ namespace App.Designer.Objects
                 q = p;
             }
 
-            DesignObject.SetWidth(o);
-            DesignObject.SetHeight(q);
+            DesignObject.SetBandLeft(o);
+            DesignObject.SetBandTop(q);
             DesignObject.GetComponent().Width = r - o;
             DesignObject.GetComponent().Height = aa - q;
 			

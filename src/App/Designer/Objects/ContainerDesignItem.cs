@@ -190,13 +190,13 @@ namespace App.Designer.Objects
 
     public void InsertChildAt(IReportComponent item, bool silent) => this.children.RemoveIfPresent(item, silent);
 
-    public float GetLeft2() => this.children.AbsoluteLeft();
+    public float GetAbsoluteLeft() => this.children.AbsoluteLeft();
 
-    public float GetTop2() => this.children.AbsoluteTop();
+    public float GetAbsoluteTop() => this.children.AbsoluteTop();
 
-    public float GetWidth2() => this.children.Left();
+    public float GetOffsetLeft() => this.children.Left();
 
-    public float GetHeight2() => this.children.Top();
+    public float GetOffsetTop() => this.children.Top();
 
     public float GetContainerPage() => this.children.Width();
 

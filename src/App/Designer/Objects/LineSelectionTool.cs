@@ -404,8 +404,8 @@ namespace App.Designer.Objects
 				}
 			}
 
-			DesignObject.SetWidth(left);
-			DesignObject.SetHeight(top);
+			DesignObject.SetBandLeft(left);
+			DesignObject.SetBandTop(top);
 			DesignObject.GetComponent().Width = right - left;
 			DesignObject.GetComponent().Height = bottom - top;
 		}

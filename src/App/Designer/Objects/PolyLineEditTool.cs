@@ -196,8 +196,8 @@ namespace App.Designer.Objects
             if (component is PolyLineObject)
             {
                 PolyLineObject polyLine = (PolyLineObject)component;
-                float localX = x - DesignObject.GetWidth() - polyLine.CenterX;
-                float localY = y - DesignObject.GetHeight() - polyLine.CenterY;
+                float localX = x - DesignObject.GetBandLeft() - polyLine.CenterX;
+                float localY = y - DesignObject.GetBandTop() - polyLine.CenterY;
                 // The hit size is fixed in screen pixels, so it is divided by zoom. At zoom 2, 10
                 // px becomes 5 local units.
                 float tolerance = PointHitSize / surface.GetZoom();
@@ -423,8 +423,8 @@ namespace App.Designer.Objects
                             Moving = false;
                             return true;
                         }
-                        float localX = location.X - DesignObject.GetWidth() - polyLine.CenterX;
-                        float localY = location.Y - DesignObject.GetHeight() - polyLine.CenterY;
+                        float localX = location.X - DesignObject.GetBandLeft() - polyLine.CenterX;
+                        float localY = location.Y - DesignObject.GetBandTop() - polyLine.CenterY;
                         float tolerance = PointHitSize / surface.GetZoom();
                         // The handle hit is recomputed here with the same tolerance as in
                         // FindPointAt, so selectedCurve reflects the current click even when
@@ -527,13 +527,13 @@ namespace App.Designer.Objects
                             {
                                 newX += polyLine.CenterX;
                                 newY += polyLine.CenterY;
-                                newX += DesignObject.GetWidth();
-                                newY += DesignObject.GetHeight();
+                                newX += DesignObject.GetBandLeft();
+                                newY += DesignObject.GetBandTop();
                                 SnapHelper.GetInstance().Snap(surface, controlDown, ref newX, ref newY);
                                 if (newY < 0) newY = 0;
                                 if (newY > band.GetBand().Height) newY = band.GetBand().Height;
-                                newX -= DesignObject.GetWidth();
-                                newY -= DesignObject.GetHeight();
+                                newX -= DesignObject.GetBandLeft();
+                                newY -= DesignObject.GetBandTop();
                                 newX -= polyLine.CenterX;
                                 newY -= polyLine.CenterY;
                             }
@@ -634,8 +634,8 @@ namespace App.Designer.Objects
                             // FindPointAt.
                             x = newPointX - polyLine.CenterX;
                             y = newPointY - polyLine.CenterY;
-                            x -= DesignObject.GetWidth();
-                            y -= DesignObject.GetHeight();
+                            x -= DesignObject.GetBandLeft();
+                            y -= DesignObject.GetBandTop();
                             int selectedIndex = -1;
                             if (selectedPoint != null) selectedIndex = this.IndexOfPoint(selectedPoint);
                             int previousIndex = -1;
@@ -1043,8 +1043,8 @@ namespace App.Designer.Objects
                 bottom = top;
                 top = swap;
             }
-            DesignObject.SetWidth(left);
-            DesignObject.SetHeight(top);
+            DesignObject.SetBandLeft(left);
+            DesignObject.SetBandTop(top);
             // Reaching this line with a zero size, for example with both edges clamped to the same
             // band edge, gives a zero scale that collapses the points.
             this.ResizePoints(right - left, bottom - top);

@@ -106,10 +106,10 @@ namespace App.Designer.Objects
 
 			// Edges that the handle does not touch keep their current values, not the start
 			// values.
-			float left = DesignObject.GetWidth();
-			float top = DesignObject.GetHeight();
-			float right = DesignObject.GetWidth() + DesignObject.GetComponent().Width;
-			float bottom = DesignObject.GetHeight() + DesignObject.GetComponent().Height;
+			float left = DesignObject.GetBandLeft();
+			float top = DesignObject.GetBandTop();
+			float right = DesignObject.GetBandLeft() + DesignObject.GetComponent().Width;
+			float bottom = DesignObject.GetBandTop() + DesignObject.GetComponent().Height;
 			// These flags block handles: the width flag blocks every handle that moves x, and the
 			// height flag blocks every handle that moves y.
 			bool fixedWidth = DesignObject.IsExportable();
@@ -174,8 +174,8 @@ namespace App.Designer.Objects
 				bottom = node.GetBand().Height;
 			}
 
-			DesignObject.SetWidth(left);
-			DesignObject.SetHeight(top);
+			DesignObject.SetBandLeft(left);
+			DesignObject.SetBandTop(top);
 			DesignObject.GetComponent().Width = right - left;
 			DesignObject.GetComponent().Height = bottom - top;
 		}

@@ -153,8 +153,8 @@ internal class ShapeSelectionTool : SelectionTool {
             top = swap;
         }
 
-        DesignObject.SetWidth(left);
-        DesignObject.SetHeight(top);
+        DesignObject.SetBandLeft(left);
+        DesignObject.SetBandTop(top);
         DesignObject.GetComponent().Width = right - left;
         DesignObject.GetComponent().Height = bottom - top;
     }

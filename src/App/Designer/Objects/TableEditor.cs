@@ -809,10 +809,10 @@ namespace App.Designer.Objects {
 
       // Bounds start at the current position and size; each handle then overwrites only the edges
       // it moves.
-      float newLeft = this.DesignObject.GetWidth();
-      float newTop = this.DesignObject.GetHeight();
-      float newRight = this.DesignObject.GetWidth() + this.DesignObject.GetComponent().Width;
-      float newBottom = this.DesignObject.GetHeight() + this.DesignObject.GetComponent().Height;
+      float newLeft = this.DesignObject.GetBandLeft();
+      float newTop = this.DesignObject.GetBandTop();
+      float newRight = this.DesignObject.GetBandLeft() + this.DesignObject.GetComponent().Width;
+      float newBottom = this.DesignObject.GetBandTop() + this.DesignObject.GetComponent().Height;
       if (handle == ResizeHandle.TopLeft) {
         newLeft = this.StartLeft + dx;
         newTop = this.StartTop + dy;
@@ -858,8 +858,8 @@ namespace App.Designer.Objects {
         newBottom = page.GetBand().Height;
       }
 
-      this.DesignObject.SetWidth(newLeft);
-      this.DesignObject.SetHeight(newTop);
+      this.DesignObject.SetBandLeft(newLeft);
+      this.DesignObject.SetBandTop(newTop);
       ((TableDesigner) this.DesignObject).SetSize(newRight - newLeft, newBottom - newTop);
 		}
 

@@ -91,13 +91,13 @@ namespace App.Designer
 
     public bool CanResize(TaggedMouseEventArgs args) => this.children.HasMatchRecursive(args);
 
-    public float GetLeft2() => this.children.AbsoluteLeft();
+    public float GetAbsoluteLeft() => this.children.AbsoluteLeft();
 
-    public float GetTop2() => this.children.AbsoluteTop();
+    public float GetAbsoluteTop() => this.children.AbsoluteTop();
 
-    public float GetWidth2() => this.children.Left();
+    public float GetOffsetLeft() => this.children.Left();
 
-    public float GetHeight2() => this.children.Top();
+    public float GetOffsetTop() => this.children.Top();
 
     /// <summary>
     /// A row takes no other objects and gives none up: its cells belong to the table.
