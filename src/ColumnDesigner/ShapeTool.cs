@@ -69,7 +69,7 @@ internal class ShapeTool : DrawingToolBase
 			DialogResult result = dialog.ShowDialog(SnapHelper.GetMainWindow());
 			if (result == DialogResult.OK)
 			{
-				designer.GetContainerPage();
+				designer.ResetHitMask();
 				return true;
 			}
 			// This runs when the dialog closes with any result other than OK. The method then

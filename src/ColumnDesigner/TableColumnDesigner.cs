@@ -160,7 +160,7 @@ namespace ColumnDesigner
         /// Shows the column editor as a modal dialog and returns true whatever the dialog result
         /// is.
         /// </summary>
-        public override bool HasFont()
+        public override bool Edit()
         {
             using (TableColumnEditorForm form = new TableColumnEditorForm(this))
                 form.ShowDialog(SnapHelper.J());
@@ -175,7 +175,7 @@ namespace ColumnDesigner
             if (menu == null) return;
             DesignComponent designComponent = menu.A() as DesignComponent;
             if (designComponent == null) return;
-            designComponent.HasFont();
+            designComponent.Edit();
         }
 
         /// <summary>
@@ -247,9 +247,9 @@ namespace ColumnDesigner
             }
         }
 
-        public override ColumnMenu GetStyle()
+        public override ColumnMenu GetContextMenu()
         {
-            ColumnMenu menu = base.GetStyle();
+            ColumnMenu menu = base.GetContextMenu();
 
             // With more than one object selected, the column-specific actions are not added. Only
             // the one named item is hidden, and the base menu is returned as is.

@@ -284,7 +284,7 @@ namespace App.Tests
                 DesignSurface surface = Ui.NewReport(form);
                 CheckBoxObject box = DrawCheckBox(surface, 20);
                 Click(surface, typeof(DataBand), box.Left + 10, box.Top + 7, MouseButtons.Right);
-                ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetStyle();
+                ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetContextMenu();
                 menu.Items.Find(Resources.UiStrings.CanGrowItemName(), true).Single().PerformClick();
                 menu.Items.Find(Resources.UiStrings.PropertiesItemName(), true).Single().PerformClick();
                 menu.Close();
@@ -303,7 +303,7 @@ namespace App.Tests
             {
                 DesignSurface surface = Open(form);
                 Click(surface, typeof(DataBand), 190, 10, MouseButtons.Right);
-                ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetStyle();
+                ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetContextMenu();
                 menu.Items[0].PerformClick();
                 menu.Close();
                 Assert.True(((IReportComponent)surface.GetPrimarySelection()).GetCanvas().IsEmpty());
@@ -311,7 +311,7 @@ namespace App.Tests
 
                 Click(surface, typeof(DataBand), 350, 30, MouseButtons.Right);
                 Assert.IsType<SubreportObject>(((IReportComponent)surface.GetPrimarySelection()).GetComponent());
-                menu = ((IReportComponent)surface.GetPrimarySelection()).GetStyle();
+                menu = ((IReportComponent)surface.GetPrimarySelection()).GetContextMenu();
                 menu.Items[0].PerformClick();
                 menu.Close();
                 Assert.Same(surface.GetPages().Last(), surface.GetCurrentPage());

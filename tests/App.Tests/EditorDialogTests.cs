@@ -91,7 +91,7 @@ namespace App.Tests
         private static void MenuItem(DesignSurface surface, float x, float y, string name)
         {
             Click(surface, x, y, MouseButtons.Right);
-            ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetStyle();
+            ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetContextMenu();
             menu.Items.Find(name, true).Single().PerformClick();
             menu.Close();
         }

@@ -75,7 +75,7 @@ namespace App.Tests
         private static void MenuItem(DesignSurface surface, float x, float y, string name)
         {
             Click(surface, x, y, MouseButtons.Right);
-            ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetStyle();
+            ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetContextMenu();
             menu.Items.Find(name, true).Single().PerformClick();
             menu.Close();
         }
@@ -385,7 +385,7 @@ namespace App.Tests
                 Assert.Equal(64, table.Columns[0].Width);
                 SelectOnRuler(surface, 100, -6);
                 Click(surface, 100, -6, MouseButtons.Right);
-                ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetStyle();
+                ColumnMenu menu = ((IReportComponent)surface.GetPrimarySelection()).GetContextMenu();
                 foreach (string name in new[] { UiStrings.aDP(), UiStrings.aDQ(), UiStrings.aDR() })
                     Assert.False(menu.Items.Find(UiStrings.d() + name, true).Single().Enabled);
                 menu.Close();

@@ -24,7 +24,7 @@ namespace App.Connections
         protected ComponentBase component;
         protected IDesignCanvas childPainter;
         /// <summary>
-        /// A single static menu serves all instances. GetStyle rebuilds its visible and enabled
+        /// A single static menu serves all instances. GetContextMenu rebuilds its visible and enabled
         /// state and sets its owner on every call.
         /// </summary>
         private static ColumnMenu contextMenu;
@@ -556,7 +556,7 @@ namespace App.Connections
         }
 
         /// <inheritdoc/>
-        public virtual ColumnMenu GetStyle()
+        public virtual ColumnMenu GetContextMenu()
         {
             // The menu is built only once, on first use. Item names, not positions, identify items
             // later on.
@@ -770,7 +770,7 @@ namespace App.Connections
         #endregion // Additional Methods
 
         /// <inheritdoc/>
-        public virtual bool HasFont()
+        public virtual bool Edit()
         {
             return false;
         }

@@ -293,7 +293,7 @@ namespace App.Connections
                 {
                     if (e.Button == System.Windows.Forms.MouseButtons.Right)
                     {
-                        ColumnMenu menu = DesignObject.GetStyle();
+                        ColumnMenu menu = DesignObject.GetContextMenu();
                         menu.Show(surface.GetControl(), new System.Drawing.Point(e.PointX, e.PointY));
                     }
                 }
@@ -927,7 +927,7 @@ namespace App.Connections
             if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 if (DesignObject.GetComponent().HasRestriction(FastReport.Restrictions.DontEdit)) return;
-                DesignObject.HasFont();
+                DesignObject.Edit();
             }
         }
         protected DragAxis LockedAxis = DragAxis.None;

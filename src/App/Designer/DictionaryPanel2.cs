@@ -385,7 +385,7 @@ namespace App.Designer {
 
             IReportComponent c = dd as IReportComponent;
             if (c != null) {
-                c.HasFont();
+                c.Edit();
             }
         }
 
@@ -482,7 +482,7 @@ namespace App.Designer {
                 ImageIndex = GetImageIndex(cell);
                 SelectedImageIndex = ImageIndex;
             }
-            public override ContextMenuStrip GetContextMenu() => DataItem.GetStyle();
+            public override ContextMenuStrip GetContextMenu() => DataItem.GetContextMenu();
         }
         #endregion Nested type: ObjectNode
     }

@@ -40,9 +40,9 @@ namespace App.Export
   float GetLeft();
   float GetTop();
   string GetDisplayName();
-  global::App.Designer.ColumnMenu GetStyle();
+  global::App.Designer.ColumnMenu GetContextMenu();
   global::App.Designer.SnapHelper.MemorySerializer GetSerializer();
-  bool HasFont();
+  bool Edit();
   Font GetFont();
   void SetFont(Font font);
   bool IsFilled();

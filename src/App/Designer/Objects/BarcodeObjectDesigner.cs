@@ -210,7 +210,7 @@ namespace App.Designer.Objects
 
 
         /// <inheritdoc/>
-        public override bool HasFont()
+        public override bool Edit()
         {
             // This opens the component editor modally. Changes are only applied to the surface
             // when the dialog returns OK, yet the method returns true in either case.
@@ -257,15 +257,15 @@ namespace App.Designer.Objects
             DesignComponent designComponent = owner.GetOwner() as DesignComponent;
             if (designComponent == null)
                 return;
-            designComponent.HasFont();
+            designComponent.Edit();
         }
 
         /// <inheritdoc/>
-        public override ColumnMenu GetStyle()
+        public override ColumnMenu GetContextMenu()
         {
             // The base menu is one static instance shared by every object. Its loop hides items it
             // does not recognise, including this options item, so the item is re-shown below.
-            ColumnMenu toolStrip = base.GetStyle();
+            ColumnMenu toolStrip = base.GetContextMenu();
             // With several objects selected, the first separator is hidden. The method returns
             // early, leaving the options item hidden as the base set it.
             if (this.GetBounds().GetSelectedObjects().Count > 1)

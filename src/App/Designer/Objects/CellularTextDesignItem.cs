@@ -114,7 +114,7 @@ namespace App.Designer.Objects
     /// Opens the modal text editor on the main window and always reports true, whatever the dialog
     /// result.
     /// </summary>
-    public override bool HasFont()
+    public override bool Edit()
     {
       using (TextEditorDialog dialog = new TextEditorDialog((IReportComponent) this))
       {
@@ -134,16 +134,16 @@ namespace App.Designer.Objects
       DesignComponent item = menu.GetOwner() as DesignComponent;
       if (item == null)
         return;
-      item.HasFont();
+      item.Edit();
     }
 
     /// <summary>
     /// With several objects selected, hides the multi-select item and returns early; otherwise adds
     /// or refreshes the Edit item at the top.
     /// </summary>
-    public override ColumnMenu GetStyle()
+    public override ColumnMenu GetContextMenu()
     {
-      ColumnMenu toolStrip = base.GetStyle();
+      ColumnMenu toolStrip = base.GetContextMenu();
       // If the multi-select item is missing, control falls through and the menu is returned
       // unchanged.
       if (this.GetBounds().GetSelectedObjects().Count > 1)

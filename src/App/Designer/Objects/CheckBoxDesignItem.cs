@@ -45,7 +45,7 @@ namespace App.Designer.Objects
     /// <summary>
     /// Opens the modal check box editor and always returns true, whatever the dialog result.
     /// </summary>
-    public override bool HasFont()
+    public override bool Edit()
     {
       using (CheckBoxEditorDialog dialog = new CheckBoxEditorDialog((IReportComponent) this))
       {
@@ -64,12 +64,12 @@ namespace App.Designer.Objects
       DesignComponent item = menu.GetOwner() as DesignComponent;
       if (item == null)
         return;
-      item.HasFont();
+      item.Edit();
     }
 
-    public override ColumnMenu GetStyle()
+    public override ColumnMenu GetContextMenu()
     {
-      ColumnMenu toolStrip = base.GetStyle();
+      ColumnMenu toolStrip = base.GetContextMenu();
       // With more than one selected object, only the multi-select item is hidden; no Edit item is
       // added.
       if (this.GetBounds().GetSelectedObjects().Count > 1)

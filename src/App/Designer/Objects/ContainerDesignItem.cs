@@ -105,7 +105,7 @@ namespace App.Designer.Objects
     /// This edit dialog is the page settings dialog; it is modal and the method always returns
     /// true.
     /// </summary>
-    public override bool HasFont()
+    public override bool Edit()
     {
       using (PageSettingsDialog dialog = new PageSettingsDialog((IReportComponent) this))
       {
@@ -121,12 +121,12 @@ namespace App.Designer.Objects
       DesignComponent item = menu.GetOwner() as DesignComponent;
       if (item == null)
         return;
-      item.HasFont();
+      item.Edit();
     }
 
-    public override ColumnMenu GetStyle()
+    public override ColumnMenu GetContextMenu()
     {
-      ColumnMenu toolStrip = base.GetStyle();
+      ColumnMenu toolStrip = base.GetContextMenu();
       // A container with no surface would throw here, because GetBounds returns the surface taken
       // from the designer.
       if (this.GetBounds().GetSelectedObjects().Count > 1)

@@ -74,7 +74,7 @@ namespace App.Designer.Objects
     /// <summary>
     /// Opens the modal line editor and always returns true, whatever the dialog result.
     /// </summary>
-    public override bool HasFont()
+    public override bool Edit()
     {
       using (LineEditorDialog dialog = new LineEditorDialog((IReportComponent) this))
       {
@@ -90,12 +90,12 @@ namespace App.Designer.Objects
       DesignComponent item = menu.GetOwner() as DesignComponent;
       if (item == null)
         return;
-      item.HasFont();
+      item.Edit();
     }
 
-    public override ColumnMenu GetStyle()
+    public override ColumnMenu GetContextMenu()
     {
-      ColumnMenu toolStrip = base.GetStyle();
+      ColumnMenu toolStrip = base.GetContextMenu();
       // With several objects selected, only the multi-select item is hidden.
       if (this.GetBounds().GetSelectedObjects().Count > 1)
       {

@@ -49,7 +49,7 @@ namespace App.Designer.Objects
     /// The design surface is refreshed only when the editor closes with OK; the method returns true
     /// either way.
     /// </summary>
-    public override bool HasFont()
+    public override bool Edit()
     {
       using (PictureObjectEditor editor = new PictureObjectEditor((IReportComponent) this))
       {
@@ -69,12 +69,12 @@ namespace App.Designer.Objects
       DesignComponent item = menu.GetOwner() as DesignComponent;
       if (item == null)
         return;
-      item.HasFont();
+      item.Edit();
     }
 
-    public override ColumnMenu GetStyle()
+    public override ColumnMenu GetContextMenu()
     {
-      ColumnMenu toolStrip = base.GetStyle();
+      ColumnMenu toolStrip = base.GetContextMenu();
       // GetBounds must not be null here.
       if (this.GetBounds().GetSelectedObjects().Count > 1)
       {

@@ -75,7 +75,7 @@ namespace App.Designer.Objects
             contextMenu.Items.Add(deleteItem);
         }
 
-        public void GetHandleSize()
+        public void ResetHitMask()
         {
             mask = CreateMask();
         }
@@ -898,7 +898,7 @@ namespace App.Designer.Objects
                 PolyLineObject polyLine = (PolyLineObject)component;
                 polyLine.RecalculateBounds();
             }
-            GetHandleSize();
+            ResetHitMask();
             DesignObject.GetBounds().SetStatusText(UiStrings.PolyEditStatus());
         }
 

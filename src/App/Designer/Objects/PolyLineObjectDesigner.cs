@@ -23,9 +23,9 @@ namespace App.Designer.Objects
         {
             return UiStrings.PolyLineTitle();
         }
-        public void GetContainerPage()
+        public void ResetHitMask()
         {
-            ((PolyLineEditTool)childPainter).GetHandleSize();
+            ((PolyLineEditTool)childPainter).ResetHitMask();
         }
 
         /// <summary>
@@ -64,14 +64,14 @@ namespace App.Designer.Objects
             }
             // Runs even when the component is not a polyline, so the edit tool's handles are
             // always refreshed.
-            GetContainerPage();
+            ResetHitMask();
         }
 
         /// <summary>
         /// Returns false without action for DontEdit objects; otherwise it starts point editing
         /// when the canvas is a PolyLineEditTool and returns true.
         /// </summary>
-        public override bool HasFont()
+        public override bool Edit()
         {
             if (((Base)component).HasRestriction(Restrictions.DontEdit))
                 return false;
@@ -98,7 +98,7 @@ namespace App.Designer.Objects
             DesignComponent plugin = menu.GetComponent() as DesignComponent;
             if (plugin == null)
                 return;
-            plugin.HasFont();
+            plugin.Edit();
         }
 
         private static void EditPoints_Click(object sender, EventArgs e)
@@ -118,13 +118,13 @@ namespace App.Designer.Objects
             // and throws otherwise.
             if (form.ShowDialog(SnapHelper.GetOwnerWindow()) == DialogResult.OK)
             {
-                ((PolyLineEditTool)plugin.GetCanvas()).GetHandleSize();
+                ((PolyLineEditTool)plugin.GetCanvas()).ResetHitMask();
             }
         }
 
-        public override ColumnMenu GetStyle()
+        public override ColumnMenu GetContextMenu()
         {
-            ColumnMenu menu = base.GetStyle();
+            ColumnMenu menu = base.GetContextMenu();
             if (GetBounds().GetSelectedObjects().Count > 1)
             {
                 ToolStripItem[] items = menu.Items.Find(UiStrings.AlignMenuName(), true);
@@ -204,7 +204,7 @@ namespace App.Designer.Objects
             component = newPolyLine;
             childPainter = new PolyLineEditTool(this, false);
             // Refreshes the edit tool's handles for a polyline that already exists.
-            GetContainerPage();
+            ResetHitMask();
         }
         #endregion
     }

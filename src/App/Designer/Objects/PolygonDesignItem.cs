@@ -33,7 +33,7 @@ namespace App.Designer.Objects
     {
       this.component = polygon;
       this.childPainter = new PolyLineEditTool(this, true);
-      this.GetContainerPage();
+      this.ResetHitMask();
     }
 
     public override string GetDisplayName() => UiStrings.PolygonDisplayName();
@@ -41,7 +41,7 @@ namespace App.Designer.Objects
     /// <summary>
     /// Refreshes the edit tool's handles; call it after any change to the points.
     /// </summary>
-    public void GetContainerPage() => ((PolyLineEditTool) this.childPainter).GetHandleSize();
+    public void ResetHitMask() => ((PolyLineEditTool) this.childPainter).ResetHitMask();
 
     /// <summary>
     /// Unlike the base, scales the centre, every point, the bounds and all border widths by the
@@ -77,14 +77,14 @@ namespace App.Designer.Objects
         polyLineObject.RecalculateBounds();
       }
       // Handles are refreshed even when the component is not a polygon.
-      this.GetContainerPage();
+      this.ResetHitMask();
     }
 
     /// <summary>
     /// Unlike the other items, editing here starts in-place point editing, and DontEdit makes it
     /// return false.
     /// </summary>
-    public override bool HasFont()
+    public override bool Edit()
     {
       if (((Base) this.component).HasRestriction(Restrictions.DontEdit))
         return false;
@@ -101,7 +101,7 @@ namespace App.Designer.Objects
       DesignComponent item = menu.GetOwner() as DesignComponent;
       if (item == null)
         return;
-      item.HasFont();
+      item.Edit();
     }
 
     /// <summary>
@@ -115,7 +115,7 @@ namespace App.Designer.Objects
       using (PolygonEditorForm editor = new PolygonEditorForm((IReportComponent) item))
       {
         if (editor.ShowDialog(SnapHelper.GetMainWindow()) == DialogResult.OK)
-          ((PolyLineEditTool) item.GetCanvas()).GetHandleSize();
+          ((PolyLineEditTool) item.GetCanvas()).ResetHitMask();
       }
     }
 
@@ -123,9 +123,9 @@ namespace App.Designer.Objects
     /// For a single selection, Edit goes at index 0 and the points item at index 1, so the points
     /// item follows Edit.
     /// </summary>
-    public override ColumnMenu GetStyle()
+    public override ColumnMenu GetContextMenu()
     {
-      ColumnMenu toolStrip = base.GetStyle();
+      ColumnMenu toolStrip = base.GetContextMenu();
       if (this.GetBounds().GetSelectedObjects().Count > 1)
       {
         ToolStripItem[] it = toolStrip.Items.Find(UiStrings.MultiSelectItemName(), true);

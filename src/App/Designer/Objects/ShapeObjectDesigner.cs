@@ -25,7 +25,7 @@ namespace App.Designer.Objects
             return UiStrings.ShapeTitle();
         }
 
-        public void GetContainerPage()
+        public void ResetHitMask()
         {
             ((ShapeSelectionTool)childPainter).ResetHitMask();
         }
@@ -34,14 +34,14 @@ namespace App.Designer.Objects
         /// Despite the name, this is the edit action: it shows the shape dialog and always reports
         /// true, even when the dialog is cancelled.
         /// </summary>
-        public override bool HasFont()
+        public override bool Edit()
         {
             using ShapeEditorDialog form = new ShapeEditorDialog(this);
             if (form.ShowDialog(SnapHelper.GetOwnerWindow()) == DialogResult.OK)
             {
                 // Runs only after OK, so the selection tool resets its hit mask for the edited
                 // shape and a cancelled dialog leaves it as it was.
-                GetContainerPage();
+                ResetHitMask();
             }
             return true;
         }
@@ -61,12 +61,12 @@ namespace App.Designer.Objects
             DesignComponent plugin = menu.GetComponent() as DesignComponent;
             if (plugin == null)
                 return;
-            plugin.HasFont();
+            plugin.Edit();
         }
 
-        public override ColumnMenu GetStyle()
+        public override ColumnMenu GetContextMenu()
         {
-            ColumnMenu menu = base.GetStyle();
+            ColumnMenu menu = base.GetContextMenu();
             // With more than one object selected, only the align item is hidden and no edit item
             // is added, because an edit applies to one object.
             if (GetBounds().GetSelectedObjects().Count > 1)
@@ -126,7 +126,7 @@ namespace App.Designer.Objects
             childPainter = new ShapeSelectionTool(this);
             // A wrapped existing shape resets the hit mask at once so hit testing matches its
             // current geometry.
-            GetContainerPage();
+            ResetHitMask();
         }
         #endregion
     }

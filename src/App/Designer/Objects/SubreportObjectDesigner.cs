@@ -23,7 +23,7 @@ namespace App.Designer.Objects
         {
             return UiStrings.SubreportTitle();
         }
-        public override bool HasFont()
+        public override bool Edit()
         {
             // Returns false for any other component type and when no page adapter holds the
             // sub-report's page, so callers can tell that nothing changed.
@@ -52,7 +52,7 @@ namespace App.Designer.Objects
             DesignComponent plugin = menu.GetComponent() as DesignComponent;
             if (plugin == null)
                 return;
-            plugin.HasFont();
+            plugin.Edit();
         }
 
         /// <summary>
@@ -75,9 +75,9 @@ namespace App.Designer.Objects
             form.ShowDialog(SnapHelper.GetOwnerWindow());
         }
 
-        public override ColumnMenu GetStyle()
+        public override ColumnMenu GetContextMenu()
         {
-            ColumnMenu menu = base.GetStyle();
+            ColumnMenu menu = base.GetContextMenu();
             // A multi-selection hides the align item and leaves out the edit and properties items.
             if (GetBounds().GetSelectedObjects().Count > 1)
             {

@@ -204,7 +204,7 @@ namespace App.Designer
     /// Opens the table dialog; when it was closed with OK, the column and row items are made
     /// again, as the column and row counts may have changed.
     /// </summary>
-    public override bool HasFont()
+    public override bool Edit()
     {
       using (TableEditorForm form = new TableEditorForm((IReportComponent) this))
       {
@@ -224,12 +224,12 @@ namespace App.Designer
       DesignComponent item = menu.GetOwner() as DesignComponent;
       if (item == null)
         return;
-      item.HasFont();
+      item.Edit();
     }
 
-    public override ColumnMenu GetStyle()
+    public override ColumnMenu GetContextMenu()
     {
-      ColumnMenu toolStrip = base.GetStyle();
+      ColumnMenu toolStrip = base.GetContextMenu();
       if (this.GetBounds().GetSelectedObjects().Count > 1)
       {
         ToolStripItem[] it = toolStrip.Items.Find(UiStrings.MultiSelectItemName(), true);

@@ -489,7 +489,7 @@ namespace App.Designer.Objects {
             surface.CommitChange(UiStrings.TableResized());
           } else {
             if (args.Button == MouseButtons.Right) {
-              ColumnMenu menu = ((IReportComponent) surface.GetPrimarySelection()).GetStyle();
+              ColumnMenu menu = ((IReportComponent) surface.GetPrimarySelection()).GetContextMenu();
               menu.Show(surface.GetControl(), new Point(args.PointX, args.PointY));
             }
           }

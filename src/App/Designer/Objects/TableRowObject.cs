@@ -38,7 +38,7 @@ namespace App.Designer
     /// </summary>
     public override void Render(Matrix matrix, Graphics graphics) => this.childPainter.Draw(matrix, graphics);
 
-    public override bool HasFont()
+    public override bool Edit()
     {
       using (ComponentEditorDialog2 dialog = new ComponentEditorDialog2((IReportComponent) this))
       {
@@ -54,12 +54,12 @@ namespace App.Designer
       DesignComponent item = menu.GetOwner() as DesignComponent;
       if (item == null)
         return;
-      item.HasFont();
+      item.Edit();
     }
 
-    public override ColumnMenu GetStyle()
+    public override ColumnMenu GetContextMenu()
     {
-      ColumnMenu toolStrip = base.GetStyle();
+      ColumnMenu toolStrip = base.GetContextMenu();
       ToolStripItem[] objArray = toolStrip.Items.Find(nameof(TableRowObject), true);
       if (objArray == null || objArray.Length == 0)
       {

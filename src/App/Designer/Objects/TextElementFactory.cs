@@ -96,7 +96,7 @@ namespace App.Designer
     /// <summary>
     /// Opens the modal text editor and always returns true, whatever the dialog result.
     /// </summary>
-    public override bool HasFont()
+    public override bool Edit()
     {
       using (TextEditorDialog dialog = new TextEditorDialog((IReportComponent) this))
       {
@@ -112,12 +112,12 @@ namespace App.Designer
       DesignComponent item = menu.GetOwner() as DesignComponent;
       if (item == null)
         return;
-      item.HasFont();
+      item.Edit();
     }
 
-    public override ColumnMenu GetStyle()
+    public override ColumnMenu GetContextMenu()
     {
-      ColumnMenu toolStrip = base.GetStyle();
+      ColumnMenu toolStrip = base.GetContextMenu();
       if (this.GetBounds().GetSelectedObjects().Count > 1)
       {
         ToolStripItem[] it = toolStrip.Items.Find(UiStrings.MultiSelectItemName(), true);
