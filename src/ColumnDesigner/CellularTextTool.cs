@@ -29,25 +29,25 @@ namespace ColumnDesigner
             // Tags the button with this tool so the toolbar item can be matched to its handler.
             button.SetTagValue((object)this);
             button.Checked = false;
-            SnapHelper.D().Items.Add((ToolStripItem)button);
+            SnapHelper.GetToolStrip().Items.Add((ToolStripItem)button);
             ToolStripMenuItem menuItem = new ToolStripMenuItem();
             menuItem.Name = UiStrings.wW() + this.GetHelpText();
             menuItem.Image = (Image)Res.GetImage(UiStrings.adD());
             menuItem.Text = this.GetHelpText();
             menuItem.Click += new System.EventHandler(this.OnToolClick);
-            ((ToolStripDropDownItem)SnapHelper.d()).DropDownItems.Add((ToolStripItem)menuItem);
+            ((ToolStripDropDownItem)SnapHelper.GetToolsMenuItem()).DropDownItems.Add((ToolStripItem)menuItem);
         }
 
         private void OnToolClick(object sender, System.EventArgs args)
         {
             // Makes this tool the active interaction handler. The button and the menu entry both
             // route here.
-            SnapHelper.A((IInteractionHandler)this);
+            SnapHelper.SelectTool(this);
         }
 
         protected override bool TryCreate(float left, float top, float width, float height)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return false;
             BandNode band = surface.s();

@@ -27,24 +27,24 @@ namespace ColumnDesigner
             button.CheckOnClick = true;
             button.SetTagValue((object)this);
             button.Checked = false;
-            SnapHelper.D().Items.Add((ToolStripItem)button);
+            SnapHelper.GetToolStrip().Items.Add((ToolStripItem)button);
             ToolStripMenuItem menuItem = new ToolStripMenuItem();
             menuItem.Name = UiStrings.wW() + this.GetHelpText();
             menuItem.Image = (Image)Res.GetImage(UiStrings.MI());
             menuItem.Text = this.GetHelpText();
             menuItem.Click += new System.EventHandler(this.OnToolClick);
-            ((ToolStripDropDownItem)SnapHelper.d()).DropDownItems.Add((ToolStripItem)menuItem);
+            ((ToolStripDropDownItem)SnapHelper.GetToolsMenuItem()).DropDownItems.Add((ToolStripItem)menuItem);
         }
 
         private void OnToolClick(object sender, System.EventArgs args)
         {
             // The toolbar button and the menu entry both activate this tool here.
-            SnapHelper.A((IInteractionHandler)this);
+            SnapHelper.SelectTool(this);
         }
 
         protected override bool TryCreate(float left, float top, float width, float height)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return false;
             BandNode band = surface.s();

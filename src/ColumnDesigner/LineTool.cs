@@ -30,18 +30,18 @@ namespace ColumnDesigner
             button.CheckOnClick = true;
             button.SetTagValue((object)this);
             button.Checked = false;
-            SnapHelper.D().Items.Add((ToolStripItem)button);
+            SnapHelper.GetToolStrip().Items.Add((ToolStripItem)button);
             ToolStripMenuItem menuItem = new ToolStripMenuItem();
             menuItem.Name = UiStrings.wW() + this.GetHelpText();
             menuItem.Image = (Image)Res.GetImage(UiStrings.adi());
             menuItem.Text = this.GetHelpText();
             menuItem.Click += new System.EventHandler(this.OnToolClick);
-            ((ToolStripDropDownItem)SnapHelper.d()).DropDownItems.Add((ToolStripItem)menuItem);
+            ((ToolStripDropDownItem)SnapHelper.GetToolsMenuItem()).DropDownItems.Add((ToolStripItem)menuItem);
         }
 
         private void OnToolClick(object sender, System.EventArgs args)
         {
-            SnapHelper.A((IInteractionHandler)this);
+            SnapHelper.SelectTool(this);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace ColumnDesigner
         /// </summary>
         public override void BeginInteraction(TaggedMouseEventArgs args)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
             if (surface.s() == null)
@@ -82,7 +82,7 @@ namespace ColumnDesigner
         /// </summary>
         public override void EndInteraction(TaggedMouseEventArgs args)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
             this.isPanning = false;
@@ -102,7 +102,7 @@ namespace ColumnDesigner
                 // The result of TryCreate is ignored, and the tool ends even when no line is
                 // created.
                 this.TryCreate(points[0].X, points[0].Y, points[1].X - points[0].X, points[1].Y - points[0].Y);
-                SnapHelper.i();
+                SnapHelper.NotifyChanged();
             }
             this.isCreating = false;
             surface.cal();
@@ -110,7 +110,7 @@ namespace ColumnDesigner
 
         protected override bool TryCreate(float left, float top, float width, float height)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return false;
             BandNode band = surface.s();
@@ -152,7 +152,7 @@ namespace ColumnDesigner
         /// </summary>
         public override void UpdateInteraction(TaggedMouseEventArgs args)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
             if (this.isPanning)

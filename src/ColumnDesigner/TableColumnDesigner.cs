@@ -163,7 +163,7 @@ namespace ColumnDesigner
         public override bool Edit()
         {
             using (TableColumnEditorForm form = new TableColumnEditorForm(this))
-                form.ShowDialog(SnapHelper.J());
+                form.ShowDialog(SnapHelper.GetActiveForm());
             return true;
         }
 

@@ -78,7 +78,7 @@ namespace Dialogs
             if (conn == null)
             {
                 Connection = null;
-                App.Designer.SnapHelper.C(Resources.UiStrings.RM());
+                App.Designer.SnapHelper.ShowError(Resources.UiStrings.RM());
                 return;
             }
             else
@@ -173,9 +173,9 @@ namespace Dialogs
                 success = true;
             }
             if (success)
-                App.Designer.SnapHelper.a(Resources.UiStrings.RN());
+                App.Designer.SnapHelper.ShowMessage(Resources.UiStrings.RN());
             else if (!success)
-                App.Designer.SnapHelper.C(message);
+                App.Designer.SnapHelper.ShowError(message);
         }
         protected override void Dispose(bool disposing)
         {

@@ -43,7 +43,7 @@ namespace Dialogs
             }
             catch (System.Exception e)
             {
-                App.Designer.SnapHelper.A(e);
+                App.Designer.SnapHelper.ShowError(e);
             }
             finally
             {
@@ -69,7 +69,7 @@ namespace Dialogs
             }
             catch (System.Exception e)
             {
-                App.Designer.SnapHelper.A(e);
+                App.Designer.SnapHelper.ShowError(e);
             }
             finally
             {
@@ -119,7 +119,7 @@ namespace Dialogs
                 // passed on comes from whatever the editor holds at that moment.
                 if (control.OnChanged() == null)
                 {
-                    App.Designer.SnapHelper.C(Resources.UiStrings.Rt());
+                    App.Designer.SnapHelper.ShowError(Resources.UiStrings.Rt());
                     return;
                 }
                 connection = control.OnChanged();
@@ -158,7 +158,7 @@ namespace Dialogs
                 }
                 catch (System.Exception exp)
                 {
-                    App.Designer.SnapHelper.A(exp);
+                    App.Designer.SnapHelper.ShowError(exp);
                 }
                 // DialogResult must be OK before Close so that OnFormClosed does not undo the
                 // designer changes just made.

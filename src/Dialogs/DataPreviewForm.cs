@@ -44,7 +44,7 @@ namespace Dialogs
                 string errorMessage = UiStrings.d();
                 if (!this.dataSource.Connection.TestConnection(ref errorMessage))
                 {
-                    global::App.Designer.SnapHelper.C(errorMessage);
+                    global::App.Designer.SnapHelper.ShowError(errorMessage);
                     this.Close();
                 }
                 else
@@ -58,14 +58,14 @@ namespace Dialogs
                         }
                         catch (System.Exception x)
                         {
-                            global::App.Designer.SnapHelper.C(x.Message);
+                            global::App.Designer.SnapHelper.ShowError(x.Message);
                             this.Close();
                             return;
                         }
                     }
                     if (this.dataSource.Table == null)
                     {
-                        global::App.Designer.SnapHelper.C(UiStrings.vn());
+                        global::App.Designer.SnapHelper.ShowError(UiStrings.vn());
                         this.Close();
                     }
                     else
@@ -111,7 +111,7 @@ namespace Dialogs
             }
             catch (System.Exception ex)
             {
-                global::App.Designer.SnapHelper.A(ex);
+                global::App.Designer.SnapHelper.ShowError(ex);
                 this.Close();
             }
         }
@@ -120,13 +120,13 @@ namespace Dialogs
         {
             string rowNumber = (e.RowIndex + 1).ToString();
             
-            int left = e.RowBounds.Location.X + global::App.Designer.SnapHelper.a(15);
+            int left = e.RowBounds.Location.X + global::App.Designer.SnapHelper.Scale(15);
             if (this.dataGridView.RowHeadersWidth - left < 0)
                 return;
 
             using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.Black))
             {
-                System.Drawing.RectangleF bounds = new System.Drawing.RectangleF(left, e.RowBounds.Location.Y + global::App.Designer.SnapHelper.a(4), this.dataGridView.RowHeadersWidth - left, (float)e.RowBounds.Height);
+                System.Drawing.RectangleF bounds = new System.Drawing.RectangleF(left, e.RowBounds.Location.Y + global::App.Designer.SnapHelper.Scale(4), this.dataGridView.RowHeadersWidth - left, (float)e.RowBounds.Height);
                 
                 using (System.Drawing.StringFormat format = new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.LineLimit))
                 {

@@ -53,7 +53,7 @@ internal class DataSourceEditorDialog : PersistentForm
         {
             // Errors here are passed to SnapHelper.A, so a failure on close does not surface from
             // the FormClosed handler.
-            SnapHelper.A(ex);
+            SnapHelper.ShowError(ex);
         }
     }
 

@@ -30,8 +30,8 @@ namespace Dialogs
         {
             this.InitializeComponent();
             hyperlink = h;
-            this.cbParams.A(SnapHelper.C().k());
-            this.cbPages.A(SnapHelper.C().j().Page());
+            this.cbParams.A(SnapHelper.GetActiveSurface().k());
+            this.cbPages.A(SnapHelper.GetActiveSurface().j().Page());
             // Captures the designer position of tbValue as the top of the variable layout area;
             // cbKind_SelectedIndexChanged restacks rows from this value each time.
             valueTop = this.tbValue.Top;
@@ -111,11 +111,11 @@ namespace Dialogs
             if (p != null) hyperlink.ReportParameter = p.Name;
             else hyperlink.ReportParameter = UiStrings.d();
 
-            // Styling applies to every TextElementFactory returned by SnapHelper.C().v(), not just
+            // Styling applies to every TextElementFactory returned by SnapHelper.GetActiveSurface().v(), not just
             // the element owning this hyperlink.
             if (cbUnderline.Checked)
             {
-                foreach (IReportComponent obj in SnapHelper.C().v())
+                foreach (IReportComponent obj in SnapHelper.GetActiveSurface().v())
                 {
                     if (obj is TextElementFactory)
                     {
@@ -245,7 +245,7 @@ namespace Dialogs
                 }
                 else
                 {
-                    this.cbParams.A(SnapHelper.C().k());
+                    this.cbParams.A(SnapHelper.GetActiveSurface().k());
                 }
             }
             else if (kind == HyperlinkKind.DetailPage)
@@ -279,7 +279,7 @@ namespace Dialogs
                 this.tbExpression.Top = top;
 
                 // Detail pages live in the current report, so its parameters are always listed.
-                this.cbParams.A(SnapHelper.C().k());
+                this.cbParams.A(SnapHelper.GetActiveSurface().k());
             }
             else if (kind == HyperlinkKind.Custom)
             {

@@ -111,7 +111,7 @@ namespace App.Connections
             // remains in effect.
             g.TranslateTransform(-left * scaleX, -top * scaleY);
 
-            var args = new FastReport.Utils.FRPaintEventArgs(g, scaleX, scaleY, SnapHelper.A());
+            var args = new FastReport.Utils.FRPaintEventArgs(g, scaleX, scaleY, SnapHelper.GetGraphicCache());
 
             // Any exception from band drawing is swallowed, so a faulty band paints partly or not
             // at all while the rest of the page still paints.
@@ -833,7 +833,7 @@ namespace App.Connections
             }
             catch (Exception ex)
             {
-                SnapHelper.A(ex);
+                SnapHelper.ShowError(ex);
             }
             finally
             {
@@ -910,7 +910,7 @@ namespace App.Connections
         {
             DesignerSettings.ShowGrid = !DesignerSettings.ShowGrid;
 
-            DesignSurface designSurface = SnapHelper.C();
+            DesignSurface designSurface = SnapHelper.GetActiveSurface();
 
             if (designSurface == null) return;
 
@@ -921,7 +921,7 @@ namespace App.Connections
         {
             DesignerSettings.SnapToGrid = !DesignerSettings.SnapToGrid;
 
-            DesignSurface designSurface = SnapHelper.C();
+            DesignSurface designSurface = SnapHelper.GetActiveSurface();
 
             if (designSurface == null) return;
 
@@ -930,7 +930,7 @@ namespace App.Connections
 
         private static void OnRefreshClick(object sender, EventArgs e)
         {
-            DesignSurface designSurface = SnapHelper.C();
+            DesignSurface designSurface = SnapHelper.GetActiveSurface();
 
             if (designSurface == null) return;
 

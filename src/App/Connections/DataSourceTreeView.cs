@@ -376,7 +376,7 @@ namespace App.Connections
                 if (c is Relation)
                 {
                   Exception e = new Exception("datasource/column data structure error");
-                    SnapHelper.A(e);
+                    SnapHelper.ShowError(e);
                 }
 
                 Column subcolumn = c as Column;
@@ -789,7 +789,7 @@ namespace App.Connections
                 }
                 catch (Exception ex)
                 {
-                    SnapHelper.C(ex.Message);
+                    SnapHelper.ShowError(ex.Message);
                 }
 
                 this.FillConnectionTables(null, component);

@@ -8,7 +8,7 @@ namespace App.Connections
 {
     /// <summary>
     /// Base for tools that drag out a rectangle on the current band. Space held or the middle
-    /// button pans instead, and Escape ends the tool through SnapHelper.i().
+    /// button pans instead, and Escape ends the tool through SnapHelper.NotifyChanged().
     /// </summary>
     internal abstract class DrawingToolBase : IInteractionHandler
     {
@@ -59,7 +59,7 @@ namespace App.Connections
 
         public virtual void HandleKeyDown(KeyEventArgs args)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
             if (args.KeyCode == Keys.Space)
@@ -79,7 +79,7 @@ namespace App.Connections
         /// </summary>
         public static int GetAngle()
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return 0;
             if (surface.c() == 90)
@@ -93,7 +93,7 @@ namespace App.Connections
 
         public virtual void HandleKeyUp(KeyEventArgs args)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
             if (args.KeyCode == Keys.Space)
@@ -106,7 +106,7 @@ namespace App.Connections
                 // Escape ends the tool here on key-up, not on key-down.
                 if (args.KeyCode != Keys.Escape)
                     return;
-                SnapHelper.i();
+                SnapHelper.NotifyChanged();
             }
         }
 
@@ -124,7 +124,7 @@ namespace App.Connections
         /// </summary>
         public virtual void BeginInteraction(TaggedMouseEventArgs args)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
             if (surface.s() == null)
@@ -172,7 +172,7 @@ namespace App.Connections
 
         public virtual void UpdateInteraction(TaggedMouseEventArgs args)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
             if (this.isPanning)
@@ -201,7 +201,7 @@ namespace App.Connections
 
         public virtual void EndInteraction(TaggedMouseEventArgs args)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
             // Panning stops on any button release, even one that did not start it.
@@ -223,7 +223,7 @@ namespace App.Connections
                 // The tool ends only when creation succeeds; after a failed create it stays
                 // active.
                 if (this.TryCreate(left, top, width, height))
-                    SnapHelper.i();
+                    SnapHelper.NotifyChanged();
             }
             this.isCreating = false;
             surface.cal();
@@ -258,7 +258,7 @@ namespace App.Connections
 
         public virtual void Cancel()
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
             surface.A(System.Windows.Forms.Cursors.Cross);

@@ -347,14 +347,14 @@ namespace App.Designer {
         /// active form is not a MainForm.
         /// </summary>
         private void tree_Enter(object sender, EventArgs e) {
-            var mainForm = SnapHelper.J() as MainForm;
+            var mainForm = SnapHelper.GetActiveForm() as MainForm;
             if (mainForm == null) return;
             mainForm.A(true);
             mainForm.k();
         }
 
         private void tree_Leave(object sender, EventArgs e) {
-            var mainForm = SnapHelper.J() as MainForm;
+            var mainForm = SnapHelper.GetActiveForm() as MainForm;
             if (mainForm == null) return;
             mainForm.A(false);
         }

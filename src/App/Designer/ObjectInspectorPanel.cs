@@ -221,7 +221,7 @@ internal class ObjectInspectorPanel : DockContent
 
     private void propertyGrid_PropertyValueChanged(object sender, PropertyValueChangedEventArgs e)
     {
-        DesignSurface surface = SnapHelper.C();
+        DesignSurface surface = SnapHelper.GetActiveSurface();
         if (surface == null)
         {
             return;
@@ -256,7 +256,7 @@ internal class ObjectInspectorPanel : DockContent
     {
         if (!updatingSelector)
         {
-            DesignSurface surface = SnapHelper.C();
+            DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
             {
                 return;
@@ -278,7 +278,7 @@ internal class ObjectInspectorPanel : DockContent
             {
                 // The cast yields null if the main window is not a MainForm, and the next call
                 // would then throw.
-                MainForm mainForm = SnapHelper.J() as MainForm;
+                MainForm mainForm = SnapHelper.GetActiveForm() as MainForm;
                 mainForm.A(surface, selected);
             }
         }
@@ -291,7 +291,7 @@ internal class ObjectInspectorPanel : DockContent
 
     private void propertyGrid_Enter(object sender, EventArgs e)
     {
-        MainForm mainForm = SnapHelper.J() as MainForm;
+        MainForm mainForm = SnapHelper.GetActiveForm() as MainForm;
         if (mainForm != null)
         {
             // gridFocused is set only when the main window is a MainForm.

@@ -50,8 +50,6 @@ namespace App.Designer
 
         public static Form GetActiveForm() => mainForm ?? Form.ActiveForm;
 
-        public static Form J() => GetActiveForm();
-
         public static Form GetMainWindow() => GetActiveForm();
 
         public static Form GetOwnerWindow() => GetActiveForm();
@@ -64,17 +62,11 @@ namespace App.Designer
 
         public static ToolStrip GetToolStrip() => toolStrip;
 
-        public static ToolStrip D() => GetToolStrip();
-
         public static ToolStripMenuItem GetToolsMenuItem() => toolsMenuItem;
-
-        public static ToolStripMenuItem d() => GetToolsMenuItem();
 
         internal static void SetActiveSurface(DesignSurface surface) => activeSurface = surface;
 
         internal static DesignSurface GetActiveSurface() => activeSurface;
-
-        internal static DesignSurface C() => GetActiveSurface();
 
         /// <summary>
         /// Makes the tool current and checks its tool strip button only.
@@ -90,8 +82,6 @@ namespace App.Designer
             }
         }
 
-        internal static void A(IInteractionHandler tool) => SelectTool(tool);
-
         internal static IInteractionHandler GetCurrentTool() => activeTool ?? PointerTool;
 
         /// <summary>
@@ -103,23 +93,15 @@ namespace App.Designer
             GetActiveSurface()?.Redraw();
         }
 
-        public static void i() => NotifyChanged();
-
         public static void ShowMessage(string message) => MessageBox.Show(GetActiveForm(), message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-        public static void a(string message) => ShowMessage(message);
-
         public static void ShowError(string message) => MessageBox.Show(GetActiveForm(), message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-
-        public static void C(string message) => ShowError(message);
 
         public static void ShowError(Exception ex) => ShowError(ex.Message);
 
         public static void LogError(Exception ex) => ShowError(ex);
 
         public static void HandleException(Exception ex) => ShowError(ex);
-
-        public static void A(Exception ex) => ShowError(ex);
 
         /// <summary>
         /// Scales a pixel size given for 96 dpi to the screen's dpi.
@@ -135,8 +117,6 @@ namespace App.Designer
 
         public static int ScaleValue(int value) => Scale(value);
 
-        public static int a(int value) => Scale(value);
-
         public static Color PanelBackColor => SystemColors.Control;
 
         public static Color ControlColor => PanelBackColor;
@@ -145,19 +125,13 @@ namespace App.Designer
 
         public static Color TabBackColor => PanelBackColor;
 
-        public static Color cbo => PanelBackColor;
-
         public static Font GetDefaultFont() => new Font(DesignerSettings.DefaultFont, 10);
-
-        public static Font a() => GetDefaultFont();
 
         public static HorzAlign GetDefaultHorzAlign() => HorzAlign.Left;
 
         public static VertAlign GetDefaultVertAlign() => VertAlign.Top;
 
         public static GraphicCache GetGraphicCache() => graphicCache ?? (graphicCache = new GraphicCache());
-
-        public static GraphicCache A() => GetGraphicCache();
 
         internal static GridSnap GetInstance() => gridSnap;
 
@@ -272,6 +246,5 @@ namespace App.Designer
 
         public static void DrawComboItem(bool rightToLeft, DrawItemEventArgs e, Image image, string text) => DrawComboBoxItem(rightToLeft, e, image, text);
 
-        public static void A(bool rightToLeft, DrawItemEventArgs e, Image image, string text) => DrawComboBoxItem(rightToLeft, e, image, text);
     }
 }

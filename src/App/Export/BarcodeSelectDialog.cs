@@ -94,7 +94,7 @@ namespace App.Export
                 foreach (Barcodes.BarcodeItem item in Barcodes.Items)
                 {
                     BarcodeBase b = (BarcodeBase)System.Activator.CreateInstance(item.objType);
-                    b.Font = SnapHelper.a();
+                    b.Font = SnapHelper.GetDefaultFont();
                     this.AddBarcodeEntry(item.barcodeName, b, item.category, cache);
                 }
             }

@@ -118,7 +118,7 @@ namespace App.Export
         public ComponentEditor() : base()
         {
             this.InitializeComponent();
-            this.BackColor = SnapHelper.cbo;
+            this.BackColor = SnapHelper.PanelBackColor;
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace App.Export
                 }
                 catch (Exception ex)
                 {
-                    SnapHelper.A(ex);
+                    SnapHelper.ShowError(ex);
                 }
             }
             finally
@@ -396,9 +396,9 @@ namespace App.Export
             }
             Point loc = this.btnDock.Parent.PointToScreen(this.btnDock.Bounds.Location);
             loc.Y += this.btnDock.Height;
-            // Unlike the anchor picker, its size is fixed at SnapHelper.a(250) by
-            // SnapHelper.a(125) and does not depend on the button.
-            this.dockPicker = new DockPickerForm(loc, new Size(SnapHelper.a(250), SnapHelper.a(125)), (DockStyle)this.btnDock.Tag, new DockPickerForm.DockSelectedHandler(this.SetDock));
+            // Unlike the anchor picker, its size is fixed at SnapHelper.Scale(250) by
+            // SnapHelper.Scale(125) and does not depend on the button.
+            this.dockPicker = new DockPickerForm(loc, new Size(SnapHelper.Scale(250), SnapHelper.Scale(125)), (DockStyle)this.btnDock.Tag, new DockPickerForm.DockSelectedHandler(this.SetDock));
             this.dockPicker.Show();
         }
 

@@ -98,7 +98,7 @@ namespace App.Export
                 num = pageImageIndex;
             }
             Image image = images.Images[num];
-            App.Designer.SnapHelper.A(false, e, image, text);
+            App.Designer.SnapHelper.DrawComboBoxItem(false, e, image, text);
         }
         public void SelectPageByName(string s)
         {
