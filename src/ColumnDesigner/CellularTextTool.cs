@@ -50,7 +50,7 @@ namespace ColumnDesigner
             DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return false;
-            BandNode band = surface.s();
+            BandNode band = surface.GetCurrentBand();
             CellularTextDesignItem item = new CellularTextDesignItem((IDesignObject)band);
             CellularTextObject component = (CellularTextObject)item.GetComponent();
             // Minimum size is applied before the bounds are copied, so the stored size is never
@@ -63,7 +63,7 @@ namespace ColumnDesigner
             // Rotates the text to match the surface orientation.
             component.Angle = DrawingToolBase.GetAngle();
             band.AddObject((IReportComponent)item, false, true);
-            surface.b(UiStrings.@add());
+            surface.SetModified(UiStrings.@add());
             return true;
         }
 

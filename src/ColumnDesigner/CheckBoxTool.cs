@@ -47,7 +47,7 @@ namespace ColumnDesigner
             DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return false;
-            BandNode band = surface.s();
+            BandNode band = surface.GetCurrentBand();
             CheckBoxDesignItem item = new CheckBoxDesignItem((IDesignObject)band);
             CheckBoxObject component = (CheckBoxObject)item.GetComponent();
             // Clamps width and height to the canvas minimums before the bounds are assigned.
@@ -60,7 +60,7 @@ namespace ColumnDesigner
             component.Height = height;
             // Adds the item to the band, then records the change under its own label through b().
             band.AddObject((IReportComponent)item, false, true);
-            surface.b(UiStrings.adF());
+            surface.SetModified(UiStrings.adF());
             return true;
         }
 

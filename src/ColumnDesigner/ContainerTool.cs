@@ -47,7 +47,7 @@ namespace ColumnDesigner
             DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return false;
-            BandNode band = surface.s();
+            BandNode band = surface.GetCurrentBand();
             ContainerDesignItem item = new ContainerDesignItem((IDesignObject)band);
             ContainerObject component = (ContainerObject)item.GetComponent();
             // Clamps the size to the canvas minimums before the bounds are copied.
@@ -58,7 +58,7 @@ namespace ColumnDesigner
             component.Height = height;
             // No angle is applied, unlike the text and picture tools.
             band.AddObject((IReportComponent)item, false, true);
-            surface.b(UiStrings.adH());
+            surface.SetModified(UiStrings.adH());
             // Calls i() here, and the base EndInteraction calls it again because this method
             // returns true. Removing either call changes how often it runs per creation.
             SnapHelper.NotifyChanged();

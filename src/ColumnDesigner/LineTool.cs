@@ -53,7 +53,7 @@ namespace ColumnDesigner
             DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
-            if (surface.s() == null)
+            if (surface.GetCurrentBand() == null)
                 return;
             if (this.isSpaceHeld || args.Button == MouseButtons.Middle)
             {
@@ -62,7 +62,7 @@ namespace ColumnDesigner
                 this.dragStartY = args.Y;
                 this.dragEndX = args.X;
                 this.dragEndY = args.Y;
-                surface.A(App.Connections.F.B());
+                surface.SetCursor(App.Connections.F.B());
             }
             else
             {
@@ -87,7 +87,7 @@ namespace ColumnDesigner
                 return;
             this.isPanning = false;
             if (this.isSpaceHeld || args.Button == MouseButtons.Middle)
-                surface.A(System.Windows.Forms.Cursors.Cross);
+                surface.SetCursor(System.Windows.Forms.Cursors.Cross);
             if (args.Button != MouseButtons.Left)
                 return;
             if (this.isCreating)
@@ -105,7 +105,7 @@ namespace ColumnDesigner
                 SnapHelper.NotifyChanged();
             }
             this.isCreating = false;
-            surface.cal();
+            surface.Redraw();
         }
 
         protected override bool TryCreate(float left, float top, float width, float height)
@@ -113,7 +113,7 @@ namespace ColumnDesigner
             DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return false;
-            BandNode band = surface.s();
+            BandNode band = surface.GetCurrentBand();
             LineDesignItem item = new LineDesignItem((IDesignObject)band);
             LineObject component = (LineObject)item.GetComponent();
             // A negative width or height is always below a positive minimum, so when IsDirty() is
@@ -124,7 +124,7 @@ namespace ColumnDesigner
             component.Width = width;
             component.Height = height;
             band.AddObject((IReportComponent)item, false, true);
-            surface.b(UiStrings.adJ());
+            surface.SetModified(UiStrings.adJ());
             return true;
         }
 
@@ -158,11 +158,11 @@ namespace ColumnDesigner
             if (this.isPanning)
             {
                 // Panning scrolls by the delta since the last move, as in the base.
-                surface.A(surface.a() + args.X - this.dragStartX);
-                surface.a(surface.B() + args.Y - this.dragStartY);
+                surface.SetScrollX(surface.GetScrollX() + args.X - this.dragStartX);
+                surface.SetScrollY(surface.GetScrollY() + args.Y - this.dragStartY);
                 this.dragStartX = args.X;
                 this.dragStartY = args.Y;
-                surface.cal();
+                surface.Redraw();
             }
             else
             {
@@ -172,7 +172,7 @@ namespace ColumnDesigner
                 this.dragEndY = args.Y;
                 this.secondX = args.Row;
                 this.secondY = args.Column;
-                surface.cal();
+                surface.Redraw();
             }
         }
 

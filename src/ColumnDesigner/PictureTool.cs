@@ -47,7 +47,7 @@ namespace ColumnDesigner
             DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return false;
-            BandNode band = surface.s();
+            BandNode band = surface.GetCurrentBand();
             PictureDesignItem item = new PictureDesignItem((IDesignObject)band);
             PictureObject component = (PictureObject)item.GetComponent();
             // Clamps width and height to the canvas minimums first; position is unchanged.
@@ -60,7 +60,7 @@ namespace ColumnDesigner
             component.Angle = DrawingToolBase.GetAngle();
             // Adds the item to the band, then records the change through b().
             band.AddObject((IReportComponent)item, false, true);
-            surface.b(UiStrings.adk());
+            surface.SetModified(UiStrings.adk());
             return true;
         }
 

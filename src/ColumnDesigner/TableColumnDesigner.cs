@@ -61,8 +61,8 @@ namespace ColumnDesigner
             matrix.TransformPoints(points);
             float scaleX = (points[1].X - points[0].X);
             float scaleY = (points[1].Y - points[0].Y);
-            System.Collections.ObjectModel.ReadOnlyCollection<IReportComponent> selection = designSurface.v();
-            if ((designSurface.K() == this) || (selection.Contains(this)))
+            System.Collections.ObjectModel.ReadOnlyCollection<IReportComponent> selection = designSurface.GetSelectedObjects();
+            if ((designSurface.GetSelectedObject() == this) || (selection.Contains(this)))
             {
                 // Alpha 128 keeps the cell contents visible under the fill.
                 System.Drawing.Brush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(128, 0, 0, 128));
@@ -105,9 +105,9 @@ namespace ColumnDesigner
                 // follow-up calls run only when this reports success.
                 if (table.b(designComponent as IReportComponent, false))
                 {
-                    table.b().L();
-                    table.b().cal();
-                    table.b().b(UiStrings.aDo());
+                    table.b().UpdateLayout();
+                    table.b().Redraw();
+                    table.b().SetModified(UiStrings.aDo());
                 }
             }
         }
@@ -125,9 +125,9 @@ namespace ColumnDesigner
             {
                 if (table.b(designComponent as IReportComponent, true))
                 {
-                    table.b().L();
-                    table.b().cal();
-                    table.b().b(UiStrings.acp());
+                    table.b().UpdateLayout();
+                    table.b().Redraw();
+                    table.b().SetModified(UiStrings.acp());
                 }
             }
         }
@@ -140,7 +140,7 @@ namespace ColumnDesigner
             if (menu == null) return;
             DesignComponent designComponent = menu.A() as DesignComponent;
             if (designComponent == null) return;
-            designComponent.GetBounds().aM();
+            designComponent.GetBounds().DeleteSelection();
         }
 
         private static void OnAutoSizeClick(object sender, System.EventArgs e)
@@ -153,7 +153,7 @@ namespace ColumnDesigner
             if (designComponent == null) return;
             // Passes the inverse of the current check mark, so each click toggles auto-size
             // relative to what the menu showed.
-            designComponent.GetBounds().f(!((NestedToolStripMenuItem)sender).Checked);
+            designComponent.GetBounds().SetAutoSize(!((NestedToolStripMenuItem)sender).Checked);
         }
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace ColumnDesigner
 
             // With more than one object selected, the column-specific actions are not added. Only
             // the one named item is hidden, and the base menu is returned as is.
-            if (this.GetBounds().v().Count > 1)
+            if (this.GetBounds().GetSelectedObjects().Count > 1)
             {
                 ToolStripItem[] found = menu.Items.Find(UiStrings.wi(), true);
                 if (found != null && found.Length != 0)

@@ -31,14 +31,14 @@ namespace Dialogs
         {
             InitializeComponent();
             designSurface = dform;
-            report = designSurface.k();
+            report = designSurface.GetReport();
             // The a(true) and a(false) pair brackets the start step, and finally makes sure
             // a(false) runs even when B throws.
             try
             {
                 designSurface.a(true);
                 oldTop = designSurface.H();
-                designSurface.B(Resources.UiStrings.RT(), !designSurface.aJ());
+                designSurface.B(Resources.UiStrings.RT(), !designSurface.IsModified());
                 curTop = designSurface.H();
             }
             catch (System.Exception e)
@@ -59,12 +59,12 @@ namespace Dialogs
         {
             InitializeComponent();
             designSurface = dform;
-            report = designSurface.k();
+            report = designSurface.GetReport();
             try
             {
                 designSurface.a(true);
                 oldTop = designSurface.H();
-                designSurface.B(Resources.UiStrings.RT(), !designSurface.aJ());
+                designSurface.B(Resources.UiStrings.RT(), !designSurface.IsModified());
                 curTop = designSurface.H();
             }
             catch (System.Exception e)
@@ -163,7 +163,7 @@ namespace Dialogs
                 // DialogResult must be OK before Close so that OnFormClosed does not undo the
                 // designer changes just made.
                 designSurface.A(curTop);
-                designSurface.b(Resources.UiStrings.RV());
+                designSurface.SetModified(Resources.UiStrings.RV());
                 DialogResult = System.Windows.Forms.DialogResult.OK;
                 this.Close();
             }
@@ -195,9 +195,9 @@ namespace Dialogs
             if (DialogResult != System.Windows.Forms.DialogResult.OK)
             {
                 designSurface.A(curTop, oldTop);
-                designSurface.L();
-                designSurface.l();
-                designSurface.cal();
+                designSurface.UpdateLayout();
+                designSurface.RefreshObjects();
+                designSurface.Redraw();
                 designSurface.N();
             }
         }

@@ -28,7 +28,7 @@ namespace Dialogs
         {
             this.InitializeComponent();
             this.designSurface = surface;
-            this.report = surface.ac();
+            this.report = surface.GetReport();
             this.dataSource = this.report.Dictionary.FindByName(source.Name) as FastReport.Data.TableDataSource;
             if (this.dataSource == null)
                 this.dataSource = source;

@@ -30,8 +30,8 @@ namespace Dialogs
         {
             this.InitializeComponent();
             hyperlink = h;
-            this.cbParams.A(SnapHelper.GetActiveSurface().k());
-            this.cbPages.A(SnapHelper.GetActiveSurface().j().Page());
+            this.cbParams.A(SnapHelper.GetActiveSurface().GetReport());
+            this.cbPages.A(SnapHelper.GetActiveSurface().GetCurrentPage().Page());
             // Captures the designer position of tbValue as the top of the variable layout area;
             // cbKind_SelectedIndexChanged restacks rows from this value each time.
             valueTop = this.tbValue.Top;
@@ -115,7 +115,7 @@ namespace Dialogs
             // the element owning this hyperlink.
             if (cbUnderline.Checked)
             {
-                foreach (IReportComponent obj in SnapHelper.GetActiveSurface().v())
+                foreach (IReportComponent obj in SnapHelper.GetActiveSurface().GetSelectedObjects())
                 {
                     if (obj is TextElementFactory)
                     {
@@ -245,7 +245,7 @@ namespace Dialogs
                 }
                 else
                 {
-                    this.cbParams.A(SnapHelper.GetActiveSurface().k());
+                    this.cbParams.A(SnapHelper.GetActiveSurface().GetReport());
                 }
             }
             else if (kind == HyperlinkKind.DetailPage)
@@ -279,7 +279,7 @@ namespace Dialogs
                 this.tbExpression.Top = top;
 
                 // Detail pages live in the current report, so its parameters are always listed.
-                this.cbParams.A(SnapHelper.GetActiveSurface().k());
+                this.cbParams.A(SnapHelper.GetActiveSurface().GetReport());
             }
             else if (kind == HyperlinkKind.Custom)
             {

@@ -79,7 +79,7 @@ namespace App.Connections
 
         public Matrix GetMatrix(bool flag = false)
         {
-            return surface.A(this, flag);
+            return surface.GetTransform(this, flag);
         }
 
         /// <summary>
@@ -327,15 +327,15 @@ namespace App.Connections
             // themselves.
             if (suppressRefresh == false)
             {
-                surface.u();
+                surface.ClearSelection();
 
-                surface.A(item);
+                surface.AddToSelection(item);
 
-                surface.L();
+                surface.UpdateLayout();
 
                 // The cast throws InvalidCastException when the item does not implement
                 // IComponentHost.
-                surface.A((IComponentHost)item);
+                surface.Select((IComponentHost)item);
 
             }
 
@@ -375,7 +375,7 @@ namespace App.Connections
                 item.SetParent((IDesignObject)null);
 
                 if (suppressRefresh == false)
-                    surface.L();
+                    surface.UpdateLayout();
 
                 return true;
             }
@@ -862,7 +862,7 @@ namespace App.Connections
             BandPropertiesForm form = new BandPropertiesForm(node);
 
             if (form.ShowDialog() == DialogResult.OK)
-                node.GetBounds().cal();
+                node.GetBounds().Redraw();
         }
 
         private static void OnPageSettingsClick(object sender, EventArgs e)
@@ -879,14 +879,14 @@ namespace App.Connections
 
             if (node == null) return;
 
-            var owner = node.GetBounds().R().FindForm();
+            var owner = node.GetBounds().GetControl().FindForm();
 
             App.Export.Y dialog = new App.Export.Y((ReportPage)node.GetPage().Page());
 
             // The page is refreshed whatever the dialog result, since the dialog is not checked.
             dialog.ShowDialog(owner);
 
-            node.GetBounds().aD();
+            node.GetBounds().UpdateLayout();
         }
 
         private static void OnPasteClick(object sender, EventArgs e)
@@ -903,7 +903,7 @@ namespace App.Connections
 
             if (node == null) return;
 
-            node.GetBounds().aP();
+            node.GetBounds().PasteObjects();
         }
 
         private static void OnShowGridClick(object sender, EventArgs e)
@@ -914,7 +914,7 @@ namespace App.Connections
 
             if (designSurface == null) return;
 
-            designSurface.cal();
+            designSurface.Redraw();
         }
 
         private static void OnSnapToGridClick(object sender, EventArgs e)
@@ -925,7 +925,7 @@ namespace App.Connections
 
             if (designSurface == null) return;
 
-            designSurface.cal();
+            designSurface.Redraw();
         }
 
         private static void OnRefreshClick(object sender, EventArgs e)
@@ -934,7 +934,7 @@ namespace App.Connections
 
             if (designSurface == null) return;
 
-            designSurface.aD();
+            designSurface.UpdateLayout();
         }
 
         /// <summary>

@@ -412,7 +412,7 @@ namespace App.Connections
 
             designSurface = surface;
             // The surface is remembered so that CommitChanges can notify it later.
-            this.LoadReport(designSurface.k());
+            this.LoadReport(designSurface.GetReport());
         }
 
         /// <summary>
@@ -852,7 +852,7 @@ namespace App.Connections
             this.SetColumnsToDataEntities(this.Nodes);
 
             if (designSurface != null)
-                designSurface.b(UiStrings.acb());
+                designSurface.SetModified(UiStrings.acb());
 
         }
 

@@ -64,7 +64,7 @@ namespace App.Connections
                 return;
             if (args.KeyCode == Keys.Space)
             {
-                surface.A(F.B());
+                surface.SetCursor(F.B());
                 this.isSpaceHeld = true;
             }
         }
@@ -82,11 +82,11 @@ namespace App.Connections
             DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return 0;
-            if (surface.c() == 90)
+            if (surface.GetRotation() == 90)
                 return 270;
-            if (surface.c() == 180)
+            if (surface.GetRotation() == 180)
                 return 180;
-            if (surface.c() == 270)
+            if (surface.GetRotation() == 270)
                 return 90;
             return 0;
         }
@@ -98,7 +98,7 @@ namespace App.Connections
                 return;
             if (args.KeyCode == Keys.Space)
             {
-                surface.A(System.Windows.Forms.Cursors.Cross);
+                surface.SetCursor(System.Windows.Forms.Cursors.Cross);
                 this.isSpaceHeld = false;
             }
             else
@@ -127,7 +127,7 @@ namespace App.Connections
             DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
-            if (surface.s() == null)
+            if (surface.GetCurrentBand() == null)
                 return;
             // Panning takes priority, so a left press while Space is held moves the view instead
             // of starting an element.
@@ -138,7 +138,7 @@ namespace App.Connections
                 this.dragStartY = args.Y;
                 this.dragEndX = args.X;
                 this.dragEndY = args.Y;
-                surface.A(F.B());
+                surface.SetCursor(F.B());
             }
             else
             {
@@ -179,11 +179,11 @@ namespace App.Connections
             {
                 // Adds the move delta to the scroll offsets. A move from x 100 to 110 adds 10 to
                 // a().
-                surface.A(surface.a() + args.X - this.dragStartX);
-                surface.a(surface.B() + args.Y - this.dragStartY);
+                surface.SetScrollX(surface.GetScrollX() + args.X - this.dragStartX);
+                surface.SetScrollY(surface.GetScrollY() + args.Y - this.dragStartY);
                 this.dragStartX = args.X;
                 this.dragStartY = args.Y;
-                surface.cal();
+                surface.Redraw();
             }
             else
             {
@@ -195,7 +195,7 @@ namespace App.Connections
                 this.dragEndY = args.Y;
                 this.secondX = args.Row;
                 this.secondY = args.Column;
-                surface.cal();
+                surface.Redraw();
             }
         }
 
@@ -207,7 +207,7 @@ namespace App.Connections
             // Panning stops on any button release, even one that did not start it.
             this.isPanning = false;
             if (this.isSpaceHeld || args.Button == MouseButtons.Middle)
-                surface.A(System.Windows.Forms.Cursors.Cross);
+                surface.SetCursor(System.Windows.Forms.Cursors.Cross);
             if (args.Button != MouseButtons.Left)
                 return;
             if (this.isCreating)
@@ -226,7 +226,7 @@ namespace App.Connections
                     SnapHelper.NotifyChanged();
             }
             this.isCreating = false;
-            surface.cal();
+            surface.Redraw();
         }
 
         public virtual void Paint(Matrix matrix, System.Drawing.Graphics graphics)
@@ -261,7 +261,7 @@ namespace App.Connections
             DesignSurface surface = SnapHelper.GetActiveSurface();
             if (surface == null)
                 return;
-            surface.A(System.Windows.Forms.Cursors.Cross);
+            surface.SetCursor(System.Windows.Forms.Cursors.Cross);
         }
     }
 }

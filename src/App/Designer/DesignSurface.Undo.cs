@@ -128,7 +128,6 @@ namespace App.Designer
 
         public void AddUndoPoint(string caption) => SetModified(caption);
 
-        public void b(string caption) => SetModified(caption);
 
         public void ApplyChanges() => SetModified(Res.Get("DesignSurface,Change"));
 
@@ -136,7 +135,6 @@ namespace App.Designer
 
         public bool IsModified() => modified;
 
-        public bool aJ() => IsModified();
 
         public bool CanUndo() => scriptVisible ? scriptCanUndo : undoPosition > 0;
 
@@ -391,13 +389,12 @@ namespace App.Designer
                 PasteObjects();
         }
 
-        public void aP() => PasteObjects();
 
         /// <summary>
         /// Puts the clipboard's objects on the current band (or the band of the selected object, or
         /// the page's first band) and selects them.
         /// </summary>
-        private void PasteObjects()
+        public void PasteObjects()
         {
             BandNode band = currentBand ?? Primary?.GetNode() ?? currentPage?.GetItems().FirstOrDefault();
             if (band == null)
@@ -442,7 +439,6 @@ namespace App.Designer
             SetModified(Res.Get("DesignSurface,Delete"));
         }
 
-        public void aM() => DeleteSelection();
 
         #endregion
 
@@ -486,7 +482,6 @@ namespace App.Designer
             SetModified(Res.Get("DesignSurface,AutoSize"));
         }
 
-        public void f(bool value) => SetAutoSize(value);
 
         public void BringToFront()
         {

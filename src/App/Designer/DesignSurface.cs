@@ -103,9 +103,7 @@ namespace App.Designer
 
         public Report GetActiveReport() => GetReport();
 
-        public Report k() => GetReport();
 
-        public Report ac() => GetReport();
 
         private ReportPage CreatePage()
         {
@@ -218,11 +216,9 @@ namespace App.Designer
 
         public IEnumerable<ReportPageAdapter> GetPageAdapters() => GetPages();
 
-        public IEnumerable<ReportPageAdapter> i() => GetPages();
 
         public ReportPageAdapter GetCurrentPage() => currentPage;
 
-        public ReportPageAdapter j() => GetCurrentPage();
 
         public void SetCurrentPage(ReportPageAdapter page)
         {
@@ -347,7 +343,6 @@ namespace App.Designer
             return null;
         }
 
-        public object A(Guid id) => FindByGuid(id);
 
         public object FindByName(string name)
         {
@@ -360,7 +355,6 @@ namespace App.Designer
             return null;
         }
 
-        public object A(string name) => FindByName(name);
 
         public void RemoveConnection(FastReport.Data.DataConnectionBase connection)
         {
@@ -378,7 +372,6 @@ namespace App.Designer
 
         public ReadOnlyCollection<IReportComponent> GetSelectedComponents() => GetSelectedObjects();
 
-        public ReadOnlyCollection<IReportComponent> v() => GetSelectedObjects();
 
         /// <summary>
         /// The object the designer works on: a page, a band or the primary selected component.
@@ -393,7 +386,6 @@ namespace App.Designer
 
         public IComponentHost GetPrimaryObject() => GetSelectedObject();
 
-        public IComponentHost K() => GetSelectedObject();
 
         public bool IsSingleSelection() => selection.Count == 1;
 
@@ -427,7 +419,6 @@ namespace App.Designer
 
         public void SetActiveComponent(IComponentHost host) => Select(host);
 
-        public void A(IComponentHost host) => Select(host);
 
         public void SelectObject(IReportComponent component) => Select((IComponentHost)component);
 
@@ -439,7 +430,6 @@ namespace App.Designer
             NotifySelectionChanged();
         }
 
-        public void A(IReportComponent component) => AddToSelection(component);
 
         public void ClearSelection()
         {
@@ -451,7 +441,6 @@ namespace App.Designer
 
         public void ResetSelection() => ClearSelection();
 
-        public void u() => ClearSelection();
 
         public void UpdateSelection() => NotifySelectionChanged();
 
@@ -488,7 +477,6 @@ namespace App.Designer
 
         public BandNode GetCurrentBand() => currentBand;
 
-        public BandNode s() => GetCurrentBand();
 
         #endregion
 
@@ -526,9 +514,7 @@ namespace App.Designer
 
         public float GetScrollY() => scrollY;
 
-        public float a() => GetScrollX();
 
-        public float B() => GetScrollY();
 
         public void SetScrollX(float value)
         {
@@ -542,13 +528,10 @@ namespace App.Designer
             Layout();
         }
 
-        public void A(float value) => SetScrollX(value);
 
-        public void a(float value) => SetScrollY(value);
 
         public int GetRotation() => 0;
 
-        public int c() => GetRotation();
 
         public int GetViewWidth() => viewWidth;
 
@@ -582,11 +565,9 @@ namespace App.Designer
 
         public void SetCursor(Cursor value) => cursor = value;
 
-        public void A(Cursor value) => SetCursor(value);
 
         public Control GetControl() => canvas;
 
-        public Control R() => GetControl();
 
         public void SetDragTracker(DragTrackHandler tracker) => dragTracker = tracker;
 
@@ -659,7 +640,6 @@ namespace App.Designer
 
         public Matrix A(BandNode band) => GetTransform(band, false);
 
-        public Matrix A(BandNode band, bool flag) => GetTransform(band, flag);
 
         private float PageOffsetX()
         {
@@ -717,7 +697,6 @@ namespace App.Designer
                 canvas.Invalidate();
         }
 
-        public void cal() => Redraw();
 
         public void RefreshView() => Redraw();
 
@@ -741,17 +720,14 @@ namespace App.Designer
             Redraw();
         }
 
-        public void L() => UpdateLayout();
 
         public void RefreshLayout() => UpdateLayout();
 
         public void RebuildLayout() => UpdateLayout();
 
-        public void aD() => UpdateLayout();
 
         public void RefreshObjects() => Raise(objectsChanged);
 
-        public void l() => RefreshObjects();
 
         public void NotifyStructureChanged() => UpdateLayout();
 

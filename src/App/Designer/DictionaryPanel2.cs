@@ -150,7 +150,7 @@ namespace App.Designer {
                 childrenTree.BeginUpdate();
                 childrenTree.Nodes.Clear();
 
-                foreach (ReportPageAdapter report in dd.i()) {
+                foreach (ReportPageAdapter report in dd.GetPages()) {
                     CategoryNode categoryNode = new CategoryNode(report);
                     childrenTree.Nodes.Add(categoryNode);
 
@@ -171,7 +171,7 @@ namespace App.Designer {
         /// </summary>
         public void SelectCurrentNode(DesignSurface surface) {
             data = surface;
-            Object current = surface.K();
+            Object current = surface.GetSelectedObject();
             if (current == null) {
                 childrenTree.SelectedNode = null;
                 childrenTree.Invalidate();
@@ -204,7 +204,7 @@ namespace App.Designer {
             if (updatingSelection)
                 return;
 
-            Object selected = data.A(e.Node.Name);
+            Object selected = data.FindByName(e.Node.Name);
             if (selected == null)
                 return;
 
@@ -218,27 +218,27 @@ namespace App.Designer {
                 bool isShiftKey = true;
                 if (Control.ModifierKeys == Keys.Control)
                     isShiftKey = false;
-                if (data.v().Count > 1 && data.v().Contains(component)) {
+                if (data.GetSelectedObjects().Count > 1 && data.GetSelectedObjects().Contains(component)) {
                     isShiftKey = false;
                 }
                 if (!isShiftKey) {
-                    data.A(component);
+                    data.AddToSelection(component);
                     // If nothing is current after the add, the clicked component also becomes the
                     // current host.
-                    if (data.K() == null)
-                        data.A((IComponentHost)component);
+                    if (data.GetSelectedObject() == null)
+                        data.Select((IComponentHost)component);
                 } else {
-                    data.u();
-                    data.A(component);
-                    data.A((IComponentHost)component);
+                    data.ClearSelection();
+                    data.AddToSelection(component);
+                    data.Select((IComponentHost)component);
                 }
 
             } else if (selected is ReportPageAdapter) {
-                data.A((IComponentHost)selected);
+                data.Select((IComponentHost)selected);
             } else if (selected is BandNode) {
-                data.A((IComponentHost)selected);
+                data.Select((IComponentHost)selected);
             }
-            data.cal();
+            data.Redraw();
 
             updatingSelection = false;
         }
@@ -279,7 +279,7 @@ namespace App.Designer {
 
             // A node is highlighted when its text equals the name of any selected component, not
             // only when the tree itself has it selected.
-            var cits = data.v();
+            var cits = data.GetSelectedObjects();
             bool hasSel = false;
             foreach (IReportComponent c in cits) {
                 if (c.GetComponent().Name == e.Node.Text) {
@@ -291,13 +291,13 @@ namespace App.Designer {
             // The current object may be a page, a band or a component; any other non-null type
             // throws.
             bool isCur = false;
-            if (data.K() is ReportPageAdapter)
-                isCur = ((ReportPageAdapter)data.K()).Page().Name == e.Node.Text;
-            else if (data.K() is BandNode)
-                isCur = ((BandNode)data.K()).GetBand().Name == e.Node.Text;
-            else if (data.K() is IReportComponent)
-                isCur = ((IReportComponent)data.K()).GetComponent().Name == e.Node.Text;
-            else if (data.K() == null)
+            if (data.GetSelectedObject() is ReportPageAdapter)
+                isCur = ((ReportPageAdapter)data.GetSelectedObject()).Page().Name == e.Node.Text;
+            else if (data.GetSelectedObject() is BandNode)
+                isCur = ((BandNode)data.GetSelectedObject()).GetBand().Name == e.Node.Text;
+            else if (data.GetSelectedObject() is IReportComponent)
+                isCur = ((IReportComponent)data.GetSelectedObject()).GetComponent().Name == e.Node.Text;
+            else if (data.GetSelectedObject() == null)
                 isCur = false;
             else
                 throw new Exception(UiStrings.Bw());
@@ -379,7 +379,7 @@ namespace App.Designer {
             if (e.Node.Nodes.Count > 0)
                 return;
 
-            Object dd = data.A(e.Node.Name);
+            Object dd = data.FindByName(e.Node.Name);
             if (dd == null)
                 return;
 

@@ -52,9 +52,9 @@ internal class ObjectInspectorPanel : DockContent
         CommitAndRefresh();
         // When K() returns something that is not a report component, the object it yields through
         // A() takes precedence over the selection list.
-        if (window.K() != null && !(window.K() is IReportComponent))
+        if (window.GetSelectedObject() != null && !(window.GetSelectedObject() is IReportComponent))
         {
-            ComponentBase componentBase = window.K().GetComponent();
+            ComponentBase componentBase = window.GetSelectedObject().GetComponent();
             // SelectedObjects is cleared before SelectedObject is set, so a previous
             // multi-selection does not linger.
             propertyGrid.SelectedObjects = null;
@@ -78,7 +78,7 @@ internal class ObjectInspectorPanel : DockContent
             return;
         }
 
-        if (window.v().Count == 0)
+        if (window.GetSelectedObjects().Count == 0)
         {
             propertyGrid.SelectedObject = null;
             propertyGrid.SelectedObjects = null;
@@ -96,9 +96,9 @@ internal class ObjectInspectorPanel : DockContent
                 updatingSelector = false;
             }
         }
-        else if (window.v().Count == 1)
+        else if (window.GetSelectedObjects().Count == 1)
         {
-            IReportComponent component = window.v()[0];
+            IReportComponent component = window.GetSelectedObjects()[0];
             propertyGrid.SelectedObjects = null;
             propertyGrid.SelectedObject = component.GetComponent();
             try
@@ -118,7 +118,7 @@ internal class ObjectInspectorPanel : DockContent
         else
         {
             List<Base> list = new List<Base>();
-            foreach (IReportComponent item in window.v())
+            foreach (IReportComponent item in window.GetSelectedObjects())
             {
                 list.Add(item.GetComponent());
             }
@@ -130,7 +130,7 @@ internal class ObjectInspectorPanel : DockContent
                 propertyGrid.SelectedObjects = list.ToArray();
                 // With several objects selected the combo box shows only the count, not a single
                 // object.
-                objectComboBox.SetNumber(window.v().Count);
+                objectComboBox.SetNumber(window.GetSelectedObjects().Count);
             }
             catch (Exception ex4)
             {
@@ -204,8 +204,8 @@ internal class ObjectInspectorPanel : DockContent
         SortedList<string, Base> sortedList = new SortedList<string, Base>();
         // SortedList orders the entries by Name and throws on a duplicate key, so every object
         // name must be unique. A null Name also throws.
-        sortedList.Add(window.k().Name, window.k());
-        foreach (Base allObject in window.k().AllObjects)
+        sortedList.Add(window.GetReport().Name, window.GetReport());
+        foreach (Base allObject in window.GetReport().AllObjects)
         {
             if (allObject != null)
             {
@@ -227,8 +227,8 @@ internal class ObjectInspectorPanel : DockContent
             return;
         }
 
-        surface.b(Resources.UiStrings.cv());
-        surface.cal();
+        surface.SetModified(Resources.UiStrings.cv());
+        surface.Redraw();
         bool flag = false;
         // A change to one of these labels, or to a property that a selected component matches by
         // name, makes the surface run aD.
@@ -237,7 +237,7 @@ internal class ObjectInspectorPanel : DockContent
             flag = true;
         }
 
-        foreach (IReportComponent item in surface.v())
+        foreach (IReportComponent item in surface.GetSelectedObjects())
         {
             if (item.MatchesName(e.ChangedItem.Label))
             {
@@ -248,7 +248,7 @@ internal class ObjectInspectorPanel : DockContent
 
         if (flag)
         {
-            surface.aD();
+            surface.UpdateLayout();
         }
     }
 
@@ -269,10 +269,10 @@ internal class ObjectInspectorPanel : DockContent
                 return;
             }
 
-            object obj = surface.A(selected.GetObjectGUID());
+            object obj = surface.FindByGuid(selected.GetObjectGUID());
             if (obj is IComponentHost)
             {
-                surface.A((IComponentHost)obj);
+                surface.Select((IComponentHost)obj);
             }
             else if (selected is Report)
             {
