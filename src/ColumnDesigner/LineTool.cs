@@ -62,7 +62,7 @@ namespace ColumnDesigner
                 this.dragStartY = args.Y;
                 this.dragEndX = args.X;
                 this.dragEndY = args.Y;
-                surface.SetCursor(App.Connections.F.B());
+                surface.SetCursor(App.Connections.DesignerCursors.GetPanCursor());
             }
             else
             {

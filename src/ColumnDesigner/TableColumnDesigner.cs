@@ -49,7 +49,7 @@ namespace ColumnDesigner
             float width = component.Width;
             // The highlight height comes from the parent table's A(), not the column, so it spans
             // every row of the table.
-            float height = (float)(table.A().Height);
+            float height = (float)(table.GetComponent().Height);
             System.Drawing.PointF[] points = new System.Drawing.PointF[]
             {
                 new System.Drawing.PointF(left, top),
@@ -96,18 +96,18 @@ namespace ColumnDesigner
             if (item == null) return;
             ColumnMenu menu = item.FindOwnerHost() as ColumnMenu;
             if (menu == null) return;
-            DesignComponent designComponent = menu.A() as DesignComponent;
+            DesignComponent designComponent = menu.GetOwner() as DesignComponent;
             if (designComponent == null) return;
-            TableDesigner table = TableDesigner.C(designComponent as IReportComponent);
+            TableDesigner table = TableDesigner.FromChild(designComponent as IReportComponent);
             if (table != null)
             {
                 // The flag chooses the side: false inserts before and true inserts after. The
                 // follow-up calls run only when this reports success.
-                if (table.b(designComponent as IReportComponent, false))
+                if (table.InsertColumn(designComponent as IReportComponent, false))
                 {
-                    table.b().UpdateLayout();
-                    table.b().Redraw();
-                    table.b().SetModified(UiStrings.aDo());
+                    table.GetSurface().UpdateLayout();
+                    table.GetSurface().Redraw();
+                    table.GetSurface().SetModified(UiStrings.aDo());
                 }
             }
         }
@@ -118,16 +118,16 @@ namespace ColumnDesigner
             if (item == null) return;
             ColumnMenu menu = item.FindOwnerHost() as ColumnMenu;
             if (menu == null) return;
-            DesignComponent designComponent = menu.A() as DesignComponent;
+            DesignComponent designComponent = menu.GetOwner() as DesignComponent;
             if (designComponent == null) return;
-            TableDesigner table = TableDesigner.C(designComponent as IReportComponent);
+            TableDesigner table = TableDesigner.FromChild(designComponent as IReportComponent);
             if (table != null)
             {
-                if (table.b(designComponent as IReportComponent, true))
+                if (table.InsertColumn(designComponent as IReportComponent, true))
                 {
-                    table.b().UpdateLayout();
-                    table.b().Redraw();
-                    table.b().SetModified(UiStrings.acp());
+                    table.GetSurface().UpdateLayout();
+                    table.GetSurface().Redraw();
+                    table.GetSurface().SetModified(UiStrings.acp());
                 }
             }
         }
@@ -138,7 +138,7 @@ namespace ColumnDesigner
             if (item == null) return;
             ColumnMenu menu = item.FindOwnerHost() as ColumnMenu;
             if (menu == null) return;
-            DesignComponent designComponent = menu.A() as DesignComponent;
+            DesignComponent designComponent = menu.GetOwner() as DesignComponent;
             if (designComponent == null) return;
             designComponent.GetBounds().DeleteSelection();
         }
@@ -149,7 +149,7 @@ namespace ColumnDesigner
             if (item == null) return;
             ColumnMenu menu = item.FindOwnerHost() as ColumnMenu;
             if (menu == null) return;
-            DesignComponent designComponent = menu.A() as DesignComponent;
+            DesignComponent designComponent = menu.GetOwner() as DesignComponent;
             if (designComponent == null) return;
             // Passes the inverse of the current check mark, so each click toggles auto-size
             // relative to what the menu showed.
@@ -173,7 +173,7 @@ namespace ColumnDesigner
             if (item == null) return;
             ColumnMenu menu = item.FindOwnerHost() as ColumnMenu;
             if (menu == null) return;
-            DesignComponent designComponent = menu.A() as DesignComponent;
+            DesignComponent designComponent = menu.GetOwner() as DesignComponent;
             if (designComponent == null) return;
             designComponent.Edit();
         }
@@ -195,14 +195,14 @@ namespace ColumnDesigner
                 beforeItem.Text = UiStrings.aDp();
                 beforeItem.Image = Res.GetImage(UiStrings.acO());
                 beforeItem.Click += new EventHandler(OnInsertBeforeClick);
-                beforeItem.Enabled = !table.A().HasRestriction(Restrictions.DontModify);
+                beforeItem.Enabled = !table.GetComponent().HasRestriction(Restrictions.DontModify);
                 // Insert-before goes to the top and insert-after directly below it, keeping the
                 // two together.
                 items.Insert(0, beforeItem);
             }
             else
             {
-                beforeItems[0].Enabled = !table.A().HasRestriction(Restrictions.DontModify);
+                beforeItems[0].Enabled = !table.GetComponent().HasRestriction(Restrictions.DontModify);
                 beforeItems[0].Visible = true;
             }
 
@@ -214,12 +214,12 @@ namespace ColumnDesigner
                 afterItem.Text = UiStrings.aDq();
                 afterItem.Image = Res.GetImage(UiStrings.acO());
                 afterItem.Click += new EventHandler(OnInsertAfterClick);
-                afterItem.Enabled = !table.A().HasRestriction(Restrictions.DontModify);
+                afterItem.Enabled = !table.GetComponent().HasRestriction(Restrictions.DontModify);
                 items.Insert(1, afterItem);
             }
             else
             {
-                afterItems[0].Enabled = !table.A().HasRestriction(Restrictions.DontModify);
+                afterItems[0].Enabled = !table.GetComponent().HasRestriction(Restrictions.DontModify);
                 afterItems[0].Visible = true;
             }
         }
@@ -237,12 +237,12 @@ namespace ColumnDesigner
                 item.Image = Res.GetImage(UiStrings.Bo());
                 item.Click += new EventHandler(TableColumnDesigner.OnDeleteClick);
                 // Delete is disabled when either the table or the column itself forbids deletion.
-                item.Enabled = !(table.A().HasRestriction(Restrictions.DontDelete) || component.HasRestriction(Restrictions.DontDelete));
+                item.Enabled = !(table.GetComponent().HasRestriction(Restrictions.DontDelete) || component.HasRestriction(Restrictions.DontDelete));
                 items.Insert(index, item);
             }
             else
             {
-                found[0].Enabled = !(table.A().HasRestriction(Restrictions.DontDelete) || component.HasRestriction(Restrictions.DontDelete));
+                found[0].Enabled = !(table.GetComponent().HasRestriction(Restrictions.DontDelete) || component.HasRestriction(Restrictions.DontDelete));
                 found[0].Visible = true;
             }
         }

@@ -35,7 +35,7 @@ internal class DataSourceEditorDialog : PersistentForm
         // the null it got during initialization.
         if (procedure != null)
         {
-            dataSourceEditor.A(procedure);
+            dataSourceEditor.SetDataSource(procedure);
         }
     }
 
@@ -46,7 +46,7 @@ internal class DataSourceEditorDialog : PersistentForm
             // Any close other than OK, including the window's close box, runs the editor's B step.
             if (base.DialogResult != DialogResult.OK)
             {
-                dataSourceEditor.B();
+                dataSourceEditor.CancelChanges();
             }
         }
         catch (Exception ex)
@@ -94,7 +94,7 @@ internal class DataSourceEditorDialog : PersistentForm
         dataSourceEditor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         dataSourceEditor.Location = new System.Drawing.Point(12, 12);
         dataSourceEditor.Name = Resources.UiStrings.VP();
-        dataSourceEditor.A((TableDataSource)null);
+        dataSourceEditor.SetDataSource((TableDataSource)null);
         dataSourceEditor.Size = new System.Drawing.Size(482, 375);
         dataSourceEditor.TabIndex = 8;
         base.AcceptButton = okButton;

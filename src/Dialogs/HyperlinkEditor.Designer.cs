@@ -177,40 +177,40 @@ namespace Dialogs
             // 
             // tbReportPath
             // 
-            this.tbReportPath.A(0);
-            this.tbReportPath.A(App.Designer.StyledTextBox.HorizontalAlign.A);
-            this.tbReportPath.B(Resources.UiStrings.ok());
-            this.tbReportPath.a(1);
-            this.tbReportPath.A(new System.Drawing.Font(Resources.UiStrings.ay(), 12));
-            this.tbReportPath.A(Resources.UiStrings.d());
-            this.tbReportPath.a(Resources.UiStrings.d());
-            this.tbReportPath.a(System.Drawing.Color.White);
-            this.tbReportPath.A(System.Drawing.Color.Violet);
+            this.tbReportPath.SetDropDownWidth(0);
+            this.tbReportPath.SetTextAlign(App.Designer.StyledTextBox.HorizontalAlign.A);
+            this.tbReportPath.SetToolTipText(Resources.UiStrings.ok());
+            this.tbReportPath.SetCornerRadius(1);
+            this.tbReportPath.SetHintFont(new System.Drawing.Font(Resources.UiStrings.ay(), 12));
+            this.tbReportPath.SetHintText(Resources.UiStrings.d());
+            this.tbReportPath.SetPrefixText(Resources.UiStrings.d());
+            this.tbReportPath.SetFillColor(System.Drawing.Color.White);
+            this.tbReportPath.SetFocusColor(System.Drawing.Color.Violet);
             this.tbReportPath.Location = new System.Drawing.Point(133, 142);
             this.tbReportPath.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             this.tbReportPath.Name = Resources.UiStrings.oL();
             this.tbReportPath.Size = new System.Drawing.Size(472, 23);
             this.tbReportPath.TabIndex = 15;
-            this.tbReportPath.A(App.Designer.StyledTextBox.ButtonStyle.A);
+            this.tbReportPath.SetButtonStyle(App.Designer.StyledTextBox.ButtonStyle.A);
             this.tbReportPath.TextChanged += new System.EventHandler(this.tbReportPath_TextChanged);
             // 
             // tbExpression
             // 
-            this.tbExpression.A(0);
-            this.tbExpression.A(App.Designer.StyledTextBox.HorizontalAlign.B);
-            this.tbExpression.B(null);
-            this.tbExpression.a(0);
-            this.tbExpression.A(new System.Drawing.Font(Resources.UiStrings.ay(), 12));
-            this.tbExpression.A(Resources.UiStrings.d());
-            this.tbExpression.a(Resources.UiStrings.d());
-            this.tbExpression.a(System.Drawing.Color.White);
-            this.tbExpression.A(System.Drawing.Color.Violet);
+            this.tbExpression.SetDropDownWidth(0);
+            this.tbExpression.SetTextAlign(App.Designer.StyledTextBox.HorizontalAlign.B);
+            this.tbExpression.SetToolTipText(null);
+            this.tbExpression.SetCornerRadius(0);
+            this.tbExpression.SetHintFont(new System.Drawing.Font(Resources.UiStrings.ay(), 12));
+            this.tbExpression.SetHintText(Resources.UiStrings.d());
+            this.tbExpression.SetPrefixText(Resources.UiStrings.d());
+            this.tbExpression.SetFillColor(System.Drawing.Color.White);
+            this.tbExpression.SetFocusColor(System.Drawing.Color.Violet);
             this.tbExpression.Location = new System.Drawing.Point(133, 87);
             this.tbExpression.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             this.tbExpression.Name = Resources.UiStrings.OK();
             this.tbExpression.Size = new System.Drawing.Size(472, 23);
             this.tbExpression.TabIndex = 12;
-            this.tbExpression.A(App.Designer.StyledTextBox.ButtonStyle.A);
+            this.tbExpression.SetButtonStyle(App.Designer.StyledTextBox.ButtonStyle.A);
             // 
             // cbPages
             // 

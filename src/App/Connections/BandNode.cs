@@ -360,9 +360,9 @@ namespace App.Connections
                 // directly.
                 if (item is TableColumnDesigner)
                 {
-                    TableDesigner table = TableDesigner.C(item);
+                    TableDesigner table = TableDesigner.FromChild(item);
 
-                    table.A((TableColumnDesigner)item);
+                    table.RemoveColumn((TableColumnDesigner)item);
                 }
                 else
                 {
@@ -855,7 +855,7 @@ namespace App.Connections
 
             if (menu == null) return;
 
-            BandNode node = menu.A() as BandNode;
+            BandNode node = menu.GetOwner() as BandNode;
 
             if (node == null) return;
 
@@ -875,7 +875,7 @@ namespace App.Connections
 
             if (menu == null) return;
 
-            BandNode node = menu.A() as BandNode;
+            BandNode node = menu.GetOwner() as BandNode;
 
             if (node == null) return;
 
@@ -899,7 +899,7 @@ namespace App.Connections
 
             if (menu == null) return;
 
-            BandNode node = menu.A() as BandNode;
+            BandNode node = menu.GetOwner() as BandNode;
 
             if (node == null) return;
 
@@ -1042,7 +1042,7 @@ namespace App.Connections
                 BandNode.contextMenu.Items.Add(pasteItem);
             }
 
-            BandNode.contextMenu.A(this);
+            BandNode.contextMenu.SetOwner(this);
 
             BandNode.contextMenu.Items[Resources.UiStrings.WZ()].Visible = FastReport.Designer.DesignerOperations.CanPaste();
 

@@ -9,12 +9,4 @@ namespace App.Connections
     {
         public static Cursor GetPanCursor() => Cursors.Hand;
     }
-
-    /// <summary>
-    /// DesignerCursors under its short name.
-    /// </summary>
-    static class F
-    {
-        public static Cursor B() => DesignerCursors.GetPanCursor();
-    }
 }

@@ -64,7 +64,7 @@ namespace App.Connections
                 return;
             if (args.KeyCode == Keys.Space)
             {
-                surface.SetCursor(F.B());
+                surface.SetCursor(DesignerCursors.GetPanCursor());
                 this.isSpaceHeld = true;
             }
         }
@@ -138,7 +138,7 @@ namespace App.Connections
                 this.dragStartY = args.Y;
                 this.dragEndX = args.X;
                 this.dragEndY = args.Y;
-                surface.SetCursor(F.B());
+                surface.SetCursor(DesignerCursors.GetPanCursor());
             }
             else
             {

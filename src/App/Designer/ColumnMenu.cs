@@ -12,11 +12,9 @@ namespace App.Designer
 
         public void SetOwner(object owner) => this.owner = owner;
 
-        public void A(BandNode node) => SetOwner(node);
 
         public object GetOwner() => owner;
 
-        public object A() => GetOwner();
 
         public object GetComponent() => GetOwner();
     }

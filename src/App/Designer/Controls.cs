@@ -119,25 +119,15 @@ namespace App.Designer
 
         public void SetToolTipText(string value) => ToolTipText = value;
 
-        public void A(Color value) => SetFocusColor(value);
 
-        public void a(Color value) => SetFillColor(value);
 
-        public void A(Font value) => SetHintFont(value);
 
-        public void A(ButtonStyle value) => SetButtonStyle(value);
 
-        public void A(HorizontalAlign value) => SetTextAlign(value);
 
-        public void A(int value) => SetDropDownWidth(value);
 
-        public void a(int value) => SetCornerRadius(value);
 
-        public void A(string value) => SetHintText(value);
 
-        public void a(string value) => SetPrefixText(value);
 
-        public void B(string value) => SetToolTipText(value);
     }
 
     /// <summary>

@@ -350,7 +350,7 @@ namespace App.Designer {
             var mainForm = SnapHelper.GetActiveForm() as MainForm;
             if (mainForm == null) return;
             mainForm.A(true);
-            mainForm.k();
+            mainForm.RefreshCommands();
         }
 
         private void tree_Leave(object sender, EventArgs e) {

@@ -332,7 +332,6 @@ namespace App.Designer
 
         public void UpdateCommands() => this.RefreshCommands();
 
-        public void k() => this.RefreshCommands();
 
         public void SetCanvasActive(bool active) => this.canvasActive = active;
 
@@ -340,7 +339,6 @@ namespace App.Designer
 
         public void SelectObject(DesignSurface surface, object selected) => this.inspector.ShowObject(selected);
 
-        public void A(DesignSurface surface, Base selected) => this.SelectObject(surface, selected);
 
         public void NewConnection(DesignSurface surface)
         {

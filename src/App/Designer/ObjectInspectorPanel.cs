@@ -279,7 +279,7 @@ internal class ObjectInspectorPanel : DockContent
                 // The cast yields null if the main window is not a MainForm, and the next call
                 // would then throw.
                 MainForm mainForm = SnapHelper.GetActiveForm() as MainForm;
-                mainForm.A(surface, selected);
+                mainForm.SelectObject(surface, selected);
             }
         }
     }
@@ -296,7 +296,7 @@ internal class ObjectInspectorPanel : DockContent
         {
             // gridFocused is set only when the main window is a MainForm.
             gridFocused = true;
-            mainForm.k();
+            mainForm.RefreshCommands();
         }
     }
 

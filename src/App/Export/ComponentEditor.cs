@@ -723,21 +723,21 @@ namespace App.Export
             // 
             this.txtExportable.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtExportable.A(0);
-            this.txtExportable.A(StyledTextBox.HorizontalAlign.B);
-            this.txtExportable.B(null);
-            this.txtExportable.a(0);
-            this.txtExportable.A(new Font(UiStrings.ay(), 12F));
-            this.txtExportable.A(UiStrings.d());
-            this.txtExportable.a(UiStrings.d());
-            this.txtExportable.a(System.Drawing.Color.White);
-            this.txtExportable.A(System.Drawing.Color.Violet);
+            this.txtExportable.SetDropDownWidth(0);
+            this.txtExportable.SetTextAlign(StyledTextBox.HorizontalAlign.B);
+            this.txtExportable.SetToolTipText(null);
+            this.txtExportable.SetCornerRadius(0);
+            this.txtExportable.SetHintFont(new Font(UiStrings.ay(), 12F));
+            this.txtExportable.SetHintText(UiStrings.d());
+            this.txtExportable.SetPrefixText(UiStrings.d());
+            this.txtExportable.SetFillColor(System.Drawing.Color.White);
+            this.txtExportable.SetFocusColor(System.Drawing.Color.Violet);
             this.txtExportable.Location = new System.Drawing.Point(126, 15);
             this.txtExportable.Margin = new System.Windows.Forms.Padding(0);
             this.txtExportable.Name = "syntaxEditorExportable";
             this.txtExportable.Size = new System.Drawing.Size(180, 23);
             this.txtExportable.TabIndex = 1;
-            this.txtExportable.A(StyledTextBox.ButtonStyle.A);
+            this.txtExportable.SetButtonStyle(StyledTextBox.ButtonStyle.A);
             // 
             // lblExportable
             // 
@@ -772,21 +772,21 @@ namespace App.Export
             // 
             // syntaxEditorPrintable
             // 
-            this.txtPrintable.A(0);
-            this.txtPrintable.A(StyledTextBox.HorizontalAlign.B);
-            this.txtPrintable.B(null);
-            this.txtPrintable.a(0);
-            this.txtPrintable.A(new Font(UiStrings.ay(), 12F));
-            this.txtPrintable.A(UiStrings.d());
-            this.txtPrintable.a(UiStrings.d());
-            this.txtPrintable.a(System.Drawing.Color.White);
-            this.txtPrintable.A(System.Drawing.Color.Violet);
+            this.txtPrintable.SetDropDownWidth(0);
+            this.txtPrintable.SetTextAlign(StyledTextBox.HorizontalAlign.B);
+            this.txtPrintable.SetToolTipText(null);
+            this.txtPrintable.SetCornerRadius(0);
+            this.txtPrintable.SetHintFont(new Font(UiStrings.ay(), 12F));
+            this.txtPrintable.SetHintText(UiStrings.d());
+            this.txtPrintable.SetPrefixText(UiStrings.d());
+            this.txtPrintable.SetFillColor(System.Drawing.Color.White);
+            this.txtPrintable.SetFocusColor(System.Drawing.Color.Violet);
             this.txtPrintable.Location = new System.Drawing.Point(132, 14);
             this.txtPrintable.Margin = new System.Windows.Forms.Padding(0);
             this.txtPrintable.Name = "syntaxEditorPrintable";
             this.txtPrintable.Size = new System.Drawing.Size(204, 23);
             this.txtPrintable.TabIndex = 1;
-            this.txtPrintable.A(StyledTextBox.ButtonStyle.A);
+            this.txtPrintable.SetButtonStyle(StyledTextBox.ButtonStyle.A);
             // 
             // _lblPrintableExp
             // 
@@ -825,21 +825,21 @@ namespace App.Export
             // 
             this.txtVisible.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtVisible.A(0);
-            this.txtVisible.A(StyledTextBox.HorizontalAlign.B);
-            this.txtVisible.B(null);
-            this.txtVisible.a(0);
-            this.txtVisible.A(new Font(UiStrings.ay(), 12F));
-            this.txtVisible.A(UiStrings.d());
-            this.txtVisible.a(UiStrings.d());
-            this.txtVisible.a(System.Drawing.Color.White);
-            this.txtVisible.A(System.Drawing.Color.Violet);
+            this.txtVisible.SetDropDownWidth(0);
+            this.txtVisible.SetTextAlign(StyledTextBox.HorizontalAlign.B);
+            this.txtVisible.SetToolTipText(null);
+            this.txtVisible.SetCornerRadius(0);
+            this.txtVisible.SetHintFont(new Font(UiStrings.ay(), 12F));
+            this.txtVisible.SetHintText(UiStrings.d());
+            this.txtVisible.SetPrefixText(UiStrings.d());
+            this.txtVisible.SetFillColor(System.Drawing.Color.White);
+            this.txtVisible.SetFocusColor(System.Drawing.Color.Violet);
             this.txtVisible.Location = new System.Drawing.Point(129, 14);
             this.txtVisible.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             this.txtVisible.Name = "syntaxEditorVisible";
             this.txtVisible.Size = new System.Drawing.Size(519, 23);
             this.txtVisible.TabIndex = 1;
-            this.txtVisible.A(StyledTextBox.ButtonStyle.A);
+            this.txtVisible.SetButtonStyle(StyledTextBox.ButtonStyle.A);
             // 
             // _lblVisibleExp
             // 

@@ -93,8 +93,6 @@ namespace App.Export
     /// </summary>
     internal class J : DataSourceTree
     {
-        public void A(TableDataSource dataSource) => SetDataSource(dataSource);
 
-        public void B() => CancelChanges();
     }
 }

@@ -61,11 +61,8 @@ namespace App.Designer
 
     public static TableDesigner FromColumn(TableColumnDesigner column) => FromChild(column);
 
-    public static TableDesigner C(IReportComponent item) => FromChild(item);
 
-    public ComponentBase A() => this.GetComponent();
 
-    public DesignSurface b() => this.GetSurface();
 
     public override string GetDisplayName() => FastReport.Utils.Res.Get("TableDesigner,Table");
 
@@ -165,7 +162,6 @@ namespace App.Designer
       return true;
     }
 
-    public bool b(IReportComponent item, bool after) => this.InsertColumn(item, after);
 
     /// <summary>
     /// Objects keep their order by their Parent only, so the ones from index on are taken off and
@@ -198,7 +194,6 @@ namespace App.Designer
       this.children.Children().Remove(columnItem);
     }
 
-    public void A(TableColumnDesigner columnItem) => this.RemoveColumn(columnItem);
 
     /// <summary>
     /// Opens the table dialog; when it was closed with OK, the column and row items are made
