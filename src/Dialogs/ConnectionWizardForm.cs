@@ -36,10 +36,10 @@ namespace Dialogs
             // a(false) runs even when B throws.
             try
             {
-                designSurface.a(true);
-                oldTop = designSurface.H();
+                designSurface.SetLocked(true);
+                oldTop = designSurface.GetUndoPosition();
                 designSurface.B(Resources.UiStrings.RT(), !designSurface.IsModified());
-                curTop = designSurface.H();
+                curTop = designSurface.GetUndoPosition();
             }
             catch (System.Exception e)
             {
@@ -47,7 +47,7 @@ namespace Dialogs
             }
             finally
             {
-                designSurface.a(false);
+                designSurface.SetLocked(false);
             }
         }
         /// <summary>
@@ -62,10 +62,10 @@ namespace Dialogs
             report = designSurface.GetReport();
             try
             {
-                designSurface.a(true);
-                oldTop = designSurface.H();
+                designSurface.SetLocked(true);
+                oldTop = designSurface.GetUndoPosition();
                 designSurface.B(Resources.UiStrings.RT(), !designSurface.IsModified());
-                curTop = designSurface.H();
+                curTop = designSurface.GetUndoPosition();
             }
             catch (System.Exception e)
             {
@@ -73,7 +73,7 @@ namespace Dialogs
             }
             finally
             {
-                designSurface.a(false);
+                designSurface.SetLocked(false);
             }
             connection = null;
             foreach (FastReport.Data.DataConnectionBase c in (System.Collections.CollectionBase)report.Dictionary.Connections)
@@ -198,7 +198,7 @@ namespace Dialogs
                 designSurface.UpdateLayout();
                 designSurface.RefreshObjects();
                 designSurface.Redraw();
-                designSurface.N();
+                designSurface.NotifyStateChanged();
             }
         }
         protected override void Dispose(bool disposing)

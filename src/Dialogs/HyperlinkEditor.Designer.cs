@@ -171,7 +171,7 @@ namespace Dialogs
             this.cbParams.Location = new System.Drawing.Point(133, 173);
             this.cbParams.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             this.cbParams.Name = Resources.UiStrings.oK();
-            this.cbParams.A((FastReport.Report)null);
+            this.cbParams.SetCurrentReport((FastReport.Report)null);
             this.cbParams.Size = new System.Drawing.Size(472, 24);
             this.cbParams.TabIndex = 17;
             // 
@@ -214,7 +214,7 @@ namespace Dialogs
             // 
             // cbPages
             // 
-            this.cbPages.A((FastReport.PageBase)null);
+            this.cbPages.SetCurrentPage((FastReport.PageBase)null);
             this.cbPages.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.cbPages.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbPages.FormattingEnabled = true;
@@ -224,7 +224,7 @@ namespace Dialogs
             this.cbPages.Location = new System.Drawing.Point(133, 142);
             this.cbPages.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             this.cbPages.Name = Resources.UiStrings.ol();
-            this.cbPages.A((FastReport.ReportPage)null);
+            this.cbPages.SetSelectedReportPage((FastReport.ReportPage)null);
             this.cbPages.Size = new System.Drawing.Size(472, 24);
             this.cbPages.TabIndex = 19;
             // 

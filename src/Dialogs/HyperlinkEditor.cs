@@ -30,8 +30,8 @@ namespace Dialogs
         {
             this.InitializeComponent();
             hyperlink = h;
-            this.cbParams.A(SnapHelper.GetActiveSurface().GetReport());
-            this.cbPages.A(SnapHelper.GetActiveSurface().GetCurrentPage().Page());
+            this.cbParams.SetCurrentReport(SnapHelper.GetActiveSurface().GetReport());
+            this.cbPages.SetCurrentPage(SnapHelper.GetActiveSurface().GetCurrentPage().Page());
             // Captures the designer position of tbValue as the top of the variable layout area;
             // cbKind_SelectedIndexChanged restacks rows from this value each time.
             valueTop = this.tbValue.Top;
@@ -241,11 +241,11 @@ namespace Dialogs
                 // otherwise from the current report.
                 if (detailReport != null)
                 {
-                    this.cbParams.A(detailReport);
+                    this.cbParams.SetCurrentReport(detailReport);
                 }
                 else
                 {
-                    this.cbParams.A(SnapHelper.GetActiveSurface().GetReport());
+                    this.cbParams.SetCurrentReport(SnapHelper.GetActiveSurface().GetReport());
                 }
             }
             else if (kind == HyperlinkKind.DetailPage)
@@ -279,7 +279,7 @@ namespace Dialogs
                 this.tbExpression.Top = top;
 
                 // Detail pages live in the current report, so its parameters are always listed.
-                this.cbParams.A(SnapHelper.GetActiveSurface().GetReport());
+                this.cbParams.SetCurrentReport(SnapHelper.GetActiveSurface().GetReport());
             }
             else if (kind == HyperlinkKind.Custom)
             {
@@ -319,7 +319,7 @@ namespace Dialogs
                     HyperlinkKind kind = (HyperlinkKind)cbKind.SelectedIndex;
                     // The parameter list is refreshed only in DetailReport mode; otherwise the
                     // loaded report waits until that kind is chosen.
-                    if (kind == HyperlinkKind.DetailReport) this.cbParams.A(detailReport);
+                    if (kind == HyperlinkKind.DetailReport) this.cbParams.SetCurrentReport(detailReport);
                 }
             }
             catch

@@ -262,7 +262,7 @@ namespace App.Tests
                 }))
                 {
                     BandMenuItem(surface, UiStrings.WV());
-                    Assert.IsType<Y>(dialogs.Seen.Single());
+                    Assert.IsType<ReportPageSettingsDialog>(dialogs.Seen.Single());
                 }
                 Assert.Equal(40, ((ReportPage)band.Page).LeftMargin);
                 Assert.True(band.Width < width);
@@ -535,11 +535,11 @@ namespace App.Tests
                     ComponentEditor editor = Ui.Field<ComponentEditor>(f, "componentEditor");
                     Ui.Field<UnitNumericBox>(editor, "numWidth").Value = 150;
                     Ui.Field<Button>(editor, "btnAnchor").PerformClick();
-                    Ui.Field<App.Export.X>(editor, "anchorPicker").Controls.OfType<CheckBox>().Single(c => c.Text == nameof(AnchorStyles.Right)).Checked = true;
+                    Ui.Field<App.Export.AnchorPickerForm>(editor, "anchorPicker").Controls.OfType<CheckBox>().Single(c => c.Text == nameof(AnchorStyles.Right)).Checked = true;
                     Ui.Field<Button>(editor, "btnDock").PerformClick();
                     DockPickerForm dock = Ui.Field<DockPickerForm>(editor, "dockPicker");
                     dock.Controls[0].Controls.OfType<RadioButton>().Single(b => (DockStyle)b.Tag == DockStyle.Bottom).PerformClick();
-                    Ui.Field<E>(editor, "lstRestrictions").A().SetItemChecked(0, true);
+                    Ui.Field<CheckedComboBox>(editor, "lstRestrictions").GetList().SetItemChecked(0, true);
                     Ui.Field<Button>(f, "okButton").PerformClick();
                 }))
                 {

@@ -458,7 +458,7 @@ namespace App.Connections
 
             // Maps the screen rectangle into band-local coordinates through the inverted surface
             // matrix. An inversion of a singular matrix throws.
-            Matrix matrix = surface.A(this);
+            Matrix matrix = surface.GetTransform(this, false);
 
             PointF[] points = new[]{new PointF(x1, y1),
                                         new PointF(x2, y2)};
@@ -478,7 +478,7 @@ namespace App.Connections
         /// </summary>
         public PointF ToLocal(PointF point)
         {
-            Matrix matrix = surface.A(this);
+            Matrix matrix = surface.GetTransform(this, false);
 
             PointF[] points = new[] { point };
 
@@ -881,7 +881,7 @@ namespace App.Connections
 
             var owner = node.GetBounds().GetControl().FindForm();
 
-            App.Export.Y dialog = new App.Export.Y((ReportPage)node.GetPage().Page());
+            App.Export.ReportPageSettingsDialog dialog = new App.Export.ReportPageSettingsDialog((ReportPage)node.GetPage().Page());
 
             // The page is refreshed whatever the dialog result, since the dialog is not checked.
             dialog.ShowDialog(owner);

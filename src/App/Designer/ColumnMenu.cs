@@ -12,9 +12,7 @@ namespace App.Designer
 
         public void SetOwner(object owner) => this.owner = owner;
 
-
         public object GetOwner() => owner;
-
 
         public object GetComponent() => GetOwner();
     }

@@ -119,15 +119,6 @@ namespace App.Designer
 
         public void SetToolTipText(string value) => ToolTipText = value;
 
-
-
-
-
-
-
-
-
-
     }
 
     /// <summary>

@@ -128,13 +128,11 @@ namespace App.Designer
 
         public void AddUndoPoint(string caption) => SetModified(caption);
 
-
         public void ApplyChanges() => SetModified(Res.Get("DesignSurface,Change"));
 
         public void SetSuppressUndo(bool value) => suppressUndo = value;
 
         public bool IsModified() => modified;
-
 
         public bool CanUndo() => scriptVisible ? scriptCanUndo : undoPosition > 0;
 
@@ -165,12 +163,12 @@ namespace App.Designer
         /// <summary>
         /// The current undo step, for a caller that may roll back to it later.
         /// </summary>
-        public long H() => undoPosition;
+        public long GetUndoPosition() => undoPosition;
 
         /// <summary>
         /// Locks the designer while a caller records its start step.
         /// </summary>
-        public void a(bool value) => locked = value;
+        public void SetLocked(bool value) => locked = value;
 
         /// <summary>
         /// Records a step; the flag tells that the report was not modified before it, which a
@@ -204,7 +202,7 @@ namespace App.Designer
             A(bottom);
         }
 
-        public void N() => Raise(stateChanged);
+        public void NotifyStateChanged() => Raise(stateChanged);
 
         #endregion
 
@@ -389,7 +387,6 @@ namespace App.Designer
                 PasteObjects();
         }
 
-
         /// <summary>
         /// Puts the clipboard's objects on the current band (or the band of the selected object, or
         /// the page's first band) and selects them.
@@ -439,7 +436,6 @@ namespace App.Designer
             SetModified(Res.Get("DesignSurface,Delete"));
         }
 
-
         #endregion
 
         #region Object commands
@@ -481,7 +477,6 @@ namespace App.Designer
             SelectionPage?.SetAutoSize(GetSelectedObjects(), value);
             SetModified(Res.Get("DesignSurface,AutoSize"));
         }
-
 
         public void BringToFront()
         {

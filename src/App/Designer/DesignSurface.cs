@@ -103,8 +103,6 @@ namespace App.Designer
 
         public Report GetActiveReport() => GetReport();
 
-
-
         private ReportPage CreatePage()
         {
             ReportPage page = new ReportPage();
@@ -216,9 +214,7 @@ namespace App.Designer
 
         public IEnumerable<ReportPageAdapter> GetPageAdapters() => GetPages();
 
-
         public ReportPageAdapter GetCurrentPage() => currentPage;
-
 
         public void SetCurrentPage(ReportPageAdapter page)
         {
@@ -280,7 +276,7 @@ namespace App.Designer
             ReportPage reportPage = page.Page() as ReportPage;
             if (reportPage == null)
                 return;
-            using (Y dialog = new Y(reportPage))
+            using (ReportPageSettingsDialog dialog = new ReportPageSettingsDialog(reportPage))
             {
                 if (dialog.ShowDialog(canvas.FindForm()) != DialogResult.OK)
                     return;
@@ -343,7 +339,6 @@ namespace App.Designer
             return null;
         }
 
-
         public object FindByName(string name)
         {
             foreach (ReportPageAdapter page in pages)
@@ -354,7 +349,6 @@ namespace App.Designer
             }
             return null;
         }
-
 
         public void RemoveConnection(FastReport.Data.DataConnectionBase connection)
         {
@@ -372,7 +366,6 @@ namespace App.Designer
 
         public ReadOnlyCollection<IReportComponent> GetSelectedComponents() => GetSelectedObjects();
 
-
         /// <summary>
         /// The object the designer works on: a page, a band or the primary selected component.
         /// </summary>
@@ -385,7 +378,6 @@ namespace App.Designer
         public IComponentHost GetFocusedComponent() => GetSelectedObject();
 
         public IComponentHost GetPrimaryObject() => GetSelectedObject();
-
 
         public bool IsSingleSelection() => selection.Count == 1;
 
@@ -419,7 +411,6 @@ namespace App.Designer
 
         public void SetActiveComponent(IComponentHost host) => Select(host);
 
-
         public void SelectObject(IReportComponent component) => Select((IComponentHost)component);
 
         public void AddToSelection(IReportComponent component)
@@ -430,7 +421,6 @@ namespace App.Designer
             NotifySelectionChanged();
         }
 
-
         public void ClearSelection()
         {
             selection.Clear();
@@ -440,7 +430,6 @@ namespace App.Designer
         }
 
         public void ResetSelection() => ClearSelection();
-
 
         public void UpdateSelection() => NotifySelectionChanged();
 
@@ -476,7 +465,6 @@ namespace App.Designer
         public BandNode GetHoverBand() => hoverObject as BandNode;
 
         public BandNode GetCurrentBand() => currentBand;
-
 
         #endregion
 
@@ -514,8 +502,6 @@ namespace App.Designer
 
         public float GetScrollY() => scrollY;
 
-
-
         public void SetScrollX(float value)
         {
             scrollX = value;
@@ -528,10 +514,7 @@ namespace App.Designer
             Layout();
         }
 
-
-
         public int GetRotation() => 0;
-
 
         public int GetViewWidth() => viewWidth;
 
@@ -565,9 +548,7 @@ namespace App.Designer
 
         public void SetCursor(Cursor value) => cursor = value;
 
-
         public Control GetControl() => canvas;
-
 
         public void SetDragTracker(DragTrackHandler tracker) => dragTracker = tracker;
 
@@ -638,9 +619,6 @@ namespace App.Designer
 
         public Matrix GetMatrix(BandNode band, IDesignObject parent, bool flag) => GetTransform(band, parent, flag);
 
-        public Matrix A(BandNode band) => GetTransform(band, false);
-
-
         private float PageOffsetX()
         {
             float x = DesignerSettings.ShowRulers ? Ruler.DefaultThickness : 0;
@@ -697,7 +675,6 @@ namespace App.Designer
                 canvas.Invalidate();
         }
 
-
         public void RefreshView() => Redraw();
 
         public void RefreshDesign() => Redraw();
@@ -720,14 +697,11 @@ namespace App.Designer
             Redraw();
         }
 
-
         public void RefreshLayout() => UpdateLayout();
 
         public void RebuildLayout() => UpdateLayout();
 
-
         public void RefreshObjects() => Raise(objectsChanged);
-
 
         public void NotifyStructureChanged() => UpdateLayout();
 

@@ -349,14 +349,14 @@ namespace App.Designer {
         private void tree_Enter(object sender, EventArgs e) {
             var mainForm = SnapHelper.GetActiveForm() as MainForm;
             if (mainForm == null) return;
-            mainForm.A(true);
+            mainForm.SetPanelActive(true);
             mainForm.RefreshCommands();
         }
 
         private void tree_Leave(object sender, EventArgs e) {
             var mainForm = SnapHelper.GetActiveForm() as MainForm;
             if (mainForm == null) return;
-            mainForm.A(false);
+            mainForm.SetPanelActive(false);
         }
 
         /// <summary>

@@ -332,13 +332,11 @@ namespace App.Designer
 
         public void UpdateCommands() => this.RefreshCommands();
 
-
         public void SetCanvasActive(bool active) => this.canvasActive = active;
 
-        public void A(bool active) => this.panelActive = active;
+        public void SetPanelActive(bool active) => this.panelActive = active;
 
         public void SelectObject(DesignSurface surface, object selected) => this.inspector.ShowObject(selected);
-
 
         public void NewConnection(DesignSurface surface)
         {

@@ -158,7 +158,7 @@ namespace App.Export
             FRPaintEventArgs paintArgs = new FRPaintEventArgs(graphics, 1, 1, v);
             BarcodeObject barcodeObject = new BarcodeObject();
             barcodeObject.Left = 0; barcodeObject.Top = 0; barcodeObject.Width = 64; barcodeObject.Height = 64;
-            barcodeObject.Text = BarcodeTextHelper.A(t);
+            barcodeObject.Text = BarcodeTextHelper.GetSampleText(t);
             // The text is hidden, because at 64 pixels it would cover the bars.
             barcodeObject.ShowText = false;
             barcodeObject.Barcode = t;

@@ -7,6 +7,7 @@ namespace App.Export
     /// </summary>
     static class BarcodeTextHelper
     {
-        public static string A(BarcodeBase barcode) => "12345678";
+        public static string GetSampleText(BarcodeBase barcode) => "12345678";
+
     }
 }

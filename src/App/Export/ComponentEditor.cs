@@ -43,7 +43,7 @@ namespace App.Export
         /// another.
         /// </summary>
         private DockPickerForm dockPicker = null;
-        private X anchorPicker = null;
+        private AnchorPickerForm anchorPicker = null;
 
         private bool loadingRestrictions = false;
         private bool allowLeft = false;
@@ -108,7 +108,7 @@ namespace App.Export
         // - Restrictions -
         private Label lblRestrictions = null;
 
-        private E lstRestrictions = null;
+        private CheckedComboBox lstRestrictions = null;
 
         // - Name -
         private Label lblName = null;
@@ -171,13 +171,13 @@ namespace App.Export
                 // are not ignored.
                 try
                 {                    
-                    this.lstRestrictions.A().Items.Clear();
-                    this.lstRestrictions.A().Items.Add(new RestrictionItem(UiStrings.jO(), (int)FastReport.Restrictions.DontMove), (value.Restrictions & FastReport.Restrictions.DontMove) == FastReport.Restrictions.DontMove);
-                    this.lstRestrictions.A().Items.Add(new RestrictionItem(UiStrings.jo(), (int)FastReport.Restrictions.DontResize), (value.Restrictions & FastReport.Restrictions.DontResize) == FastReport.Restrictions.DontResize);
-                    this.lstRestrictions.A().Items.Add(new RestrictionItem(UiStrings.jP(), (int)FastReport.Restrictions.DontModify), (value.Restrictions & FastReport.Restrictions.DontModify) == FastReport.Restrictions.DontModify);
-                    this.lstRestrictions.A().Items.Add(new RestrictionItem(UiStrings.jp(), (int)FastReport.Restrictions.DontEdit), (value.Restrictions & FastReport.Restrictions.DontEdit) == FastReport.Restrictions.DontEdit);
-                    this.lstRestrictions.A().Items.Add(new RestrictionItem(UiStrings.jQ(), (int)FastReport.Restrictions.DontDelete), (value.Restrictions & FastReport.Restrictions.DontDelete) == FastReport.Restrictions.DontDelete);
-                    this.lstRestrictions.A().Items.Add(new RestrictionItem(UiStrings.jq(), (int)FastReport.Restrictions.HideAllProperties), (value.Restrictions & FastReport.Restrictions.HideAllProperties) == FastReport.Restrictions.HideAllProperties);
+                    this.lstRestrictions.GetList().Items.Clear();
+                    this.lstRestrictions.GetList().Items.Add(new RestrictionItem(UiStrings.jO(), (int)FastReport.Restrictions.DontMove), (value.Restrictions & FastReport.Restrictions.DontMove) == FastReport.Restrictions.DontMove);
+                    this.lstRestrictions.GetList().Items.Add(new RestrictionItem(UiStrings.jo(), (int)FastReport.Restrictions.DontResize), (value.Restrictions & FastReport.Restrictions.DontResize) == FastReport.Restrictions.DontResize);
+                    this.lstRestrictions.GetList().Items.Add(new RestrictionItem(UiStrings.jP(), (int)FastReport.Restrictions.DontModify), (value.Restrictions & FastReport.Restrictions.DontModify) == FastReport.Restrictions.DontModify);
+                    this.lstRestrictions.GetList().Items.Add(new RestrictionItem(UiStrings.jp(), (int)FastReport.Restrictions.DontEdit), (value.Restrictions & FastReport.Restrictions.DontEdit) == FastReport.Restrictions.DontEdit);
+                    this.lstRestrictions.GetList().Items.Add(new RestrictionItem(UiStrings.jQ(), (int)FastReport.Restrictions.DontDelete), (value.Restrictions & FastReport.Restrictions.DontDelete) == FastReport.Restrictions.DontDelete);
+                    this.lstRestrictions.GetList().Items.Add(new RestrictionItem(UiStrings.jq(), (int)FastReport.Restrictions.HideAllProperties), (value.Restrictions & FastReport.Restrictions.HideAllProperties) == FastReport.Restrictions.HideAllProperties);
                 }
                 catch (Exception ex)
                 {
@@ -363,7 +363,7 @@ namespace App.Export
         {
             // Starts at 0 so that an empty list yields no restrictions.
             FastReport.Restrictions r = 0;
-            foreach (RestrictionItem item in this.lstRestrictions.b())
+            foreach (RestrictionItem item in this.lstRestrictions.GetCheckedItems())
             {
                 r |= (FastReport.Restrictions)item.GetFlag();
             }
@@ -384,7 +384,7 @@ namespace App.Export
             loc.Y += this.btnAnchor.Height;
             // The picker is as wide as the button and half as tall. For example, a 204-pixel
             // button gives a 204 × 102 picker.
-            this.anchorPicker = new X(loc, new Size(this.btnAnchor.Width, this.btnAnchor.Width / 2), (AnchorStyles)this.btnAnchor.Tag, new X.AnchorSelectedHandler(this.SetAnchor));
+            this.anchorPicker = new AnchorPickerForm(loc, new Size(this.btnAnchor.Width, this.btnAnchor.Width / 2), (AnchorStyles)this.btnAnchor.Tag, new AnchorPickerForm.AnchorSelectedHandler(this.SetAnchor));
             this.anchorPicker.Show();
         }
 
@@ -586,7 +586,7 @@ namespace App.Export
             this.btnAnchor = new System.Windows.Forms.Button();
             this.lblDock = new System.Windows.Forms.Label();
             this.lblAnchor = new System.Windows.Forms.Label();
-            this.lstRestrictions = new E();
+            this.lstRestrictions = new CheckedComboBox();
             this.lblRestrictions = new System.Windows.Forms.Label();
             this.lblName = new System.Windows.Forms.Label();
             this.txtName = new System.Windows.Forms.TextBox();
@@ -1020,7 +1020,7 @@ namespace App.Export
             this.lstRestrictions.Name = "_lstRestrictions";
             this.lstRestrictions.Size = new System.Drawing.Size(203, 24);
             this.lstRestrictions.TabIndex = 15;
-            this.lstRestrictions.A(new System.EventHandler(this.lstRestrictions_ItemChanged));
+            this.lstRestrictions.AddItemChangedHandler(new System.EventHandler(this.lstRestrictions_ItemChanged));
             // 
             // _lblRestrictions
             // 

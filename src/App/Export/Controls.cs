@@ -32,7 +32,7 @@ namespace App.Export
     /// <summary>
     /// Drop-down list whose drop-down is a check list; the box shows the checked items.
     /// </summary>
-    internal class E : ComboBox
+    internal class CheckedComboBox : ComboBox
     {
         private readonly CheckedListBox list = new CheckedListBox();
 
@@ -42,7 +42,7 @@ namespace App.Export
 
         private EventHandler itemChanged;
 
-        public E()
+        public CheckedComboBox()
         {
             list.CheckOnClick = true;
             list.BorderStyle = BorderStyle.None;
@@ -62,11 +62,11 @@ namespace App.Export
             SelectedIndex = 0;
         }
 
-        public CheckedListBox A() => list;
+        public CheckedListBox GetList() => list;
 
-        public IEnumerable b() => list.CheckedItems;
+        public IEnumerable GetCheckedItems() => list.CheckedItems;
 
-        public void A(EventHandler handler) => itemChanged += handler;
+        public void AddItemChangedHandler(EventHandler handler) => itemChanged += handler;
 
         private void OnItemChanged()
         {
@@ -97,11 +97,11 @@ namespace App.Export
     /// Pop-up with a check box per side; each change reports the new anchor at once. Closes when
     /// it loses focus.
     /// </summary>
-    internal class X : Form
+    internal class AnchorPickerForm : Form
     {
         public delegate void AnchorSelectedHandler(AnchorStyles value);
 
-        public X(Point location, Size size, AnchorStyles value, AnchorSelectedHandler onSelect)
+        public AnchorPickerForm(Point location, Size size, AnchorStyles value, AnchorSelectedHandler onSelect)
         {
             FormBorderStyle = FormBorderStyle.None;
             StartPosition = FormStartPosition.Manual;

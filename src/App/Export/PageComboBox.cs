@@ -25,11 +25,7 @@ namespace App.Export
 
         public void SetCurrentPage(PageBase value) => CurrentPage = value;
 
-        public void A(PageBase value) => CurrentPage = value;
-
         public void SetSelectedReportPage(ReportPage value) => SelectedReportPage = value;
-
-        public void A(ReportPage value) => SelectedReportPage = value;
 
         public PageComboBox()
         {

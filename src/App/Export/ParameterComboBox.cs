@@ -197,7 +197,7 @@ namespace App.Export
 
             TextRenderer.DrawText(graphics, text, e.Font, textBounds, e.ForeColor, flags);
         }
-        public void A(Report value) => CurrentReport = value;
+        public void SetCurrentReport(Report value) => CurrentReport = value;
 
         public Report CurrentReport
         {

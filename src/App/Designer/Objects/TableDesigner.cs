@@ -61,9 +61,6 @@ namespace App.Designer
 
     public static TableDesigner FromColumn(TableColumnDesigner column) => FromChild(column);
 
-
-
-
     public override string GetDisplayName() => FastReport.Utils.Res.Get("TableDesigner,Table");
 
     public bool IsReadOnly() => this.IsLocked();
@@ -162,7 +159,6 @@ namespace App.Designer
       return true;
     }
 
-
     /// <summary>
     /// Objects keep their order by their Parent only, so the ones from index on are taken off and
     /// put back behind the new one.
@@ -193,7 +189,6 @@ namespace App.Designer
       column.Parent = null;
       this.children.Children().Remove(columnItem);
     }
-
 
     /// <summary>
     /// Opens the table dialog; when it was closed with OK, the column and row items are made

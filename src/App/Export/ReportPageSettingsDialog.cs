@@ -8,9 +8,9 @@ namespace App.Export
     /// Page settings dialog: edits a report page in a property grid; OK records the change for
     /// undo in the active designer.
     /// </summary>
-    internal class Y : ObjectEditorDialog
+    internal class ReportPageSettingsDialog : ObjectEditorDialog
     {
-        public Y(ReportPage page) : base(page, Res.Get("Y,PageSettings"))
+        public ReportPageSettingsDialog(ReportPage page) : base(page, Res.Get("ReportPageSettingsDialog,PageSettings"))
         {
         }
 
