@@ -14,7 +14,7 @@ dotnet build tests/App.Tests/App.Tests.csproj -nologo -v q -clp:NoSummary
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 export MONO_IOMAP=all
 set +e
-xvfb-run -a mono "$runner" tests/App.Tests/bin/Debug/net48/App.Tests.dll -noshadow -xml /tmp/app-tests.xml
+xvfb-run -a mono "$runner" tests/App.Tests/bin/Debug/net48/App.Tests.dll -noshadow -noappdomain -xml /tmp/app-tests.xml
 rc=$?
 set -e
 python3 - <<'PY'
