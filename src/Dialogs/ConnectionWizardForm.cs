@@ -38,7 +38,7 @@ namespace Dialogs
             {
                 designSurface.SetLocked(true);
                 oldTop = designSurface.GetUndoPosition();
-                designSurface.B(Resources.UiStrings.RT(), !designSurface.IsModified());
+                designSurface.RecordStep(Resources.UiStrings.RT(), !designSurface.IsModified());
                 curTop = designSurface.GetUndoPosition();
             }
             catch (System.Exception e)
@@ -64,7 +64,7 @@ namespace Dialogs
             {
                 designSurface.SetLocked(true);
                 oldTop = designSurface.GetUndoPosition();
-                designSurface.B(Resources.UiStrings.RT(), !designSurface.IsModified());
+                designSurface.RecordStep(Resources.UiStrings.RT(), !designSurface.IsModified());
                 curTop = designSurface.GetUndoPosition();
             }
             catch (System.Exception e)
@@ -162,7 +162,7 @@ namespace Dialogs
                 }
                 // DialogResult must be OK before Close so that OnFormClosed does not undo the
                 // designer changes just made.
-                designSurface.A(curTop);
+                designSurface.DropStepsAfter(curTop);
                 designSurface.SetModified(Resources.UiStrings.RV());
                 DialogResult = System.Windows.Forms.DialogResult.OK;
                 this.Close();
@@ -194,7 +194,7 @@ namespace Dialogs
             // made between oldTop and curTop.
             if (DialogResult != System.Windows.Forms.DialogResult.OK)
             {
-                designSurface.A(curTop, oldTop);
+                designSurface.RollBack(curTop, oldTop);
                 designSurface.UpdateLayout();
                 designSurface.RefreshObjects();
                 designSurface.Redraw();

@@ -174,7 +174,7 @@ namespace App.Designer
         /// Records a step; the flag tells that the report was not modified before it, which a
         /// roll back to this step restores.
         /// </summary>
-        public void B(string caption, bool unmodified)
+        public void RecordStep(string caption, bool unmodified)
         {
             PushUndo(caption);
             undoStates[undoPosition].Modified = !unmodified;
@@ -184,7 +184,7 @@ namespace App.Designer
         /// Drops the steps after the given one, so the changes made since become part of the next
         /// step.
         /// </summary>
-        public void A(long top)
+        public void DropStepsAfter(long top)
         {
             int index = (int)Math.Max(0, Math.Min(top, undoStates.Count - 1));
             undoStates.RemoveRange(index + 1, undoStates.Count - index - 1);
@@ -194,12 +194,12 @@ namespace App.Designer
         /// <summary>
         /// Goes back to the report of step top and drops the steps after step bottom.
         /// </summary>
-        public void A(long top, long bottom)
+        public void RollBack(long top, long bottom)
         {
             int index = (int)Math.Max(0, Math.Min(top, undoStates.Count - 1));
             RestoreState(index);
             modified = undoStates[index].Modified;
-            A(bottom);
+            DropStepsAfter(bottom);
         }
 
         public void NotifyStateChanged() => Raise(stateChanged);
