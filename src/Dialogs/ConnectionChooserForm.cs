@@ -111,11 +111,11 @@ namespace Dialogs
             // and Test report that there is no connection.
             if (pname ==Resources.UiStrings.Eb())
             {
-                editor = new ConnectionEditorOne(Connection);
+                editor = new PlainConnectionEditor(Connection);
             }
             else if (pname == Resources.UiStrings.Ec())
             {
-                editor = new App.Connections.X(Connection);
+                editor = new PlainConnectionEditor(Connection);
             }
             else if (pname == Resources.UiStrings.EC())
             {
@@ -123,7 +123,7 @@ namespace Dialogs
             }
             else if (pname == Resources.UiStrings.ED())
             {
-                editor = new App.Connections.w(Connection);
+                editor = new PlainConnectionEditor(Connection);
             }
             else if (pname == Resources.UiStrings.Ed())
             {
@@ -131,11 +131,11 @@ namespace Dialogs
             }
             else if (pname == Resources.UiStrings.EE())
             {
-                editor = new App.Connections.W(Connection);
+                editor = new PlainConnectionEditor(Connection);
             }
             else if (pname ==Resources.UiStrings.Ee())
             {
-                editor = new App.Connections.u(Connection);
+                editor = new PlainConnectionEditor(Connection);
             }
             else if (pname == Resources.UiStrings.EF())
             {

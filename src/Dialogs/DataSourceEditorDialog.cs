@@ -14,7 +14,7 @@ internal class DataSourceEditorDialog : PersistentForm
 
     private Button okButton;
 
-    private App.Export.J dataSourceEditor;
+    private App.Export.DataSourceTree dataSourceEditor;
 
     private IContainer components = null;
 
@@ -71,7 +71,7 @@ internal class DataSourceEditorDialog : PersistentForm
     {
         cancelButton = new System.Windows.Forms.Button();
         okButton = new System.Windows.Forms.Button();
-        dataSourceEditor = new App.Export.J();
+        dataSourceEditor = new App.Export.DataSourceTree();
         base.SuspendLayout();
         cancelButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;

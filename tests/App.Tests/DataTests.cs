@@ -528,7 +528,7 @@ namespace App.Tests
             using (MainForm form = Ui.NewMainForm())
             using (Script script = new Script(f =>
             {
-                if (f is ConnectionEditorSix total)
+                if (f is TotalEditorForm total)
                 {
                     bool isNew = Ui.Field<Control>(total, "expressionTextBox").Text == "";
                     Ui.Field<Control>(total, "expressionTextBox").Text = isNew ? "[customers.id]" : "[orders.amount]";

@@ -413,7 +413,7 @@ namespace App.Tests
             {
                 DesignSurface surface = Ui.NewReport(form);
                 CheckBoxObject box = DrawCheckBox(surface, 20);
-                TreeView tree = Ui.Field<TreeView>(Ui.Field<DictionaryPanel2>(form, "reportTree"), "childrenTree");
+                TreeView tree = Ui.Field<TreeView>(Ui.Field<ReportTreePanel>(form, "reportTree"), "childrenTree");
                 Click(surface, typeof(PageHeaderBand), 200, 5);
                 Assert.Equal(Ui.Band(surface, typeof(PageHeaderBand)).GetBand().Name, tree.SelectedNode.Name);
 

@@ -287,13 +287,13 @@ namespace App.Tests
                     }
                     Later(f, () =>
                     {
-                        Ui.Field<FlowLayoutPanel>(f, "buttons").Controls.OfType<Button>().Single(b => b.Text == FastReport.Utils.Res.Get("ComponentEditorDialog,Type")).PerformClick();
+                        Ui.Field<FlowLayoutPanel>(f, "buttons").Controls.OfType<Button>().Single(b => b.Text == FastReport.Utils.Res.Get("BarcodeEditorDialog,Type")).PerformClick();
                         f.AcceptButton.PerformClick();
                     });
                 }))
                 {
                     MenuItem(surface, 240, 50, UiStrings.BarcodeOptionsItemName());
-                    Assert.IsType<ComponentEditorDialog>(dialogs.Seen.First());
+                    Assert.IsType<BarcodeEditorDialog>(dialogs.Seen.First());
                     Assert.IsType<BarcodeSelectDialog>(dialogs.Seen.Last());
                 }
                 Assert.IsType<BarcodePDF417>(Find<BarcodeObject>(surface).Barcode);

@@ -149,7 +149,7 @@ namespace App.Tests
                 {
                     SnapHelper.GetActiveSurface().GetControl().Focus();
                     Ui.Menu(form, "Close");
-                    Assert.Same(shown, Ui.Field<DesignSurface>(Ui.Field<DictionaryPanel2>(form, "reportTree"), "data"));
+                    Assert.Same(shown, Ui.Field<DesignSurface>(Ui.Field<ReportTreePanel>(form, "reportTree"), "data"));
                     Assert.Same(shown, Ui.Field<DesignSurface>(Ui.Field<DictionaryPanel>(form, "dataPanel"), "surface"));
                     Assert.Same(shown?.GetReport().Pages.OfType<ReportPage>().First(), Ui.Field<PropertyGrid>(Ui.Field<ObjectInspectorPanel>(form, "inspector"), "propertyGrid").SelectedObject);
                 }

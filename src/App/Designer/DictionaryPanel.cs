@@ -568,7 +568,7 @@ namespace App.Designer
                 if (surface == null)
                     return;
                 TotalNode totalNode = node as TotalNode;
-                ConnectionEditorSix ddTotal = new ConnectionEditorSix(surface, totalNode.Total);
+                TotalEditorForm ddTotal = new TotalEditorForm(surface, totalNode.Total);
                 if (ddTotal.ShowDialog(this) == DialogResult.OK)
                 {
                     dataTree.BindDataOwner(surface);
@@ -631,7 +631,7 @@ namespace App.Designer
             if (surface == null)
                 return;
 
-            ConnectionEditorSix ddTotal = new ConnectionEditorSix(surface);
+            TotalEditorForm ddTotal = new TotalEditorForm(surface);
             if (ddTotal.ShowDialog(this) == DialogResult.OK)
             {
                 dataTree.BindDataOwner(surface);

@@ -24,7 +24,7 @@ namespace App.Designer
         private readonly ToolStripMenuItem toolsMenu = new ToolStripMenuItem(Res.Get("MainForm,Tools"));
         private readonly TabControl documentTabs = new TabControl();
         private readonly DictionaryPanel dataPanel = new DictionaryPanel();
-        private readonly DictionaryPanel2 reportTree = new DictionaryPanel2();
+        private readonly ReportTreePanel reportTree = new ReportTreePanel();
         private readonly ObjectInspectorPanel inspector = new ObjectInspectorPanel();
         private readonly List<ToolStripItem> documentCommands = new List<ToolStripItem>();
         private ToolStripMenuItem undoItem;

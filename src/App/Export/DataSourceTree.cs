@@ -87,12 +87,4 @@ namespace App.Export
             return node;
         }
     }
-
-    /// <summary>
-    /// The same editor under the name the data source dialog uses.
-    /// </summary>
-    internal class J : DataSourceTree
-    {
-
-    }
 }

@@ -214,7 +214,7 @@ namespace App.Designer.Objects
         {
             // This opens the component editor modally. Changes are only applied to the surface
             // when the dialog returns OK, yet the method returns true in either case.
-            using (ComponentEditorDialog form = new ComponentEditorDialog(this, false))
+            using (BarcodeEditorDialog form = new BarcodeEditorDialog(this, false))
             {
                 if (form.ShowDialog(SnapHelper.GetOwnerWindow()) == System.Windows.Forms.DialogResult.OK)
                 {

@@ -40,7 +40,7 @@ namespace App.Designer
 
     public override bool Edit()
     {
-      using (ComponentEditorDialog2 dialog = new ComponentEditorDialog2((IReportComponent) this))
+      using (TableRowEditorForm dialog = new TableRowEditorForm((IReportComponent) this))
       {
         dialog.ShowDialog(SnapHelper.GetMainWindow());
       }

@@ -12,7 +12,7 @@ namespace App.Designer
     /// Edits a total of the report dictionary: its name, expression, the data band that evaluates
     /// it, and whether it is reset after printing. Without a total, OK adds a new one.
     /// </summary>
-    internal class ConnectionEditorSix : PersistentForm
+    internal class TotalEditorForm : PersistentForm
     {
         private readonly DesignSurface surface;
         private Total total;
@@ -26,12 +26,12 @@ namespace App.Designer
         private Button okButton;
         private Button cancelButton;
 
-        public ConnectionEditorSix(DesignSurface surface)
+        public TotalEditorForm(DesignSurface surface)
             : this(surface, null)
         {
         }
 
-        public ConnectionEditorSix(DesignSurface surface, Total total)
+        public TotalEditorForm(DesignSurface surface, Total total)
         {
             InitializeComponent();
             this.surface = surface;
@@ -89,7 +89,7 @@ namespace App.Designer
             // nameLabel
             this.nameLabel.AutoSize = true;
             this.nameLabel.Location = new Point(12, 15);
-            this.nameLabel.Text = Res.Get("ConnectionEditorSix,Name");
+            this.nameLabel.Text = Res.Get("TotalEditorForm,Name");
             // nameTextBox
             this.nameTextBox.Location = new Point(120, 12);
             this.nameTextBox.Size = new Size(292, 23);
@@ -97,7 +97,7 @@ namespace App.Designer
             // expressionLabel
             this.expressionLabel.AutoSize = true;
             this.expressionLabel.Location = new Point(12, 47);
-            this.expressionLabel.Text = Res.Get("ConnectionEditorSix,Expression");
+            this.expressionLabel.Text = Res.Get("TotalEditorForm,Expression");
             // expressionTextBox
             this.expressionTextBox.Location = new Point(120, 44);
             this.expressionTextBox.Size = new Size(292, 23);
@@ -105,7 +105,7 @@ namespace App.Designer
             // evaluatorLabel
             this.evaluatorLabel.AutoSize = true;
             this.evaluatorLabel.Location = new Point(12, 79);
-            this.evaluatorLabel.Text = Res.Get("ConnectionEditorSix,Evaluator");
+            this.evaluatorLabel.Text = Res.Get("TotalEditorForm,Evaluator");
             // evaluatorComboBox
             this.evaluatorComboBox.DisplayMember = "Name";
             this.evaluatorComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -116,7 +116,7 @@ namespace App.Designer
             this.resetCheckBox.AutoSize = true;
             this.resetCheckBox.Location = new Point(120, 110);
             this.resetCheckBox.TabIndex = 3;
-            this.resetCheckBox.Text = Res.Get("ConnectionEditorSix,ResetAfterPrint");
+            this.resetCheckBox.Text = Res.Get("TotalEditorForm,ResetAfterPrint");
             // okButton
             this.okButton.Location = new Point(221, 145);
             this.okButton.Size = new Size(92, 30);
@@ -131,7 +131,7 @@ namespace App.Designer
             this.cancelButton.TabIndex = 5;
             this.cancelButton.Text = UiStrings.mG();
             this.cancelButton.UseVisualStyleBackColor = true;
-            // ConnectionEditorSix
+            // TotalEditorForm
             this.AcceptButton = this.okButton;
             this.CancelButton = this.cancelButton;
             this.AutoScaleDimensions = new SizeF(7f, 15f);
@@ -151,7 +151,7 @@ namespace App.Designer
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = Res.Get("ConnectionEditorSix,TotalEditor");
+            this.Text = Res.Get("TotalEditorForm,TotalEditor");
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -12,18 +12,18 @@ namespace Dialogs
     /// the connection string. GetConnection returns a new connection of the type passed in, so a
     /// panel built without a connection gives none.
     /// </summary>
-    internal class ConnectionEditorOne : DesignerUserControl
+    internal class PlainConnectionEditor : DesignerUserControl
     {
         private Label connectionStringLabel;
         private TextBox connectionStringTextBox;
         private DataConnectionBase _connection = null;
 
-        public ConnectionEditorOne()
+        public PlainConnectionEditor()
         {
             InitializeComponent();
         }
 
-        public ConnectionEditorOne(DataConnectionBase connection)
+        public PlainConnectionEditor(DataConnectionBase connection)
             : this()
         {
             _connection = connection;
@@ -48,14 +48,14 @@ namespace Dialogs
             // connectionStringLabel
             this.connectionStringLabel.AutoSize = true;
             this.connectionStringLabel.Location = new Point(18, 22);
-            this.connectionStringLabel.Text = Res.Get("ConnectionEditorOne,ConnectionString");
+            this.connectionStringLabel.Text = Res.Get("PlainConnectionEditor,ConnectionString");
             // connectionStringTextBox
             this.connectionStringTextBox.Location = new Point(18, 44);
             this.connectionStringTextBox.Multiline = true;
             this.connectionStringTextBox.ScrollBars = ScrollBars.Vertical;
             this.connectionStringTextBox.Size = new Size(447, 80);
             this.connectionStringTextBox.TabIndex = 1;
-            // ConnectionEditorOne
+            // PlainConnectionEditor
             this.AutoScaleDimensions = new SizeF(7f, 15f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.connectionStringTextBox);

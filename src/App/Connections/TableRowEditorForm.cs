@@ -10,7 +10,7 @@ namespace App.Connections
     /// <summary>
     /// Dialog for editing a table row.
     /// </summary>
-    class ComponentEditorDialog2 : PersistentForm
+    class TableRowEditorForm : PersistentForm
     {
         
         #region Constructors
@@ -86,7 +86,7 @@ namespace App.Connections
         /// <summary>
         /// Creates instance of the editor.
         /// </summary>
-        public ComponentEditorDialog2()
+        public TableRowEditorForm()
         {
             InitializeComponent();
         }
@@ -94,7 +94,7 @@ namespace App.Connections
         /// <summary>
         /// Creates instance of the editor.
         /// </summary>
-        public ComponentEditorDialog2(IReportComponent designControl)
+        public TableRowEditorForm(IReportComponent designControl)
         {
             InitializeComponent();
 
@@ -287,7 +287,7 @@ namespace App.Connections
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ComponentEditorDialog2));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TableRowEditorForm));
             this.panelLeft = new System.Windows.Forms.Panel();
             this.radioButtonRow = new ImageRadioButton();
             this.panelProperties = new System.Windows.Forms.Panel();
@@ -628,7 +628,7 @@ namespace App.Connections
             this.imageList.ImageSize = new System.Drawing.Size(64, 64);
             this.imageList.TransparentColor = System.Drawing.Color.Transparent;
             // 
-            // ComponentEditorDialog2
+            // TableRowEditorForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -641,7 +641,7 @@ namespace App.Connections
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.MinimumSize = new System.Drawing.Size(440, 438);
-            this.Name = "ComponentEditorDialog2";
+            this.Name = "TableRowEditorForm";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Design Matrix";

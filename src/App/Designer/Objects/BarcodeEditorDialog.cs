@@ -10,14 +10,14 @@ namespace App.Designer.Objects
     /// Edits a barcode object in a property grid; the type button chooses another barcode kind in
     /// BarcodeSelectDialog. The caller applies the change after OK.
     /// </summary>
-    internal class ComponentEditorDialog : ObjectEditorDialog
+    internal class BarcodeEditorDialog : ObjectEditorDialog
     {
         private readonly BarcodeObject barcode;
 
-        public ComponentEditorDialog(BarcodeObjectDesigner designer, bool unused) : base(designer.GetComponent(), Res.Get("ComponentEditorDialog,BarcodeEditor"))
+        public BarcodeEditorDialog(BarcodeObjectDesigner designer, bool unused) : base(designer.GetComponent(), Res.Get("BarcodeEditorDialog,BarcodeEditor"))
         {
             barcode = (BarcodeObject)designer.GetComponent();
-            Button typeButton = new Button { Text = Res.Get("ComponentEditorDialog,Type"), AutoSize = true };
+            Button typeButton = new Button { Text = Res.Get("BarcodeEditorDialog,Type"), AutoSize = true };
             typeButton.Click += OnTypeClick;
             buttons.Controls.Add(typeButton);
         }

@@ -16,7 +16,7 @@ namespace App.Designer {
     /// follow a DesignSurface; the ImageList and the folder index are static, so every panel
     /// instance shares the same icon cache.
     /// </summary>
-    class DictionaryPanel2 : DockContent {
+    class ReportTreePanel : DockContent {
 
         #region Private Fields
 
@@ -36,7 +36,7 @@ namespace App.Designer {
 
         #region Public Constructors
 
-        public DictionaryPanel2() {
+        public ReportTreePanel() {
             InitializeComponent();
             DockAreas = DockAreas.Float | DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockTop | DockAreas.DockBottom;
             if (!DesignMode) {
