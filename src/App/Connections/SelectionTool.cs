@@ -97,7 +97,7 @@ namespace App.Connections
                     ActiveHandle = handle;
                     if (ActiveHandle != ResizeHandle.Left)
                     {
-                        DragHandle(handle, e.X, e.Y, false);
+                        BeginResize(handle, e.X, e.Y, false);
                         return true;
                     }
                 }
@@ -115,7 +115,7 @@ namespace App.Connections
                     ActiveHandle = handle;
                     if (ActiveHandle != ResizeHandle.Left)
                     {
-                        DragHandle(handle, e.X, e.Y, false);
+                        BeginResize(handle, e.X, e.Y, false);
                         return true;
                     }
                 }
@@ -257,9 +257,9 @@ namespace App.Connections
                 if (surface.GetPrimarySelection() == DesignObject)
                 {
                     if (Moving)
-                        ScrollTo(e.X, e.Y, false, true);
+                        MoveTo(e.X, e.Y, false, true);
                     else
-                        ReleaseHandle(ActiveHandle, e.X, e.Y, false);
+                        ResizeTo(ActiveHandle, e.X, e.Y, false);
                     surface.Redraw();
                     return true;
                 }
@@ -268,8 +268,6 @@ namespace App.Connections
         }
         public bool AllowsMove(TaggedMouseEventArgs e) => OnMouseUp(e);
         public float GetZoom() => GetMinimumWidth();
-        public void MoveBy(float x, float y, bool raw) => BeginMove(x, y, raw);
-        public void HoverHandle(ResizeHandle handle, float x, float y, bool raw) => EndResize(handle, x, y, raw);
         public virtual bool OnMouseUp(TaggedMouseEventArgs e)
         {
             DesignSurface surface = DesignObject.GetBounds();
@@ -278,7 +276,7 @@ namespace App.Connections
             {
                 if (Moving)
                 {
-                    ZoomBy(e.X, e.Y, false);
+                    EndMove(e.X, e.Y, false);
                     // An undo point is added only if the drag got past the 10-unit threshold, so a
                     // click without movement adds nothing to the undo history.
                     if (DragStarted) surface.AddUndoPoint(UiStrings.MoveActionText());
@@ -316,7 +314,7 @@ namespace App.Connections
             StartHeight = DesignObject.GetComponent().Height;
             DragStartX = x;
             DragStartY = y;
-            // The snap helper is pointed at this object's band for the whole move. ZoomBy resets
+            // The snap helper is pointed at this object's band for the whole move. EndMove resets
             // it.
             SnapHelper.GetCurrent().SetTarget(DesignObject.GetNode());
         }
@@ -406,7 +404,7 @@ namespace App.Connections
             DesignObject.GetComponent().Height = bottom - top;
             return true;
         }
-        public virtual void ScrollTo(float x, float y, bool raw, bool allowTransfer)
+        public virtual void MoveTo(float x, float y, bool raw, bool allowTransfer)
         {
             DesignSurface surface = DesignObject.GetBounds();
             if (DesignObject.GetComponent().HasRestriction(FastReport.Restrictions.DontMove)) return;
@@ -472,7 +470,7 @@ namespace App.Connections
             // current pointer position. Later deltas are then measured against the new band.
             if (transfer)
             {
-                ZoomBy(x, y, raw);
+                EndMove(x, y, raw);
                 BeginMove(x, y, raw);
             }
         }
@@ -483,7 +481,7 @@ namespace App.Connections
             DesignObject.SetBandLeft(x);
             DesignObject.SetBandTop(y);
         }
-        public virtual void ZoomBy(float x, float y, bool raw)
+        public virtual void EndMove(float x, float y, bool raw)
         {
             DesignSurface surface = DesignObject.GetBounds();
             moveInProgress = false;
@@ -544,7 +542,7 @@ namespace App.Connections
             }
             SnapHelper.GetCurrent().Reset();
         }
-        public virtual void DragHandle(ResizeHandle handle, float x, float y, bool raw)
+        public virtual void BeginResize(ResizeHandle handle, float x, float y, bool raw)
         {
             DesignSurface surface = DesignObject.GetBounds();
             StartLeft = DesignObject.GetBandLeft();
@@ -558,7 +556,7 @@ namespace App.Connections
             SnapHelper.GetCurrent().SetTarget(DesignObject.GetNode());
         }
         private bool resizeInProgress = false;
-        public virtual void ReleaseHandle(ResizeHandle handle, float x, float y, bool raw)
+        public virtual void ResizeTo(ResizeHandle handle, float x, float y, bool raw)
         {
         }
         public virtual void EndResize(ResizeHandle handle, float x, float y, bool raw)
@@ -764,7 +762,7 @@ namespace App.Connections
             if (keyboardMoved)
             {
                 keyboardMoved = false;
-                ZoomBy(0, 0, false);
+                EndMove(0, 0, false);
                 changed = true;
             }
             if (keyboardResized)
@@ -873,7 +871,7 @@ namespace App.Connections
                 {
                     // The resize is started only once per run of key presses. EndResize on key up
                     // clears resizeInProgress again.
-                    DragHandle(ResizeHandle.Top, 1, 1, false);
+                    BeginResize(ResizeHandle.Top, 1, 1, false);
                 }
                 if (direction == ArrowDirection.Left)
                     width -= step;
@@ -913,7 +911,7 @@ namespace App.Connections
                 hoverTarget = null;
                 ApplyMoveBounds(left, top, snap, snap, false, ref transfer);
                 keyboardMoved = true;
-                // DragStarted is set so that ZoomBy on key up commits the move.
+                // DragStarted is set so that EndMove on key up commits the move.
                 DragStarted = true;
             }
             return direction != ArrowDirection.None;
@@ -1135,16 +1133,16 @@ namespace App.Designer.Objects
         public override void BeginMove(float x, float y, bool raw)
         {
         }
-        public override void ScrollTo(float x, float y, bool raw, bool allowTransfer)
+        public override void MoveTo(float x, float y, bool raw, bool allowTransfer)
         {
         }
-        public override void ZoomBy(float x, float y, bool raw)
+        public override void EndMove(float x, float y, bool raw)
         {
         }
-        public override void DragHandle(ResizeHandle handle, float x, float y, bool raw)
+        public override void BeginResize(ResizeHandle handle, float x, float y, bool raw)
         {
         }
-        public override void ReleaseHandle(ResizeHandle handle, float x, float y, bool raw)
+        public override void ResizeTo(ResizeHandle handle, float x, float y, bool raw)
         {
         }
         public override void EndResize(ResizeHandle handle, float x, float y, bool raw)

@@ -146,7 +146,7 @@ namespace App.Designer.Objects
                     ActiveHandle = i;
                     if (ActiveHandle != ResizeHandle.None)
                     {
-                        DragHandle(i, (float)e.X, (float)e.Y, false);
+                        BeginResize(i, (float)e.X, (float)e.Y, false);
                         return true;
                     }
                 }
@@ -197,7 +197,7 @@ namespace App.Designer.Objects
             return base.OnMouseUp(e);
         }
 
-        public override void ReleaseHandle(ResizeHandle e, float f, float g, bool h)
+        public override void ResizeTo(ResizeHandle e, float f, float g, bool h)
         {
             DesignSurface i = DesignObject.GetBounds();
             // The drag start and the current pointer are mapped back through the inverted

@@ -179,9 +179,9 @@ namespace App.Designer.Objects
 				if (page.GetSelectedObject() == DesignObject)
 				{
 					if (Moving)
-						ScrollTo(e.X, e.Y, false, true);
+						MoveTo(e.X, e.Y, false, true);
 					else
-						ReleaseHandle(ActiveHandle, e.X, e.Y, false);
+						ResizeTo(ActiveHandle, e.X, e.Y, false);
 					page.RefreshView();
 					return true;
 				}
@@ -193,7 +193,7 @@ namespace App.Designer.Objects
 		/// Moves the whole line by the mouse delta, converted back into component space through the
 		/// inverted matrix.
 		/// </summary>
-		public override void ScrollTo(float posX, float posY, bool noRotation, bool moving)
+		public override void MoveTo(float posX, float posY, bool noRotation, bool moving)
 		{
 			DesignSurface page = DesignObject.GetBounds();
 			if (DesignObject.GetComponent().HasRestriction(Restrictions.DontMove))
@@ -323,17 +323,17 @@ namespace App.Designer.Objects
 			// position.
 			if (leaveBand)
 			{
-				ZoomBy(posX, posY, noRotation);
+				EndMove(posX, posY, noRotation);
 				BeginMove(posX, posY, noRotation);
 			}
 		}
 
-		public override void DragHandle(ResizeHandle handle, float posX, float posY, bool noRotation)
+		public override void BeginResize(ResizeHandle handle, float posX, float posY, bool noRotation)
 		{
-			base.DragHandle(handle, posX, posY, noRotation);
+			base.BeginResize(handle, posX, posY, noRotation);
 		}
 
-		public override void ReleaseHandle(ResizeHandle handle, float posX, float posY, bool noRotation)
+		public override void ResizeTo(ResizeHandle handle, float posX, float posY, bool noRotation)
 		{
 			DesignSurface page = DesignObject.GetBounds();
 			PointF[] points = new PointF[] {
@@ -343,7 +343,7 @@ namespace App.Designer.Objects
 
 			if (!noRotation)
 			{
-				// This overload is given no parent, unlike the matrix used in ScrollTo.
+				// This overload is given no parent, unlike the matrix used in MoveTo.
 				Matrix matr = page.GetMatrix(DesignObject.GetNode(), false);
 				matr.Invert();
 				matr.TransformPoints(points);

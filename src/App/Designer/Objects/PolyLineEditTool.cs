@@ -942,9 +942,9 @@ namespace App.Designer.Objects
         /// Snapshots the points and centre at the start of a handle drag. ResizePoints always
         /// scales from this snapshot, so repeated drag events do not compound the scaling.
         /// </summary>
-        public override void DragHandle(ResizeHandle handle, float x, float y, bool untransformed)
+        public override void BeginResize(ResizeHandle handle, float x, float y, bool untransformed)
         {
-            base.DragHandle(handle, x, y, untransformed);
+            base.BeginResize(handle, x, y, untransformed);
             ComponentBase component = DesignObject.GetComponent();
             if (!(component is PolyLineObject)) return;
             PolyLineObject polyLine = (PolyLineObject)component;
@@ -954,7 +954,7 @@ namespace App.Designer.Objects
             savedCenterY = polyLine.CenterY;
         }
 
-        public override void ReleaseHandle(ResizeHandle handle, float x, float y, bool untransformed)
+        public override void ResizeTo(ResizeHandle handle, float x, float y, bool untransformed)
         {
             DesignSurface surface = DesignObject.GetBounds();
             ComponentBase component = DesignObject.GetComponent();

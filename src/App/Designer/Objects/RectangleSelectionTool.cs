@@ -64,7 +64,7 @@ namespace App.Designer.Objects
 		/// Resizes from the start geometry plus the pointer delta. Each handle moves only its own
 		/// edges, and every moved edge is snapped.
 		/// </summary>
-		public override void ReleaseHandle(ResizeHandle a, float poxX, float posY, bool noRotation)
+		public override void ResizeTo(ResizeHandle a, float poxX, float posY, bool noRotation)
 		{
 			DesignSurface page = DesignObject.GetBounds();
 			PointF[] points = new PointF[] {

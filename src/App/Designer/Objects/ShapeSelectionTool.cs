@@ -67,7 +67,7 @@ internal class ShapeSelectionTool : SelectionTool {
         hitMask = CreateMask();
     }
 
-    public override void ReleaseHandle(ResizeHandle handle, float x, float y, bool isLocal) {
+    public override void ResizeTo(ResizeHandle handle, float x, float y, bool isLocal) {
         DesignSurface surface = DesignObject.GetBounds();
         // The drag start and the current point go through the same inverted matrix, so dx and dy
         // come out in the component's local units rather than screen pixels.

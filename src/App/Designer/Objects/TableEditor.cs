@@ -219,7 +219,7 @@ namespace App.Designer.Objects {
             // zones so a context click still selects.
             ActiveHandle = HitTestHandle(args.X, args.Y, false);
             if (ActiveHandle != ResizeHandle.Left) {
-              DragHandle(ActiveHandle, args.X, args.Y, false);
+              BeginResize(ActiveHandle, args.X, args.Y, false);
               return true;
             }
           }
@@ -456,11 +456,11 @@ namespace App.Designer.Objects {
         if (surface.GetPrimarySelection() == DesignObject || surface.GetPrimarySelection() is IReportComponent && table.CanContain((IReportComponent) surface.GetPrimarySelection())) {
 					if (Moving) {
               // The order matters: a move wins over a split, and a split wins over a handle drag.
-              ScrollTo(args.X, args.Y, false, true);
+              MoveTo(args.X, args.Y, false, true);
 					} else if (IsResizing) {
               UpdateSplit(args.X, args.Y, false);
 					} else if (ActiveHandle != ResizeHandle.Left) {
-              ReleaseHandle(ActiveHandle, args.X, args.Y, false);
+              ResizeTo(ActiveHandle, args.X, args.Y, false);
 					}
 
           surface.RefreshView();
@@ -481,7 +481,7 @@ namespace App.Designer.Objects {
 
       if (surface.GetPrimarySelection() == DesignObject || surface.GetPrimarySelection() is IReportComponent && table.CanContain((IReportComponent) surface.GetPrimarySelection())) {
         if (Moving) {
-          this.ZoomBy(args.X, args.Y, false);
+          this.EndMove(args.X, args.Y, false);
           surface.CommitChange(UiStrings.TableMoved());
         } else if (!IsResizing) {
           if (ActiveHandle != ResizeHandle.Left) {
@@ -763,7 +763,7 @@ namespace App.Designer.Objects {
 		/// Handle drag of the whole table. The pointer change is mapped into table units, clamped
 		/// to a minimum size, snapped, and limited to the band height.
 		/// </summary>
-		public override void ReleaseHandle(ResizeHandle handle, float x, float y, bool noTransform) {
+		public override void ResizeTo(ResizeHandle handle, float x, float y, bool noTransform) {
       DesignSurface surface = this.DesignObject.GetSurface();
       PointF[] points = new PointF[]
       {
