@@ -24,9 +24,9 @@ namespace App.Designer.Objects
         /// </summary>
         static Bitmap groupIcon;
 
-        public ComponentSelectionTool(IReportComponent e)
+        public ComponentSelectionTool(IReportComponent designObject)
         {
-            DesignObject = e;
+            DesignObject = designObject;
             if (groupIcon == null)
                 groupIcon = Res.GetImage(UiStrings.GroupIcon());
         }
@@ -41,23 +41,23 @@ namespace App.Designer.Objects
         /// The group icon is hit-tested only while this component is in the selection; otherwise
         /// only its border counts.
         /// </summary>
-        public override bool IsOverHandle(float e, float f, bool g)
+        public override bool IsOverHandle(float x, float y, bool isLocal)
         {
-            DesignSurface h = DesignObject.GetBounds();
-            if (h == null)
+            DesignSurface surface = DesignObject.GetBounds();
+            if (surface == null)
                 return false;
-            System.Collections.ObjectModel.ReadOnlyCollection<IReportComponent> j = h.GetSelectedObjects();
+            System.Collections.ObjectModel.ReadOnlyCollection<IReportComponent> selection = surface.GetSelectedObjects();
 
-            if (j != null && j.Count > 0)
+            if (selection != null && selection.Count > 0)
             {
-                if (j.Contains(DesignObject))
+                if (selection.Contains(DesignObject))
                 {
-                    if (IsOverGroupIcon(e, f, g))
+                    if (IsOverGroupIcon(x, y, isLocal))
                         return true;
                 }
             }
 			
-            return IsOverBorder(e, f, g);
+            return IsOverBorder(x, y, isLocal);
         }
 
         /// <summary>
@@ -65,30 +65,30 @@ namespace App.Designer.Objects
         /// top, and is IconSize() pixels square. Example: a top-left mapped to (100, 50) gives a
         /// hit box from (110, 45) to (126, 61).
         /// </summary>
-        private bool IsOverGroupIcon(float e, float f, bool g)// 处理分组变更的图标
+        private bool IsOverGroupIcon(float x, float y, bool isLocal)// 处理分组变更的图标
         {
-            float h = -1f, i = -1f, j = -1f, k = -1f;
-            DesignSurface l = DesignObject.GetBounds();
-            if (l == null)
+            float left = -1f, top = -1f, width = -1f, height = -1f;
+            DesignSurface surface = DesignObject.GetBounds();
+            if (surface == null)
                 return false;
-            h = DesignObject.GetComponent().Left;
-            i = DesignObject.GetComponent().Top;
-            j = DesignObject.GetComponent().Width;
-            k = DesignObject.GetComponent().Height;
+            left = DesignObject.GetComponent().Left;
+            top = DesignObject.GetComponent().Top;
+            width = DesignObject.GetComponent().Width;
+            height = DesignObject.GetComponent().Height;
 
-            PointF[] m = new PointF[] { new PointF(h + 10, i) };
-            // When g is false, e and f are screen coordinates, so the anchor point is mapped
-            // through the surface transform first. When g is true, all values are taken as already
-            // in the same space.
-            if (!g)
+            PointF[] points = new PointF[] { new PointF(left + 10, top) };
+            // When isLocal is false, x and y are screen coordinates, so the anchor point is mapped
+            // through the surface transform first. When isLocal is true, all values are taken as
+            // already in the same space.
+            if (!isLocal)
             {
-                Matrix n = l.GetTransform(DesignObject.GetNode(), DesignObject.GetParent(), false);
-                n.TransformPoints(m);
+                Matrix matrix = surface.GetTransform(DesignObject.GetNode(), DesignObject.GetParent(), false);
+                matrix.TransformPoints(points);
             }
 
-            float o = m[0].X, p = m[0].Y - 5;
-            float q = o + IconSize(), r = p + IconSize();
-            if (e >= o && e <= q && f >= p && f <= r)
+            float iconLeft = points[0].X, iconTop = points[0].Y - 5;
+            float iconRight = iconLeft + IconSize(), iconBottom = iconTop + IconSize();
+            if (x >= iconLeft && x <= iconRight && y >= iconTop && y <= iconBottom)
             {
                 return true;
             }
@@ -96,37 +96,37 @@ namespace App.Designer.Objects
             return false;
         }
 
-        private bool IsOverBorder(float e, float f, bool g)
+        private bool IsOverBorder(float x, float y, bool isLocal)
         {
-            float h = -1f, i = -1f, j = -1f, k = -1f;
-            DesignSurface m = DesignObject.GetBounds();
-            h = DesignObject.GetComponent().Left;
-            i = DesignObject.GetComponent().Top;
-            j = DesignObject.GetComponent().Width;
-            k = DesignObject.GetComponent().Height;
+            float left = -1f, top = -1f, width = -1f, height = -1f;
+            DesignSurface surface = DesignObject.GetBounds();
+            left = DesignObject.GetComponent().Left;
+            top = DesignObject.GetComponent().Top;
+            width = DesignObject.GetComponent().Width;
+            height = DesignObject.GetComponent().Height;
 
-            PointF[] n = new PointF[] { new PointF(h, i), new PointF(h + j, i + k) };
-            if (!g)
+            PointF[] points = new PointF[] { new PointF(left, top), new PointF(left + width, top + height) };
+            if (!isLocal)
             {
-                Matrix o = m.GetTransform(DesignObject.GetNode(), DesignObject.GetParent(), false);
-                o.TransformPoints(n);
+                Matrix matrix = surface.GetTransform(DesignObject.GetNode(), DesignObject.GetParent(), false);
+                matrix.TransformPoints(points);
             }
 
             // Each of the four edges is hit within BorderTolerance() on either side of it and only
             // along the frame's span. A click well inside the frame is therefore no hit.
-            if (e >= n[0].X - BorderTolerance() && e <= n[0].X + BorderTolerance() && f >= n[0].Y && f <= n[1].Y)
+            if (x >= points[0].X - BorderTolerance() && x <= points[0].X + BorderTolerance() && y >= points[0].Y && y <= points[1].Y)
             {
                 return true;
             }
-            else if (e >= n[1].X - BorderTolerance() && e <= n[1].X + BorderTolerance() && f >= n[0].Y && f <= n[1].Y)
+            else if (x >= points[1].X - BorderTolerance() && x <= points[1].X + BorderTolerance() && y >= points[0].Y && y <= points[1].Y)
             {
                 return true;
             }
-            else if (e >= n[0].X && e <= n[1].X && f >= n[0].Y - BorderTolerance() && f <= n[0].Y + BorderTolerance())
+            else if (x >= points[0].X && x <= points[1].X && y >= points[0].Y - BorderTolerance() && y <= points[0].Y + BorderTolerance())
             {
                 return true;
             }
-            else if (e >= n[0].X && e <= n[1].X && f >= n[1].Y - BorderTolerance() && f <= n[1].Y + BorderTolerance())
+            else if (x >= points[0].X && x <= points[1].X && y >= points[1].Y - BorderTolerance() && y <= points[1].Y + BorderTolerance())
             {
                 return true;
             }
@@ -136,17 +136,17 @@ namespace App.Designer.Objects
 
         public override bool AllowsResize(TaggedMouseEventArgs e)
         {
-            DesignSurface f = DesignObject.GetBounds();
+            DesignSurface surface = DesignObject.GetBounds();
 
 			if (e.Button == MouseButtons.Left)
             {
-                if (f.GetActiveObject() == DesignObject)
+                if (surface.GetActiveObject() == DesignObject)
                 {
-                    ResizeHandle i = HitTestHandle((float)e.X, (float)e.Y, false);
-                    ActiveHandle = i;
+                    ResizeHandle handle = HitTestHandle((float)e.X, (float)e.Y, false);
+                    ActiveHandle = handle;
                     if (ActiveHandle != ResizeHandle.None)
                     {
-                        BeginResize(i, (float)e.X, (float)e.Y, false);
+                        BeginResize(handle, (float)e.X, (float)e.Y, false);
                         return true;
                     }
                 }
@@ -157,18 +157,18 @@ namespace App.Designer.Objects
                 if (IsOverHandle((float)e.X, (float)e.Y, false))
                 {
                     if (Control.ModifierKeys != Keys.Shift)
-                        f.ResetSelection();
-                    f.AddToSelection(DesignObject);
+                        surface.ResetSelection();
+                    surface.AddToSelection(DesignObject);
                     if (Control.ModifierKeys == Keys.Shift)
                     {
-                        if (f.GetActiveObject() == null || f.GetActiveObject() is not IReportComponent)
-                            f.SetActive((IComponentHost)DesignObject);
+                        if (surface.GetActiveObject() == null || surface.GetActiveObject() is not IReportComponent)
+                            surface.SetActive((IComponentHost)DesignObject);
                         else
                             return true;
                     }
                     else
                     {
-                        f.SetActive((IComponentHost)DesignObject);
+                        surface.SetActive((IComponentHost)DesignObject);
                     }
 
                     BeginMove((float)e.X, (float)e.Y, false);
@@ -181,9 +181,9 @@ namespace App.Designer.Objects
             {
                 if (IsOverHandle((float)e.X, (float)e.Y, false))
                 {
-                    f.ResetSelection();
-                    f.AddToSelection(DesignObject);
-                    f.SetActive((IComponentHost)DesignObject);
+                    surface.ResetSelection();
+                    surface.AddToSelection(DesignObject);
+                    surface.SetActive((IComponentHost)DesignObject);
 
                     return true;
                 }
@@ -197,166 +197,166 @@ namespace App.Designer.Objects
             return base.OnMouseUp(e);
         }
 
-        public override void ResizeTo(ResizeHandle e, float f, float g, bool h)
+        public override void ResizeTo(ResizeHandle handle, float x, float y, bool isLocal)
         {
-            DesignSurface i = DesignObject.GetBounds();
+            DesignSurface surface = DesignObject.GetBounds();
             // The drag start and the current pointer are mapped back through the inverted
-            // transform. This gives the delta k, l in component units, not in screen pixels.
-            PointF[] j = new PointF[] { new PointF(DragStartX, DragStartY), new PointF(f, g) };
-            if (!h)
+            // transform. This gives the delta dx, dy in component units, not in screen pixels.
+            PointF[] points = new PointF[] { new PointF(DragStartX, DragStartY), new PointF(x, y) };
+            if (!isLocal)
             {
-                Matrix ad = i.GetTransform(DesignObject.GetNode(), false);
-                ad.Invert();
-                ad.TransformPoints(j);
+                Matrix matrix = surface.GetTransform(DesignObject.GetNode(), false);
+                matrix.Invert();
+                matrix.TransformPoints(points);
             }
 
-            // m stays 0 and fills the unused axis for Snap on handles that move only one
+            // unused stays 0 and fills the other axis for Snap on handles that move only one
             // coordinate.
-            float k = j[1].X - j[0].X, l = j[1].Y - j[0].Y, m = 0;
-            bool n = false;
+            float dx = points[1].X - points[0].X, dy = points[1].Y - points[0].Y, unused = 0;
+            bool force = false;
             if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
-                n = true;
+                force = true;
 
-            // o, q, r and aa are the left, top, right and bottom edges at drag start; each handle
-            // shifts only its own edges.
-            float o = StartLeft, q = StartTop;
-            float r = StartLeft + StartWidth, aa = StartTop + StartHeight;
-            if (e == ResizeHandle.TopLeft)
+            // left, top, right and bottom are the edges at drag start; each handle shifts only its
+            // own edges.
+            float left = StartLeft, top = StartTop;
+            float right = StartLeft + StartWidth, bottom = StartTop + StartHeight;
+            if (handle == ResizeHandle.TopLeft)
             {
-                o += k;
-                q += l;
-                SnapHelper.GetInstance().Snap(i, n, ref o, ref q);
+                left += dx;
+                top += dy;
+                SnapHelper.GetInstance().Snap(surface, force, ref left, ref top);
             }
-            else if (e == ResizeHandle.Right)
+            else if (handle == ResizeHandle.Right)
             {
-                r += k;
-                q += l;
-                SnapHelper.GetInstance().Snap(i, n, ref r, ref q);
+                right += dx;
+                top += dy;
+                SnapHelper.GetInstance().Snap(surface, force, ref right, ref top);
             }
-            else if (e == ResizeHandle.RightEdge)
+            else if (handle == ResizeHandle.RightEdge)
             {
-                o += k;
-                aa += l;
-                SnapHelper.GetInstance().Snap(i, n, ref o, ref aa);
+                left += dx;
+                bottom += dy;
+                SnapHelper.GetInstance().Snap(surface, force, ref left, ref bottom);
             }
-            else if (e == ResizeHandle.Top)
+            else if (handle == ResizeHandle.Top)
             {
-                r += k;
-                aa += l;
-                SnapHelper.GetInstance().Snap(i, n, ref r, ref aa);
+                right += dx;
+                bottom += dy;
+                SnapHelper.GetInstance().Snap(surface, force, ref right, ref bottom);
             }
-            else if (e == ResizeHandle.TopEdge)
+            else if (handle == ResizeHandle.TopEdge)
             {
-                o += k;
-                SnapHelper.GetInstance().Snap(i, n, ref o, ref m);
+                left += dx;
+                SnapHelper.GetInstance().Snap(surface, force, ref left, ref unused);
             }
-            else if (e == ResizeHandle.Bottom)
+            else if (handle == ResizeHandle.Bottom)
             {
-                q += l;
-                SnapHelper.GetInstance().Snap(i, n, ref m, ref q);
+                top += dy;
+                SnapHelper.GetInstance().Snap(surface, force, ref unused, ref top);
             }
-            else if (e == ResizeHandle.BottomEdge)
+            else if (handle == ResizeHandle.BottomEdge)
             {
-                r += k;
-                SnapHelper.GetInstance().Snap(i, n, ref r, ref m);
+                right += dx;
+                SnapHelper.GetInstance().Snap(surface, force, ref right, ref unused);
             }
-            else if (e == ResizeHandle.Center)
+            else if (handle == ResizeHandle.Center)
             {
-                aa += l;
-                SnapHelper.GetInstance().Snap(i, n, ref m, ref aa);
+                bottom += dy;
+                SnapHelper.GetInstance().Snap(surface, force, ref unused, ref bottom);
             }
 
             BandNode node = DesignObject.GetNode();
             // The top and bottom edges are clamped to the band's height, so a resized frame cannot
             // leave its section. Left and right are not clamped.
-            if (q < 0)
-                q = 0;
-            if (aa < 0)
-                aa = 0;
-            if (q > node.GetBand().Height)
-                q = node.GetBand().Height;
-            if (aa > node.GetBand().Height)
-                aa = node.GetBand().Height;
+            if (top < 0)
+                top = 0;
+            if (bottom < 0)
+                bottom = 0;
+            if (top > node.GetBand().Height)
+                top = node.GetBand().Height;
+            if (bottom > node.GetBand().Height)
+                bottom = node.GetBand().Height;
 
             // Dragging one edge past the opposite one flips the rectangle rather than giving a
             // negative width or height.
-            if (o > r)
+            if (left > right)
             {
-                float p = r;
-                r = o;
-                o = p;
+                float swap = right;
+                right = left;
+                left = swap;
             }
 
-            if (q > aa)
+            if (top > bottom)
             {
-                float p = aa;
-                aa = q;
-                q = p;
+                float swap = bottom;
+                bottom = top;
+                top = swap;
             }
 
-            DesignObject.SetBandLeft(o);
-            DesignObject.SetBandTop(q);
-            DesignObject.GetComponent().Width = r - o;
-            DesignObject.GetComponent().Height = aa - q;
+            DesignObject.SetBandLeft(left);
+            DesignObject.SetBandTop(top);
+            DesignObject.GetComponent().Width = right - left;
+            DesignObject.GetComponent().Height = bottom - top;
 			
         }
 
-        public override void Draw(Matrix e, Graphics f)
+        public override void Draw(Matrix matrix, Graphics graphics)
         {
-            base.Draw(e, f);
+            base.Draw(matrix, graphics);
 
             if (DesignObject.IsLocked())
                 return;
 
-            DesignSurface g = DesignObject.GetBounds();
-            float h = DesignObject.GetComponent().Left;
-            float i = DesignObject.GetComponent().Top;
-            float j = DesignObject.GetComponent().Width;
-            float k = DesignObject.GetComponent().Height;
-            // Mapping a point and its neighbour one unit away gives the per-axis scale m, n of the
-            // matrix. Later drawing multiplies coordinates by this scale and ignores any
+            DesignSurface surface = DesignObject.GetBounds();
+            float left = DesignObject.GetComponent().Left;
+            float top = DesignObject.GetComponent().Top;
+            float width = DesignObject.GetComponent().Width;
+            float height = DesignObject.GetComponent().Height;
+            // Mapping a point and its neighbour one unit away gives the per-axis scale scaleX, scaleY
+            // of the matrix. Later drawing multiplies coordinates by this scale and ignores any
             // translation.
-            PointF[] l = new PointF[] { new PointF(h, i), new PointF(h + 1, i + 1) };
-            e.TransformPoints(l);
-            float m = l[1].X - l[0].X, n = l[1].Y - l[0].Y;
+            PointF[] points = new PointF[] { new PointF(left, top), new PointF(left + 1, top + 1) };
+            matrix.TransformPoints(points);
+            float scaleX = points[1].X - points[0].X, scaleY = points[1].Y - points[0].Y;
 
-            Pen q;
-            System.Collections.ObjectModel.ReadOnlyCollection<IReportComponent> r = g.GetSelectedObjects();
-            if (r != null && r.Count > 0 && (r[0] == DesignObject || r.Contains(DesignObject)))
+            Pen pen;
+            System.Collections.ObjectModel.ReadOnlyCollection<IReportComponent> selection = surface.GetSelectedObjects();
+            if (selection != null && selection.Count > 0 && (selection[0] == DesignObject || selection.Contains(DesignObject)))
             {
-                f.DrawImage(groupIcon, (int)((h + 10) * m), (int)(i * n) - 5, (int)IconSize(), (int)IconSize());
+                graphics.DrawImage(groupIcon, (int)((left + 10) * scaleX), (int)(top * scaleY) - 5, (int)IconSize(), (int)IconSize());
             }
 
             // The solid black pen marks the active or selected component; everything else gets a
             // light dashed frame.
-            if (g.GetActiveObject() == DesignObject || r.Contains(DesignObject))
+            if (surface.GetActiveObject() == DesignObject || selection.Contains(DesignObject))
             {
-                q = Pens.Black;
+                pen = Pens.Black;
             }
             else
             {
-                q = new Pen(Color.LightGray, 1);
-                q.DashStyle = DashStyle.DashDotDot;
+                pen = new Pen(Color.LightGray, 1);
+                pen.DashStyle = DashStyle.DashDotDot;
             }
-            f.DrawRectangle(q, (int)(h * m), (int)(i * n), (int)(j * m), (int)(k * n));
+            graphics.DrawRectangle(pen, (int)(left * scaleX), (int)(top * scaleY), (int)(width * scaleX), (int)(height * scaleY));
 
             // Only the first selected object gets the eight filled 10x10 handles, centred on its
             // corners and edge midpoints. Other selected objects use DrawHandles.
-            if (r != null && r.Count > 0 && r[0] == DesignObject)
+            if (selection != null && selection.Count > 0 && selection[0] == DesignObject)
             {
-                f.FillRectangle(Brushes.Black, (int)(h * m) - 5, (int)(i * n) - 5, 10, 10);
-                f.FillRectangle(Brushes.Black, (int)((h + j) * m) - 5, (int)(i * n) - 5, 10, 10);
-                f.FillRectangle(Brushes.Black, (int)(h * m) - 5, (int)((i + k) * n) - 5, 10, 10);
-                f.FillRectangle(Brushes.Black, (int)((h + j) * m) - 5, (int)((i + k) * n) - 5, 10, 10);
+                graphics.FillRectangle(Brushes.Black, (int)(left * scaleX) - 5, (int)(top * scaleY) - 5, 10, 10);
+                graphics.FillRectangle(Brushes.Black, (int)((left + width) * scaleX) - 5, (int)(top * scaleY) - 5, 10, 10);
+                graphics.FillRectangle(Brushes.Black, (int)(left * scaleX) - 5, (int)((top + height) * scaleY) - 5, 10, 10);
+                graphics.FillRectangle(Brushes.Black, (int)((left + width) * scaleX) - 5, (int)((top + height) * scaleY) - 5, 10, 10);
 
-                f.FillRectangle(Brushes.Black, (int)(h * m) - 5, (int)((i + k * 0.5f) * n) - 5, 10, 10);
-                f.FillRectangle(Brushes.Black, (int)((h + j * 0.5f) * m) - 5, (int)(i * n) - 5, 10, 10);
-                f.FillRectangle(Brushes.Black, (int)((h + j) * m) - 5, (int)((i + k * 0.5f) * n) - 5, 10, 10);
-                f.FillRectangle(Brushes.Black, (int)((h + j * 0.5f) * m) - 5, (int)((i + k) * n) - 5, 10, 10);
+                graphics.FillRectangle(Brushes.Black, (int)(left * scaleX) - 5, (int)((top + height * 0.5f) * scaleY) - 5, 10, 10);
+                graphics.FillRectangle(Brushes.Black, (int)((left + width * 0.5f) * scaleX) - 5, (int)(top * scaleY) - 5, 10, 10);
+                graphics.FillRectangle(Brushes.Black, (int)((left + width) * scaleX) - 5, (int)((top + height * 0.5f) * scaleY) - 5, 10, 10);
+                graphics.FillRectangle(Brushes.Black, (int)((left + width * 0.5f) * scaleX) - 5, (int)((top + height) * scaleY) - 5, 10, 10);
             }
-            else if (r != null && r.Count > 0 && r.Contains(DesignObject))
+            else if (selection != null && selection.Count > 0 && selection.Contains(DesignObject))
             {
-                DrawHandles(f, h, i, j, k, m, n);
+                DrawHandles(graphics, left, top, width, height, scaleX, scaleY);
             }
         }
     }
