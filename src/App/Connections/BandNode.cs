@@ -208,7 +208,7 @@ namespace App.Connections
                         return true;
                 }
 
-                if (item.GetCanvas().AllowsResize(e) == true)
+                if (item.GetCanvas().OnMouseDown(e) == true)
                 {
                     return true;
                 }
@@ -234,7 +234,7 @@ namespace App.Connections
                         return true;
                 }
 
-                if (item.GetCanvas().AllowsCopy(e) == true)
+                if (item.GetCanvas().OnMouseMove(e) == true)
                 {
                     return true;
                 }
@@ -260,7 +260,7 @@ namespace App.Connections
                         return true;
                 }
 
-                if (item.GetCanvas().AllowsMove(e) == true)
+                if (item.GetCanvas().OnMouseUp(e) == true)
                 {
                     return true;
                 }

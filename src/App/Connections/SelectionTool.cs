@@ -104,7 +104,7 @@ namespace App.Connections
             }
             return false;
         }
-        public virtual bool AllowsResize(TaggedMouseEventArgs e)
+        public virtual bool OnMouseDown(TaggedMouseEventArgs e)
         {
             DesignSurface surface = DesignObject.GetBounds();
             if (e.Button == System.Windows.Forms.MouseButtons.Left)
@@ -211,7 +211,7 @@ namespace App.Connections
             }
             return false;
         }
-        public virtual bool AllowsCopy(TaggedMouseEventArgs e)
+        public virtual bool OnMouseMove(TaggedMouseEventArgs e)
         {
             DesignSurface surface = DesignObject.GetBounds();
             // When no drag or resize is active, this only updates the hover cursor. Otherwise the
@@ -266,7 +266,6 @@ namespace App.Connections
             }
             return false;
         }
-        public bool AllowsMove(TaggedMouseEventArgs e) => OnMouseUp(e);
         public float GetZoom() => GetMinimumWidth();
         public virtual bool OnMouseUp(TaggedMouseEventArgs e)
         {
@@ -1108,23 +1107,23 @@ namespace App.Designer.Objects
                 else return null;
             }
         }
-        public override bool AllowsResize(TaggedMouseEventArgs e)
+        public override bool OnMouseDown(TaggedMouseEventArgs e)
         {
             TableDesigner table = GetTableDesigner();
             if (table == null) return false;
-            return table.GetCanvas().AllowsResize(e);
+            return table.GetCanvas().OnMouseDown(e);
         }
-        public override bool AllowsCopy(TaggedMouseEventArgs e)
+        public override bool OnMouseMove(TaggedMouseEventArgs e)
         {
             TableDesigner table = GetTableDesigner();
             if (table == null) return false;
-            return table.GetCanvas().AllowsCopy(e);
+            return table.GetCanvas().OnMouseMove(e);
         }
         public override bool OnMouseUp(TaggedMouseEventArgs e)
         {
             TableDesigner table = GetTableDesigner();
             if (table == null) return false;
-            return table.GetCanvas().AllowsMove(e);
+            return table.GetCanvas().OnMouseUp(e);
         }
         public override bool HasSelection()
         {

@@ -59,7 +59,7 @@ namespace App.Designer {
                 if (item is IDesignObject) {
                     if (((IDesignObject)item).CanSelect(args)) return true;
                 }
-                if (item.GetCanvas().AllowsResize(args)) {
+                if (item.GetCanvas().OnMouseDown(args)) {
                     return true;
                 }
             }
@@ -94,7 +94,7 @@ namespace App.Designer {
                 if (item is IDesignObject) {
                     if (((IDesignObject)item).CanMove(args)) return true;
                 }
-                if (item.GetCanvas().AllowsCopy(args)) {
+                if (item.GetCanvas().OnMouseMove(args)) {
                     return true;
                 }
             }
@@ -110,7 +110,7 @@ namespace App.Designer {
                 if (item is IDesignObject) {
                     if (((IDesignObject)item).CanResize(args)) return true;
                 }
-                if (item.GetCanvas().AllowsMove(args)) {
+                if (item.GetCanvas().OnMouseUp(args)) {
                     return true;
                 }
             }

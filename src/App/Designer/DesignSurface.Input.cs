@@ -143,14 +143,14 @@ namespace App.Designer
                 return;
             }
             IReportComponent primary = Primary;
-            if (primary != null && primary.GetCanvas().AllowsResize(e))
+            if (primary != null && primary.GetCanvas().OnMouseDown(e))
             {
                 capturedItem = primary;
                 return;
             }
             foreach (IReportComponent item in HitOrder())
             {
-                if (item.IsVisible() && item.GetCanvas().AllowsResize(e))
+                if (item.IsVisible() && item.GetCanvas().OnMouseDown(e))
                 {
                     capturedItem = item;
                     return;
@@ -188,7 +188,7 @@ namespace App.Designer
             }
             if (capturedItem != null)
             {
-                capturedItem.GetCanvas().AllowsCopy(e);
+                capturedItem.GetCanvas().OnMouseMove(e);
                 RaisePosition(e.Row, e.Column);
                 return;
             }
@@ -207,11 +207,11 @@ namespace App.Designer
             else
             {
                 IReportComponent primary = Primary;
-                if (primary == null || !primary.GetCanvas().AllowsCopy(e))
+                if (primary == null || !primary.GetCanvas().OnMouseMove(e))
                 {
                     foreach (IReportComponent item in HitOrder())
                     {
-                        if (item.IsVisible() && item.GetCanvas().AllowsCopy(e))
+                        if (item.IsVisible() && item.GetCanvas().OnMouseMove(e))
                             break;
                     }
                 }
@@ -232,7 +232,7 @@ namespace App.Designer
             {
                 IReportComponent item = capturedItem;
                 capturedItem = null;
-                item.GetCanvas().AllowsMove(e);
+                item.GetCanvas().OnMouseUp(e);
                 Layout();
                 Raise(selectionMoved);
                 RaisePosition(e.Row, e.Column);

@@ -12,10 +12,10 @@ namespace App.Export
  internal interface IDesignCanvas
  {
   bool AllowsDrop(global::App.Designer.TaggedMouseEventArgs e);
-  bool AllowsResize(global::App.Designer.TaggedMouseEventArgs e);
-  bool AllowsMove(global::App.Designer.TaggedMouseEventArgs e);
+  bool OnMouseDown(global::App.Designer.TaggedMouseEventArgs e);
+  bool OnMouseUp(global::App.Designer.TaggedMouseEventArgs e);
   bool AllowsLink(global::App.Designer.TaggedMouseEventArgs e);
-  bool AllowsCopy(global::App.Designer.TaggedMouseEventArgs e);
+  bool OnMouseMove(global::App.Designer.TaggedMouseEventArgs e);
   void Draw(Matrix matrix, Graphics graphics);
   bool IsDirty();
   float GetScale();

@@ -134,7 +134,7 @@ namespace App.Designer.Objects
             return false;
         }
 
-        public override bool AllowsResize(TaggedMouseEventArgs e)
+        public override bool OnMouseDown(TaggedMouseEventArgs e)
         {
             DesignSurface surface = DesignObject.GetBounds();
 

@@ -152,7 +152,7 @@ namespace App.Designer.Objects
 			return false;
 		}
 
-		public override bool AllowsCopy(TaggedMouseEventArgs e)
+		public override bool OnMouseMove(TaggedMouseEventArgs e)
 		{
 			DesignSurface page = DesignObject.GetBounds();
 			// Left here means no handle is active. While idle this only updates the cursor; once a

@@ -374,7 +374,7 @@ namespace App.Designer.Objects
             return new PointF((e.X - band.Left) / surface.GetZoom(), (e.Y - band.Top) / surface.GetZoom());
         }
 
-        public override bool AllowsResize(TaggedMouseEventArgs e)
+        public override bool OnMouseDown(TaggedMouseEventArgs e)
         {
             DesignSurface surface = DesignObject.GetBounds();
             if (GetMode() == EditMode.Idle)
@@ -382,7 +382,7 @@ namespace App.Designer.Objects
                 // clickCount is reset in Idle so OnMouseDown can start editing on the next left
                 // press.
                 clickCount = 0;
-                return base.AllowsResize(e);
+                return base.OnMouseDown(e);
             }
             if (e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
             {
@@ -486,7 +486,7 @@ namespace App.Designer.Objects
             return false;
         }
 
-        public override bool AllowsCopy(TaggedMouseEventArgs e)
+        public override bool OnMouseMove(TaggedMouseEventArgs e)
         {
             DesignSurface surface = DesignObject.GetBounds();
             if (GetMode() != EditMode.Idle)
@@ -599,7 +599,7 @@ namespace App.Designer.Objects
                 }
                 return true;
             }
-            return base.AllowsCopy(e);
+            return base.OnMouseMove(e);
         }
 
         public override bool OnMouseUp(TaggedMouseEventArgs e)
@@ -626,7 +626,7 @@ namespace App.Designer.Objects
                             bool controlDown = false;
                             if ((Control.ModifierKeys & Keys.Control) == Keys.Control) controlDown = true;
                             // Snapping happens again on release. The Add preview already snapped
-                            // these values in AllowsCopy, so with snapping on this is normally a
+                            // these values in OnMouseMove, so with snapping on this is normally a
                             // no-op.
                             SnapHelper.GetInstance().Snap(surface, controlDown, ref newPointX, ref newPointY);
                             // Converts page coordinates to point-local ones by removing the shape

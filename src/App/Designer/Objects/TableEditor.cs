@@ -48,7 +48,7 @@ namespace App.Designer.Objects {
 
     /// <summary>
     /// True from BeginSplit until OnMouseUp, while a row or column border is being dragged; it
-    /// routes AllowsCopy to UpdateSplit instead of moving or handle dragging.
+    /// routes OnMouseMove to UpdateSplit instead of moving or handle dragging.
     /// </summary>
     protected bool IsResizing = false;
 
@@ -93,7 +93,7 @@ namespace App.Designer.Objects {
 		#region Private Fields
 
 		/// <summary>
-		/// Zone found by the last AllowsCopy hit test; ForEachCell uses it to decide whether to
+		/// Zone found by the last OnMouseMove hit test; ForEachCell uses it to decide whether to
 		/// paint the blue resize line.
 		/// </summary>
 		private HitZone currentHitZone = HitZone.None;
@@ -194,7 +194,7 @@ namespace App.Designer.Objects {
 		/// Mouse down. Returns true when this tool takes the press: a selectable cell, a resize
 		/// handle, the move icon, a ruler select, or a border split or resize.
 		/// </summary>
-		public override bool AllowsResize(TaggedMouseEventArgs args) {
+		public override bool OnMouseDown(TaggedMouseEventArgs args) {
 			DesignSurface surface = DesignObject.GetSurface();
 			TableDesigner table = DesignObject as TableDesigner;
       
@@ -329,7 +329,7 @@ namespace App.Designer.Objects {
 		/// Mouse move. With no drag running it only picks the cursor for the handle or zone under
 		/// the pointer. During a drag it updates the move, split or handle resize.
 		/// </summary>
-		public override bool AllowsCopy(TaggedMouseEventArgs args) {
+		public override bool OnMouseMove(TaggedMouseEventArgs args) {
 			DesignSurface surface = DesignObject.GetSurface();
 			TableDesigner table = DesignObject as TableDesigner;
 	    
