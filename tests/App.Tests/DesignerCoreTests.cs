@@ -616,30 +616,33 @@ namespace App.Tests
                 surface.Save();
                 Report other = new Report();
                 other.Load(path);
-                other.Pages.OfType<ReportPage>().First().LeftMargin = 25;
-                other.Save(path);
-                File.SetLastWriteTime(path, DateTime.Now.AddMinutes(1));
+                // Another program writes a new left margin, stamped later each time.
+                void WriteMargin(float margin, int minutes)
+                {
+                    other.Pages.OfType<ReportPage>().First().LeftMargin = margin;
+                    other.Save(path);
+                    File.SetLastWriteTime(path, DateTime.Now.AddMinutes(minutes));
+                }
+                void Activate(DialogResult answer)
+                {
+                    using (Ui.AnswerDialogs(f => f.DialogResult = answer))
+                        Ui.Raise(form, "OnActivated", EventArgs.Empty);
+                }
+                WriteMargin(25, 1);
                 // Coming back to the main window asks, and Yes reloads.
-                using (Ui.AnswerDialogs(f => f.DialogResult = DialogResult.Yes))
-                    Ui.Raise(form, "OnActivated", EventArgs.Empty);
+                Activate(DialogResult.Yes);
                 Assert.Equal(25, surface.GetReport().Pages.OfType<ReportPage>().First().LeftMargin);
                 Assert.False(surface.IsModified());
                 // No keeps the report; that change is not asked about again, and a later one is.
-                other.Pages.OfType<ReportPage>().First().LeftMargin = 30;
-                other.Save(path);
-                File.SetLastWriteTime(path, DateTime.Now.AddMinutes(2));
-                using (Ui.AnswerDialogs(f => f.DialogResult = DialogResult.No))
-                    Ui.Raise(form, "OnActivated", EventArgs.Empty);
+                WriteMargin(30, 2);
+                Activate(DialogResult.No);
                 using (Ui.DialogWatcher watcher = Ui.AnswerDialogs())
                 {
                     Ui.Raise(form, "OnActivated", EventArgs.Empty);
                     Assert.Empty(watcher.Seen);
                 }
-                other.Pages.OfType<ReportPage>().First().LeftMargin = 35;
-                other.Save(path);
-                File.SetLastWriteTime(path, DateTime.Now.AddMinutes(3));
-                using (Ui.AnswerDialogs(f => f.DialogResult = DialogResult.Yes))
-                    Ui.Raise(form, "OnActivated", EventArgs.Empty);
+                WriteMargin(35, 3);
+                Activate(DialogResult.Yes);
                 Assert.Equal(35, surface.GetReport().Pages.OfType<ReportPage>().First().LeftMargin);
             }
             File.Delete(path);

@@ -257,8 +257,9 @@ namespace App.Designer
             changed = false;
             if (watchSuspended || string.IsNullOrEmpty(report.FileName) || !File.Exists(report.FileName))
                 return false;
-            changed = File.GetLastWriteTime(report.FileName) != fileTime;
-            fileTime = File.GetLastWriteTime(report.FileName);
+            DateTime written = File.GetLastWriteTime(report.FileName);
+            changed = written != fileTime;
+            fileTime = written;
             return changed;
         }
 
