@@ -256,6 +256,27 @@ namespace App.Tests
         }
 
         [Fact]
+        public void DoubleClickThatStartsPointEditingLeavesNoSnapGuide()
+        {
+            using (MainForm form = Ui.NewMainForm())
+            {
+                DesignSurface surface = Ui.NewReport(form);
+                Draw(surface, "PolyLineTool", 20, 2, 120, 16);
+                Key(surface, Keys.Escape);
+                Click(surface, typeof(DataBand), 300, 5);
+
+                // A double-click as the window sends it: press, release, a second press, the
+                // double-click and the last release, on the middle of the segment.
+                Point middle = At(surface, typeof(DataBand), 70, 9);
+                Ui.Click(surface, middle.X, middle.Y);
+                Ui.Mouse(surface, "OnMouseDown", middle.X, middle.Y, MouseButtons.Left, 2);
+                Ui.Mouse(surface, "OnMouseDoubleClick", middle.X, middle.Y, MouseButtons.Left, 2);
+                Ui.Mouse(surface, "OnMouseUp", middle.X, middle.Y, MouseButtons.Left, 2);
+                Assert.Null(Ui.Field<BandNode>(SnapHelper.GetCurrent(), "target"));
+            }
+        }
+
+        [Fact]
         public void BandSplitterResizesTheBandWithUndoAndRedo()
         {
             using (MainForm form = Ui.NewMainForm())

@@ -285,6 +285,21 @@ namespace App.Tests
         }
 
         [Fact]
+        public void AReportNamedAgainInAnotherFormIsShownInItsOneTabAndTheToolsDrawOnIt()
+        {
+            string first = SavedReport(), last = SavedReport();
+            string again = Path.Combine(Path.GetDirectoryName(first), ".", Path.GetFileName(first));
+            using (MainForm form = FromTheCommandLine(first, last, again))
+            {
+                Assert.Equal(2, ReportCount(form));
+                Assert.EndsWith(Path.GetFileName(first), form.Text);
+                Assert.NotNull(DrawCheckBox(form.FindDocument(first).GetDesignSurface(), 0));
+            }
+            File.Delete(first);
+            File.Delete(last);
+        }
+
+        [Fact]
         public void AReportChangedOnDiskIsReloadedAfterItsTabIsSelectedAndItsPageTabStaysHighlighted()
         {
             string first = SavedReport(), last = SavedReport();

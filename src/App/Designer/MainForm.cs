@@ -202,6 +202,8 @@ namespace App.Designer
 
         public void OpenFile(string path)
         {
+            // One file opens in one tab, however its path was written.
+            path = System.IO.Path.GetFullPath(path);
             if (this.FindDocument(path) != null)
             {
                 this.ActivateDocument(this.FindDocument(path));
@@ -292,6 +294,8 @@ namespace App.Designer
             {
                 if (page.Tag == document) this.documentTabs.SelectedTab = page;
             }
+            // Before the window shows, the tab control raises no Selected.
+            document.RefreshAll();
         }
 
         public void RefreshDocuments()

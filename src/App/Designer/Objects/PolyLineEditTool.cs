@@ -694,6 +694,9 @@ namespace App.Designer.Objects
                     else if (GetMode() == EditMode.Move || GetMode() == EditMode.Curve)
                     {
                         Moving = false;
+                        // A press that started point editing (a double-click) began an object move
+                        // whose end never comes: its snap guides go with it.
+                        SnapHelper.GetCurrent().Reset();
                         if (selectedCurve == null)
                         {
                             // After a point drag in Curve mode, handles are rebuilt for the point
