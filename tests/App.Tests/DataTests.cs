@@ -215,6 +215,9 @@ namespace App.Tests
                     DataSourceTreeView tables = Ui.Field<DataSourceTreeView>(page, "tView");
                     tables.SelectedNode = Wait(() => Nodes(tables.Nodes).OfType<DataSourceNode>().SingleOrDefault(n => n.GetTable().Alias == "ByCity"));
                     Click(page, "btnQueryEdit");
+                    // Adding all tables keeps the query.
+                    Click(page, "btnAddAll");
+                    Assert.NotNull(Wait(() => Nodes(tables.Nodes).OfType<DataSourceNode>().SingleOrDefault(n => n.GetTable().Alias == "ByCity")));
                     Click(wizard, "buttonNext");
                 }
                 else if (f is FrmSqlQueryDesigner designer && designerOpened++ == 0)

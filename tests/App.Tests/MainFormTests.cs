@@ -281,6 +281,19 @@ namespace App.Tests
                 }
                 Assert.Equal(2, asked);
                 Assert.Equal(1, ReportCount(form));
+
+                // A save that fails also keeps the report open.
+                string path = SavedReport();
+                DrawCheckBox(Ui.Open(form, path), 0);
+                Directory.CreateDirectory(path);
+                asked = 0;
+                using (Ui.AnswerDialogs(f => f.DialogResult = asked++ == 0 ? DialogResult.Yes : DialogResult.OK))
+                {
+                    Ui.Menu(form, "Close");
+                }
+                Directory.Delete(path);
+                Assert.Equal(2, asked);
+                Assert.Equal(2, ReportCount(form));
             }
         }
 

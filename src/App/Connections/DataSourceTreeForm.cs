@@ -125,11 +125,10 @@ namespace App.Connections
     }
 
     /// <summary>
-    /// Clears the existing tables first so recreating them does not leave duplicates.
+    /// Adds a source for each table that has none yet; queries and tables already set up stay.
     /// </summary>
     private void BtnAddAll_Click(object sender, EventArgs e)
     {
-      Connection.Tables.Clear();
       Connection.CreateAllTables();
       tView.LoadConnection(Connection, DataSourceTreeView.GroupNode.GroupKind.All);
       tView.ExpandAll();

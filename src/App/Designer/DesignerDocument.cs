@@ -1264,7 +1264,7 @@ internal class DesignerDocument : DockContent
 
   /// <summary>
   /// Asks to save a modified report unless the prompt is skipped. Cancel keeps the window open.
-  /// Errors are logged instead of thrown so a failing prompt or save does not break closing.
+  /// Errors are shown instead of thrown; a report left unsaved by one stays open.
   /// </summary>
   private void OnDocumentClosing(object sender, FormClosingEventArgs e)
   {
@@ -1288,6 +1288,7 @@ internal class DesignerDocument : DockContent
     catch (Exception ex)
     {
       SnapHelper.LogError(ex);
+      e.Cancel = this.surface.IsModified();
     }
   }
 

@@ -940,10 +940,11 @@ namespace App.Designer.Objects {
             tableCell.Left = cellLeft;
             tableCell.Top = rowTop;
 						callback(graphics, scaleX, scaleY, cell, i, j);
-						// A spanning cell moves the offset by its own column width times the span.
-						// Two columns of 30 and 40 with span 2 advance by 80, not 70.
+						// A spanning cell moves the offset by the widths of all the columns it spans.
+						// Two columns of 30 and 40 with span 2 advance by 70.
 						if (hasColSpan) {
-              columnWidth *= tableCell.ColSpan;
+              for (int k = j + 1; k < j + tableCell.ColSpan && k < tableBase.Columns.Count; k++)
+                columnWidth += tableBase.Columns[k].Width;
             }
 
             cellLeft += columnWidth;
