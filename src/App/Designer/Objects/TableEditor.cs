@@ -943,8 +943,7 @@ namespace App.Designer.Objects {
 						// A spanning cell moves the offset by the widths of all the columns it spans.
 						// Two columns of 30 and 40 with span 2 advance by 70.
 						if (hasColSpan) {
-              for (int k = j + 1; k < j + tableCell.ColSpan && k < tableBase.Columns.Count; k++)
-                columnWidth += tableBase.Columns[k].Width;
+              columnWidth = tableCell.Width;
             }
 
             cellLeft += columnWidth;
